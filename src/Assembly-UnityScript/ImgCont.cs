@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ImgCont
+{
+  public Transform holder;
+
+  public GameObject instantiated_obj;
+}

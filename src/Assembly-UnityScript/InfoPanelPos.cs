@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class InfoPanelPos
+{
+  public float[] infoPanel_pos;
+}

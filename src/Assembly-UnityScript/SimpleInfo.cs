@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class SimpleInfo
+{
+  public string title;
+
+  public string content;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ResourceNameInfo  {
+	public string res_name;
+	public string display_name;
+}

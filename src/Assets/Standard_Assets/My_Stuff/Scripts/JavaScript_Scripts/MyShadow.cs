@@ -1,0 +1,33 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang;
+
+[Serializable]
+public class MyShadow : MonoBehaviour
+{
+	public Transform target;
+	public float groundHeight;
+	public RaycastHit hit;
+	public Transform shadow;
+
+	public virtual void LateUpdate()
+	{
+		groundHeight = target.position.y;
+		if (global::UnityEngine.Physics.Raycast(target.position, Vector3.down, out hit))
+		{
+			groundHeight = target.position.y - hit.point.y - (float)0.0149999999999999;
+			shadow.position = target.position + (Vector3.down * groundHeight);
+			float angle = target.eulerAngles.y - 180;
+			Vector3 rot = shadow.eulerAngles;
+			rot.y = angle;
+			shadow.eulerAngles = rot;
+		}
+		return;
+	}
+
+	public virtual void Main()
+	{
+		return;
+	}
+}

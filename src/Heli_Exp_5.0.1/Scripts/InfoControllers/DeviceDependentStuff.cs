@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class DeviceDependentStuff
+{
+	public DeviceDependentInfo[] stuff_to_switch_off;
+}

@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class InAppBundle
+{
+	public int id;
+
+	public string name;
+
+	public string[] items;
+}

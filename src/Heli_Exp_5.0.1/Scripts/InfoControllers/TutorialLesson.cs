@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class TutorialLesson
+{
+	public string title;
+}

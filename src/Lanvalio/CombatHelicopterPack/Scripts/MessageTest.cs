@@ -1,0 +1,40 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class MessageTest : MonoBehaviour
+{
+	public MessageTest()
+	{
+	}
+
+	public virtual IEnumerator getMessage()
+	{
+		string serverURL = "http://apps.studio.example/heli/message";
+		WWWForm form = new WWWForm();
+		form.AddField("UID", iPhoneSettings.uniqueIdentifier);
+		form.AddField("Device", iPhoneSettings.model);
+		form.AddField("OS", iPhoneSettings.systemName);
+		WWW w = new WWW(serverURL, form);
+		yield return w;
+		if (!string.IsNullOrEmpty(w.error))
+		{
+			Debug.Log(RuntimeServices.op_Addition("There was an error getting the server message: ", w.error));
+		}
+		if (w != null && string.IsNullOrEmpty(w.error) && !string.IsNullOrEmpty(w.text))
+		{
+			Debug.Log(RuntimeServices.op_Addition("Server Message: ", w.text));
+		}
+	}
+
+	public virtual void Start()
+	{
+		StartCoroutine(getMessage());
+	}
+
+	public virtual void Main()
+	{
+	}
+}

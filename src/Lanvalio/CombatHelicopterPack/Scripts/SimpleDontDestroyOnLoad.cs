@@ -1,0 +1,19 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class SimpleDontDestroyOnLoad : MonoBehaviour
+{
+	public SimpleDontDestroyOnLoad()
+	{
+	}
+
+	public virtual void Start()
+	{
+		UnityEngine.Object.DontDestroyOnLoad(gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

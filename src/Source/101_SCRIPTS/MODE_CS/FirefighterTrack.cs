@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FirefighterTrack
+{
+	public int board_id;
+	public SimpleInfo[] tips;
+}

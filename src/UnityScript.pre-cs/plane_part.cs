@@ -1,0 +1,22 @@
+using System;
+using Boo.Lang.Runtime;
+using Boo.Lang;
+using UnityEngine;
+using UnityScript;
+using UnityScript.Lang;
+
+[Serializable]
+public class PlanePart : MonoBehaviour
+{
+	public PlanePart()
+	{
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	public virtual void Main()
+	{
+	}
+}

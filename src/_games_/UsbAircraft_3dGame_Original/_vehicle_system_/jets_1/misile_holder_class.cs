@@ -1,0 +1,13 @@
+using System;
+
+[System.Serializable]
+public class MissileHolder
+{
+    public UnityEngine.Transform holder;
+    public bool loaded;
+    public UnityEngine.GameObject obj;
+
+    public MissileHolder()
+    {
+    }
+}
