@@ -57,6 +57,25 @@ public class RocketController : MonoBehaviour {
 		}
 	}
 	
+	public void HookPlane(PlaneController pC){
+		//the shuttle rides in the shuttleHolder until Separate frees the smoothed plane and ControlPlane gives the control back
+		this_rigidbody = rigidbody;
+		plController = pC;
+		planeRigidbody = plController.rigidbody;
+		plController.DeactivateSmoother();
+		plController.enabled = false;
+		planeRigidbody.isKinematic = true;
+		plController.transform.parent = shuttleHolder;
+		plController.transform.localPosition = Vector3.zero;
+		plController.transform.localRotation = Quaternion.identity;
+		plController.planeSmoother.transform.parent = shuttleHolder;
+		plController.planeSmoother.transform.localPosition = Vector3.zero;
+		plController.planeSmoother.transform.localRotation = Quaternion.identity;
+		plSm_rigid = (Rigidbody)plController.planeSmoother.gameObject.AddComponent(typeof(Rigidbody));
+		plSm_rigid.isKinematic = true;
+		plSm_coll = (Collider)plController.planeSmoother.gameObject.AddComponent(typeof(BoxCollider));
+	}
+	
 	public IEnumerator Ignition(){
 		if (!ignited && !beingIgnited){
 			actualForce = 0;

@@ -34,7 +34,7 @@ public static class PeerLink
 	}
 	public static readonly List<Message> sent = new List<Message>();
 	public static readonly List<string> peers = new List<string>();
-	public static string localPeerId = "local-peer";
+	public static string localPeerId = "1001";
 	public static Action<Message> onSend;
 
 	internal static void Send(string obj, string method, string text, byte[] bytes, bool reliable)

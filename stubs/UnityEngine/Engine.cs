@@ -32,7 +32,12 @@ namespace UnityEngine
 			AudioSource.Reset();
 		}
 
-		internal static void Register(GameObject go) { if (!go.isAsset) objects.Add(go); }
+		internal static void Register(GameObject go)
+		{
+			if (go.isAsset) return;
+			objects.Add(go);
+			components.Add(go.transform);
+		}
 		internal static void RegisterAsset(Object o) { assets.Add(new WeakReference<Object>(o)); }
 
 		internal static IEnumerable<GameObject> SceneObjects()
@@ -64,17 +69,18 @@ namespace UnityEngine
 
 		internal static IEnumerable<Object> LiveObjects(Type type, bool includeInactive)
 		{
-			if (typeof(GameObject).IsAssignableFrom(type))
+			// (a base type such as Object itself takes in objects, components and assets alike)
+			if (type.IsAssignableFrom(typeof(GameObject)))
 			{
 				foreach (GameObject g in SceneObjects()) if (includeInactive || g.activeInHierarchy) yield return g;
 			}
-			else if (typeof(Component).IsAssignableFrom(type))
+			if (typeof(Component).IsAssignableFrom(type) || type.IsAssignableFrom(typeof(Component)))
 			{
 				foreach (Component c in components.ToArray())
 					if (!c.destroyed && type.IsInstanceOfType(c) && !c.gameObject.isAsset && (includeInactive || c.gameObject.activeInHierarchy))
 						yield return c;
 			}
-			else
+			if (!typeof(GameObject).IsAssignableFrom(type) && !typeof(Component).IsAssignableFrom(type))
 			{
 				foreach (WeakReference<Object> w in assets.ToArray())
 				{

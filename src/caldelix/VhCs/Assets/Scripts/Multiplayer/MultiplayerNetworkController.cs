@@ -1086,6 +1086,21 @@ public class MultiplayerNetworkController : MonoBehaviour
 		}
 		Debug.Log("done sending touches due to lack of peers");
 	}
+	public virtual void receivedRawBytes(string param)
+	{
+		byte[] received = Convert.FromBase64String(param);
+		ReceivedPositionData(System.Text.Encoding.UTF8.GetString(received).Split(new char[]
+		{
+			","[0]
+		}));
+	}
+	public virtual void ballMovedToLocation(string param)
+	{
+		ReceivedPositionData(param.Split(new char[]
+		{
+			","[0]
+		}));
+	}
 	public virtual void ReceivedPositionData(string[] param)
 	{
 		parts = param;
@@ -1187,6 +1202,14 @@ public class MultiplayerNetworkController : MonoBehaviour
 			case 4:
 				break;
 		}
+	}
+	public virtual void receivedRawBytes2(string param)
+	{
+		byte[] received = Convert.FromBase64String(param);
+		ReceivedReliableData(System.Text.Encoding.UTF8.GetString(received).Split(new char[]
+		{
+			"#"[0]
+		}));
 	}
 	public virtual void ReceivedReliableData(string[] param)
 	{

@@ -1,0 +1,7 @@
+public enum ValueSendType
+{
+	None,
+	Float,
+	Text,
+	Int
+}

@@ -1,0 +1,7 @@
+public enum CustomSide
+{
+	Right,
+	Left,
+	Bottom,
+	Top
+}

@@ -1,0 +1,5 @@
+public enum MeshEffectType
+{
+	Simple,
+	Shared
+}

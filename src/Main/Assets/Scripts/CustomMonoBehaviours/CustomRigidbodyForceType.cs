@@ -1,0 +1,7 @@
+public enum CustomRigidbodyForceType
+{
+	None,
+	AddForce,
+	AddRelativeForce,
+	AddExplosionForce
+}
