@@ -44,6 +44,17 @@ public static class PeerLink
 		if (onSend != null) onSend(m);
 	}
 
+	// Starts over: no peers, no messages, no listeners (the host's start).
+	public static void Reset()
+	{
+		sent.Clear();
+		peers.Clear();
+		onSend = null;
+		GameKitManager.ResetListeners();
+		GameCenterManager.ResetListeners();
+		GameCenterMultiplayerManager.ResetListeners();
+	}
+
 	public static void ConnectPeer(string peerId)
 	{
 		if (!peers.Contains(peerId)) peers.Add(peerId);
@@ -84,6 +95,7 @@ public static class GameCenterManager
 	public static event Action<string> retrieveScoresForPlayerIdFailed;
 	public static event Action<List<GameCenterPlayer>> playerDataLoaded;
 	internal static void Fail(string error) { if (retrieveScoresForPlayerIdFailed != null) retrieveScoresForPlayerIdFailed(error); }
+	internal static void ResetListeners() { scoresForPlayerIdLoaded = null; retrieveScoresForPlayerIdFailed = null; playerDataLoaded = null; }
 }
 
 public static class GameCenterMultiplayerBinding
@@ -110,6 +122,7 @@ public static class GameCenterMultiplayerManager
 	public static event Action friendRequestControllerFinished;
 	public static event Action inviteRequestWasReceived;
 	public static event Action matchmakerFoundMatch;
+	internal static void ResetListeners() { playerConnected = null; playerDisconnected = null; friendRequestControllerFinished = null; inviteRequestWasReceived = null; matchmakerFoundMatch = null; }
 }
 
 public static class GameKitBinding
@@ -135,6 +148,12 @@ public static class GameKitManager
 	public static event PeerChangeEventHandler peerDisconnectedFromVoiceChat;
 	public static event PeerPickerCancelledEventHandler peerPickerCancelled;
 	public static bool isConnected() { return PeerLink.peers.Count > 0; }
+	internal static void ResetListeners()
+	{
+		peerConnected = peerDisconnected = peerBecameAvailable = peerBecameUnavailable = receivedConnectionRequestFromPeer = null;
+		peerConnectedForVoiceChat = peerDisconnectedFromVoiceChat = null;
+		peerPickerCancelled = null;
+	}
 	internal static void RaiseConnected(string peerId) { if (peerConnected != null) peerConnected(peerId); }
 	internal static void RaiseDisconnected(string peerId) { if (peerDisconnected != null) peerDisconnected(peerId); }
 }

@@ -1,0 +1,69 @@
+// The game's catalogue as the menu scene's MainGameSetup holds it in the inspector: scenarios,
+// game modes with their tracks, and vehicles. Each game mode's index in Modes is its main game
+// mode id and its fixed id in the game scene's GameModeController.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Player
+{
+	public class ModeEntry
+	{
+		public string title, resource, description_plane, description_heli;
+		public int info_panel_type, score_bar;
+		public bool combat, race, firefighter;
+		public TrackEntry[] tracks;
+		public int[] vehicles;
+	}
+
+	public class TrackEntry
+	{
+		public string title, description;
+		public int board_id, unlock_level;
+		public bool isTime;
+		public int[] vehicles;
+		public Achievement[] achievements;
+	}
+
+	public class VehicleEntry
+	{
+		public string title, resource, description;
+		public bool pro, purchasable;
+		public int dlc_id;
+	}
+
+	public static class Catalog
+	{
+		public const string ScenarioScene = "Airfield";
+
+		public static readonly VehicleEntry[] Vehicles =
+		{
+			new VehicleEntry { title = "Cessna trainer", resource = "Cessna", description = "A high-wing trainer with a tricycle gear." },
+			new VehicleEntry { title = "Quad drone", resource = "Drone", description = "A camera drone with three flight modes and go-home." },
+			new VehicleEntry { title = "Heli 450", resource = "Heli", description = "A collective-pitch helicopter on a battery.", pro = true },
+			new VehicleEntry { title = "Harrier VTOL", resource = "Vtol", description = "Jet VTOL with swivelling nozzles.", pro = true, purchasable = true, dlc_id = 0 },
+		};
+
+		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
+		{
+			new ModeEntry
+			{
+				title = "Free Flight", resource = "FreeFlight",
+				description_plane = "Fly your plane freely around the airfield.",
+				description_heli = "Fly your helicopter freely around the airfield.",
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3 } },
+				},
+			},
+		};
+
+		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };
+		public static readonly string[] DlcProducts = { "com.rcflight.harrier" };
+
+		public static int ModeIndex(string resource)
+		{
+			return Modes.FindIndex(m => m.resource == resource);
+		}
+	}
+}

@@ -1,0 +1,170 @@
+// Stand-in for the game scene of the "Airfield" scenario (scene 2): SceneController_game with its
+// InputController, the airfield (ground, runway with its LandingStrip, water, radio holder), the
+// main camera rig, the HUD camera with the sticks, buttons, panels and windows that MainGui and
+// GuiController drive, the settings windows, the sound and music holders, the tips, the score and
+// achievement holders, and the prefabs the scene makes (GameModeController, the debug persistance).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Player
+{
+	public static class GameScene
+	{
+		public static void Build()
+		{
+			// ---- the controller ----
+			GameObject scObj = Kit.Obj("SceneController");
+			SceneController_game sc = scObj.AddComponent<SceneController_game>();
+			InputController input = scObj.AddComponent<InputController>();
+			ResolutionController res = scObj.AddComponent<ResolutionController>();
+			scObj.AddComponent<TextHandler>();
+			res.device = 3;
+			sc.inputController = input;
+			sc.resController = res;
+			sc.device_save_name = "device_settings";
+			sc.v_type = 1;
+			sc.fast_restart = true;
+			sc.radio_signal_modifier = 1;
+			sc.radioInfo = new SignalInfo { hasBasicRoundRange = true, radio_range = 600 };
+			sc.playerInfo = new PlayerInfo();
+			sc.special_device_settings = new SpecialDeviceSetting[0];
+			sc.gameMode_prefab = GameModesPrefab();
+			sc.debug_persis = EngineHost.Prefab("DebugPersistance", root => root.AddComponent<PersistanceController>().game_sceneName = Catalog.ScenarioScene);
+			sc.musicController_prefab = LoaderScene.MusicPrefab();
+			input.control_mode = 0;
+			input.remote_mode = 2;
+			input.v_type = 1;
+			input.device_touch_area = new Rect[] { new Rect(0, 0, 200, 200), new Rect(0, 0, 300, 300), new Rect(0, 0, 300, 300), new Rect(0, 0, 300, 300) };
+			input.device_touch_area_offsets = new Vector2[] { new Vector2(20, 20), new Vector2(30, 30), new Vector2(40, 40), new Vector2(40, 40) };
+			input.stick_positions = new StickPos[4];
+			for (int i = 0; i < 4; i++) input.stick_positions[i] = new StickPos { stick_scale = Vector3.one, stick_pos = new Vector3(-0.9f, -0.6f, 5) };
+			input.accel = Kit.Obj("Accelerometer").AddComponent<AccelerometerController>();
+			input.accel.accelerometerSpeed = 0.5f;
+
+			// ---- the world ----
+			GameObject ground = Kit.Box("Ground", null, new Vector3(0, -5, 0), new Vector3(4000, 10, 4000));
+			ground.tag = "Ground";
+			GameObject runway = Kit.Box("Runway", null, new Vector3(0, -0.04f, 0), new Vector3(20, 0.1f, 300));
+			runway.tag = "LandingZone_plane";
+			LandingStrip strip = runway.AddComponent<LandingStrip>();
+			strip.strip_name = "main_runway";
+			strip.runway = new RunwayInfo { brake_force = 5, score = 100 };
+			strip.start_pos = new Transform[]
+			{
+				Kit.Obj("StartPos_0", null, new Vector3(0, 1.2f, -120)).transform,
+				Kit.Obj("StartPos_1", null, new Vector3(0, 1.2f, 120)).transform,
+			};
+			strip.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);
+			strip.fixedCameraPos = Kit.Obj("RunwayCameraPos", null, new Vector3(25, 4, -80)).transform;
+			GameObject water = Kit.Trigger("Water", null, new Vector3(0, -0.5f, 800), new Vector3(600, 1, 400));
+			water.tag = "Water";
+			sc.water_plane = water;
+			sc.actual_radio_holder = Kit.Obj("RadioHolder", null, new Vector3(20, 2, -120)).transform;
+			sc.takeOff_pos = new Transform[] { strip.start_pos[0] };
+			sc.takeOff_pos_water = new Transform[] { Kit.Obj("WaterStartPos", null, new Vector3(0, 0.5f, 800)).transform };
+			sc.actual_fixed_cam_holder = strip.fixedCameraPos;
+
+			AirstripManager air = Kit.Obj("AirstripManager").AddComponent<AirstripManager>();
+			air.airstrips = new LandingStrip[] { strip };
+			air.airstripMapSetup = new AirstripMapSetup();
+			strip.airstripManager = air;
+			sc.airstripManager = air;
+
+			// ---- the main camera rig ----
+			GameObject camObj = Kit.Obj("Main Camera", null, new Vector3(0, 5, -140));
+			camObj.tag = "MainCamera";
+			Camera cam = camObj.AddComponent<Camera>();
+			cam.cullingMask = ~(1 << Kit.GuiLayer);
+			cam.farClipPlane = 2000;
+			camObj.AddComponent<AudioListener>();
+			camObj.AddComponent<FollowCam>();
+			FixedCam fixedCam = camObj.AddComponent<FixedCam>();
+			fixedCam.min_dist = 20;
+			fixedCam.max_dist = 300;
+			fixedCam.zoom_fov = 20;
+			fixedCam.holder = strip.fixedCameraPos;
+			MainCameraController camController = camObj.AddComponent<MainCameraController>();
+			camController.view_dist = new float[] { 800, 1000, 1000, 1500, 800, 1500, 1500 };
+			SphereCollider camColl = camObj.AddComponent<SphereCollider>();
+			camColl.radius = 0.3f;
+			camColl.isTrigger = true;
+			GameObject arrow = Kit.Obj("Arrow", camObj.transform, new Vector3(0, 1, 4));
+			ArrowController arrowController = arrow.AddComponent<ArrowController>();
+			Kit.Mesh(Kit.Obj("arrow_mesh", arrow.transform), new Vector3(0.2f, 0.05f, 0.5f));
+			camController.arrowController = arrowController;
+			sc.cameraController = camController;
+			sc.main_camera = camObj;
+			sc.mainCamera_coll = camColl;
+			sc.smoothedTarget = camObj.transform;
+			sc.arrowHolder = arrow.transform;
+
+			// ---- sound ----
+			GameObject stuff = Kit.Obj("Stuff_holder");
+			Stuff_holder holder = stuff.AddComponent<Stuff_holder>();
+			holder.charging_s = Kit.Clip("charging", 1); holder.hit_s = Kit.Clip("hit", 0.5f); holder.start_sound = Kit.Clip("start", 1);
+			holder.explosion = Kit.Clip("explosion", 2); holder.weapon_fire1 = Kit.Clip("fire", 0.2f); holder.gameOver_s = Kit.Clip("game_over", 2);
+			holder.beep_countdown = Kit.Clip("beep", 0.3f); holder.waterSplash_s = Kit.Clip("splash", 1); holder.air_shot = Kit.Clip("air_shot", 0.5f);
+			holder.coin_sound = Kit.Clip("coin", 0.5f); holder.missile_start = Kit.Clip("missile_start", 1); holder.missile_loop = Kit.Clip("missile_loop", 3);
+			sc.stuffHolder = holder;
+			GameObject mainAudio = Kit.Obj("MainAudio");
+			MainAudioController audioController = mainAudio.AddComponent<MainAudioController>();
+			audioController.audioSources = new AudioSource[] { AudioChild(mainAudio, "MainAudio_1"), AudioChild(mainAudio, "MainAudio_2"), AudioChild(mainAudio, "MainAudio_3") };
+			sc.mainAudio = audioController;
+
+			// ---- holders found by type ----
+			sc.scoreSubmit = Kit.Obj("SubmitLocalScore").AddComponent<SubmitLocalScore>();
+			AchievementManager ach = Kit.Obj("AchievementManager").AddComponent<AchievementManager>();
+			ach.general_achievements = new Achievement[]
+			{
+				new Achievement { gameCenter_id = "explorer", description = "Explorer: you found every hidden spot of the airfield.", percentage = 50 },
+			};
+			ach.display_prefab = EngineHost.Prefab("AchievementPopup", root =>
+			{
+				AchievementDisplay d = root.AddComponent<AchievementDisplay>();
+				d.desc_disp = Kit.Text("Description", root.transform);
+				d.desc_line_length = 30;
+				d.speed_v = 0.5f;
+			});
+			sc.achievementManager = ach;
+			TipsController tips = Kit.Obj("Tips").AddComponent<TipsController>();
+			tips.main_tips = new SimpleInfo[]
+			{
+				new SimpleInfo { title = "TIP", content = "Push the throttle stick up to speed up, then pull the right stick gently to take off." },
+				new SimpleInfo { title = "TIP", content = "Land slowly on the runway to count a landing." },
+			};
+			tips.main_tips_save = "main_tips_n";
+			tips.disp_tips_save = "disp_tips_n";
+			tips.main_tips_num_limit = 1000;
+			sc.tipController = tips;
+
+			// ---- the HUD ----
+			Hud.Build(sc, camController);
+		}
+
+		static AudioSource AudioChild(GameObject parent, string name)
+		{
+			AudioSource s = Kit.Obj(name, parent.transform).AddComponent<AudioSource>();
+			s.playOnAwake = false;
+			return s;
+		}
+
+		// The scene's GameModeController (SceneController_game.gameMode_prefab): one GameMode per
+		// catalogue mode, at the mode's fixed id.
+		static GameObject GameModesPrefab()
+		{
+			return EngineHost.Prefab("GameModeController", root =>
+			{
+				GameModeController gm = root.AddComponent<GameModeController>();
+				gm.gameModes = new GameMode[Catalog.Modes.Count];
+				for (int i = 0; i < gm.gameModes.Length; i++)
+				{
+					ModeEntry e = Catalog.Modes[i];
+					gm.gameModes[i] = new GameMode { game_mode_name = e.title, game_type = i, descritpion = new string[] { e.description_plane, e.description_heli },
+						info_panel_type = e.info_panel_type, score_bar = e.score_bar, combat_mode = e.combat, race_mode = e.race, firefighter_mode = e.firefighter,
+						supported_maps = new int[] { 0 } };
+				}
+			});
+		}
+	}
+}

@@ -1,0 +1,180 @@
+// Stand-ins for the vehicle prefabs under Resources/Vehicles/: each holds the physics body (the
+// vehicle's controller, its rigidbody, colliders and wheels) and the smoothed copy that the camera
+// follows (the smoother, with the moving parts, shadows and effects), as the prefabs hold them.
+using System;
+using UnityEngine;
+
+namespace Player
+{
+	public static class Vehicles
+	{
+		public static void Register()
+		{
+			EngineHost.RegisterResource("Vehicles/Cessna", Plane("Cessna", false, false));
+			EngineHost.RegisterResource("Vehicles/Drone", Plane("Drone", true, false));
+			EngineHost.RegisterResource("Vehicles/Vtol", Plane("Vtol", false, true));
+			EngineHost.RegisterResource("Vehicles/Heli", Heli("Heli"));
+		}
+
+		// A plane (a drone or a VTOL with the flags): "Plane" is the body, "PlaneSmoothed" the view.
+		public static GameObject Plane(string name, bool drone, bool vtol)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				GameObject body = Kit.Obj("Plane", root.transform);
+				BoxCollider main = body.AddComponent<BoxCollider>();
+				main.size = new Vector3(0.6f, 0.5f, 2f);
+				Rigidbody rb = body.AddComponent<Rigidbody>();
+				rb.mass = 2;
+				AudioSource engine = body.AddComponent<AudioSource>();
+				engine.clip = Kit.Clip(name + "_engine", 4);
+				engine.playOnAwake = false;
+				PlaneController pc = body.AddComponent<PlaneController>();
+				pc.isDrone = drone;
+				pc.isVtol = vtol;
+				pc.isJet = vtol;
+				pc.mass = drone ? 1.5f : 2;
+				pc.engineForce = drone ? 30 : 30;
+				pc.wingspan = drone ? 0 : 8;
+				pc.elevator = 0.012f;
+				pc.ailerons = 0.01f;
+				pc.rudder = 0.01f;
+				pc.elevatorCenterSetting = 0;
+				pc.regDrag = new Vector3(2, 6, 0.05f);
+				pc.drag = pc.regDrag;
+				pc.angDrag = new Vector3(3, 3, 3);
+				pc.stabilizingDrag = new Vector3(0.2f, 0.2f, 0);
+				pc.centre = new Vector3(0, -0.1f, 0);
+				pc.maxLife = 50;
+				pc.radio_range = 600;
+				pc.battery = 100;
+				pc.batteryFull = 100;
+				pc.trail_MinSpeed = 15;
+				pc.trail_MinAngular = 3;
+				pc.audio_max_pitch = 1.5f;
+				pc.audio_max_vol = 0.4f;
+				pc.droneGroundCheckHeight = 1.2f;
+				pc.droneHeightCheckMask = -1;
+				pc.vtolEnginesRotVector = new Vector3(90, 0, 0);
+				pc.vtolCenter = new Vector3(0, 0, 0);
+				pc.main_coll = main;
+				pc.wing_coll_left = Part(body, "WingLeft", new Vector3(-1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
+				pc.wing_coll_right = Part(body, "WingRight", new Vector3(1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
+				pc.tail_coll = Part(body, "Tail", new Vector3(0, 0.2f, -1.2f), new Vector3(0.8f, 0.3f, 0.4f));
+				pc.colliders = new Collider[] { main, pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
+				pc.parts_resistance = new int[] { 40, 20, 20, 20 };
+				pc.wheels = new WheelCollider[]
+				{
+					Wheel(body, "WheelFront", new Vector3(0, -0.35f, 0.7f)),
+					Wheel(body, "WheelLeft", new Vector3(-0.5f, -0.35f, -0.3f)),
+					Wheel(body, "WheelRight", new Vector3(0.5f, -0.35f, -0.3f)),
+				};
+				pc.turning_wheels = new int[] { 0 };
+				pc.plusMinusInfos = new PlusMinusObj[] { new PlusMinusObj { name = "trim", id = 0, mod = 0.05f, actual_value = 0 } };
+				pc.floaters = new MyFloater[0];
+				if (vtol)
+				{
+					pc.vtolEngines = new Transform[] { Kit.Obj("NozzleLeft", body.transform, new Vector3(-0.4f, 0, 0)).transform, Kit.Obj("NozzleRight", body.transform, new Vector3(0.4f, 0, 0)).transform };
+					pc.vtol_colliders = new Collider[] { pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
+					pc.vtol_propsColliders = new Transform[0];
+				}
+				else pc.vtolEngines = new Transform[0];
+				pc.propeller = Kit.Obj("PropellerAxis", body.transform, new Vector3(0, 0, 1)).transform;
+				pc.droneStatusLights = new GameObject[0];
+
+				// the smoothed copy the camera follows
+				GameObject smooth = Kit.Obj("PlaneSmoothed", root.transform);
+				PlaneSmoother ps = smooth.AddComponent<PlaneSmoother>();
+				pc.smoothedPlane = smooth.transform;
+				ps.realThing = body.transform;
+				ps.v_type = 1;
+				ps.damping = 20;
+				ps.rotationDamping = 10;
+				ps.smooth = 1;
+				ps.shadow_raycast_mask = -1;
+				ps.camera_infos = new CameraFollowInfo[] { new CameraFollowInfo { distance = 9, height = 3 } };
+				ps.inside_target = Kit.Obj("Cockpit", smooth.transform, new Vector3(0, 0.3f, 0.2f)).transform;
+				ps.shadowTop = Kit.Obj("ShadowTop", smooth.transform);
+				ps.shadowDown = Kit.Obj("ShadowDown", smooth.transform);
+				Kit.Mesh(Kit.Obj("Fuselage", smooth.transform), new Vector3(0.6f, 0.5f, 2f));
+				ps.plane = new PlaneParts
+				{
+					planeController = pc,
+					propellers = new Transform[] { Kit.Obj("Propeller", smooth.transform, new Vector3(0, 0, 1)).transform },
+					ailerons = new Transform[] { Kit.Obj("AileronLeft", smooth.transform, new Vector3(-1.2f, 0, -0.2f)).transform, Kit.Obj("AileronRight", smooth.transform, new Vector3(1.2f, 0, -0.2f)).transform },
+					rudder = new Transform[] { Kit.Obj("Rudder", smooth.transform, new Vector3(0, 0.4f, -1.3f)).transform },
+					elevator = new Transform[] { Kit.Obj("Elevator", smooth.transform, new Vector3(0, 0.1f, -1.3f)).transform },
+					breackable_parts = new GameObject[] { null, Kit.Obj("WingLeftMesh", smooth.transform, new Vector3(-1, 0, 0)), Kit.Obj("WingRightMesh", smooth.transform, new Vector3(1, 0, 0)), Kit.Obj("TailMesh", smooth.transform, new Vector3(0, 0.2f, -1.2f)) },
+					elevator_mult = 1,
+					aileronMultiplier = 1,
+				};
+				ps.trail_renderers = new TrailRenderer[] { Kit.Obj("Trail", smooth.transform).AddComponent<TrailRenderer>() };
+				ps.on_water_particles = new ParticleEmitter[0];
+				explosion_controller ex = Kit.Obj("Explosion", smooth.transform).AddComponent<explosion_controller>();
+				ex.fire_emitter = Kit.Obj("Fire", ex.transform).AddComponent<ParticleEmitter>();
+				ex.fire_emitter.emit = false;
+				ex.smoke_emitter = Kit.Obj("Smoke", ex.transform).AddComponent<ParticleEmitter>();
+				ex.smoke_emitter.emit = false;
+				ex.fire_particles = 60;
+				ex.smoke_particles = 40;
+				ex.smoke_delay = 0.5f;
+				ps.explosionController = ex;
+				if (vtol)
+				{
+					ps.isJetPlane = true;
+					ps.jetEngine = new JetEngineController[] { JetEngine(smooth, "JetLeft", -0.4f), JetEngine(smooth, "JetRight", 0.4f) };
+				}
+			});
+		}
+
+		static Collider Part(GameObject body, string name, Vector3 pos, Vector3 size)
+		{
+			GameObject p = Kit.Obj(name, body.transform, pos);
+			BoxCollider c = p.AddComponent<BoxCollider>();
+			c.size = size;
+			return c;
+		}
+
+		static WheelCollider Wheel(GameObject body, string name, Vector3 pos)
+		{
+			WheelCollider w = Kit.Obj(name, body.transform, pos).AddComponent<WheelCollider>();
+			w.radius = 0.15f;
+			w.suspensionDistance = 0.1f;
+			w.suspensionSpring = new JointSpring { spring = 300, damper = 25 };
+			return w;
+		}
+
+		static JetEngineController JetEngine(GameObject parent, string name, float x)
+		{
+			JetEngineController j = Kit.Obj(name, parent.transform, new Vector3(x, 0, -1)).AddComponent<JetEngineController>();
+			j.fireEmitter = Kit.Obj("Fire", j.transform).AddComponent<ParticleEmitter>();
+			j.smokeEmitter = Kit.Obj("Smoke", j.transform).AddComponent<ParticleEmitter>();
+			j.max_emission = 50;
+			j.min_energy = 0.1f;
+			j.max_energy = 0.4f;
+			j.smokeMaxEmission = 20;
+			return j;
+		}
+
+		// A helicopter: "Heli" is the body (HeliController2), "HeliSmoothed" the view.
+		public static GameObject Heli(string name)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				GameObject body = Kit.Obj("Heli", root.transform);
+				body.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1.2f);
+				Rigidbody rb = body.AddComponent<Rigidbody>();
+				rb.mass = 1.5f;
+				AudioSource a = body.AddComponent<AudioSource>();
+				a.clip = Kit.Clip(name + "_rotor", 4);
+				a.playOnAwake = false;
+				HeliController2 hc = body.AddComponent<HeliController2>();
+				hc.this_vehicle_type = 2;
+				hc.heliName = name;
+				hc.audioSource2 = body.AddComponent<AudioSource>();
+				GameObject smooth = Kit.Obj("HeliSmoothed", root.transform);
+				hc.smoothedHeli = smooth.transform;
+			});
+		}
+	}
+}
