@@ -28,8 +28,8 @@ namespace Player
 	public class VehicleEntry
 	{
 		public string title, resource, description;
-		public bool pro, purchasable;
-		public int dlc_id;
+		public bool pro, purchasable, bundle;
+		public int dlc_id, bundle_id;
 	}
 
 	public static class Catalog
@@ -42,7 +42,10 @@ namespace Player
 			new VehicleEntry { title = "Quad drone", resource = "Drone", description = "A camera drone with three flight modes and go-home." },
 			new VehicleEntry { title = "Heli 450", resource = "Heli", description = "A collective-pitch helicopter on a battery.", pro = true },
 			new VehicleEntry { title = "Harrier VTOL", resource = "Vtol", description = "Jet VTOL with swivelling nozzles.", pro = true, purchasable = true, dlc_id = 0 },
+			new VehicleEntry { title = "Jet bundle", resource = "Vtol", description = "The Harrier and the jet trainer together.", pro = true, purchasable = true, dlc_id = 1, bundle = true, bundle_id = 0 },
 		};
+
+		public static readonly string[][] Bundles = { new string[] { "Harrier VTOL", "Jet trainer" } };
 
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
@@ -53,13 +56,14 @@ namespace Player
 				description_heli = "Fly your helicopter freely around the airfield.",
 				tracks = new TrackEntry[]
 				{
-					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3 } },
+					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3, 4 } },
+					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1, vehicles = new int[] { 0, 1, 2, 3, 4 } },
 				},
 			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };
-		public static readonly string[] DlcProducts = { "com.rcflight.harrier" };
+		public static readonly string[] DlcProducts = { "com.rcflight.harrier", "com.rcflight.jetbundle" };
 
 		public static int ModeIndex(string resource)
 		{

@@ -32,6 +32,7 @@ show NAME           the named object: active, position, components, texts
 hud                 the texts on screen (the HUD, the menu panels)
 get OBJ COMPONENT MEMBER   a field or property of a component of the named object
 prefs [KEY]         PlayerPrefs (all, or one key)
+internet on|off     whether the device has a connection (appstore.internet_available)
 scene               the loaded scene
 log on|off          print Debug.Log or not
 quit                leave";
@@ -82,6 +83,7 @@ quit                leave";
 				case "hud": Hud(); break;
 				case "get": Out(Get(a[1], a[2], a[3])); break;
 				case "prefs": Prefs(a.Length > 1 ? a[1] : null); break;
+				case "internet": appstore.internetSetting = a[1] == "on" ? 1 : 0; Out("internet " + a[1]); break;
 				case "scene": Out("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\""); break;
 				case "log": showLog = a[1] == "on"; break;
 				case "quit": case "exit": quit = true; break;
@@ -195,18 +197,40 @@ quit                leave";
 			return false;
 		}
 
+		// An EZ GUI button calls the method on the script it holds, even on an object that is not
+		// active; an active object gets it as a message.
 		void Send(string[] a)
 		{
+			object arg = null;
+			if (a.Length > 3)
+			{
+				string s = string.Join(" ", a, 3, a.Length - 3);
+				int i; float f;
+				arg = s;
+				if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) arg = i;
+				else if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) arg = f;
+				else if (s == "true" || s == "false") arg = s == "true";
+			}
 			GameObject g = GameObject.Find(a[1]);
-			if (g == null) { Out("no active object named \"" + a[1] + "\""); return; }
-			if (a.Length < 4) { g.SendMessage(a[2]); EngineHost.Frame(); return; }
-			string s = string.Join(" ", a, 3, a.Length - 3);
-			int i; float f;
-			object arg = s;
-			if (int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) arg = i;
-			else if (float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) arg = f;
-			else if (s == "true" || s == "false") arg = s == "true";
-			g.SendMessage(a[2], arg);
+			if (g != null)
+			{
+				if (arg == null) g.SendMessage(a[2]); else g.SendMessage(a[2], arg);
+			}
+			else
+			{
+				g = Find(a[1]);
+				if (g == null) { Out("no object named \"" + a[1] + "\""); return; }
+				bool called = false;
+				foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>())
+				{
+					MethodInfo mi = m.GetType().GetMethod(a[2], BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, arg == null ? Type.EmptyTypes : new Type[] { arg.GetType() }, null);
+					if (mi == null) continue;
+					object r = mi.Invoke(m, arg == null ? null : new object[] { arg });
+					if (r is System.Collections.IEnumerator && m.gameObject.activeInHierarchy) m.StartCoroutine((System.Collections.IEnumerator)r);
+					called = true;
+				}
+				if (!called) Out(a[1] + " (inactive) has no " + a[2]);
+			}
 			EngineHost.Frame();
 		}
 

@@ -1,7 +1,8 @@
 // The Player: plays the Unity player's part for the game's scripts. It starts the game (scene 0)
 // and then reads one command a line from standard input (see Commands.Help); what the game logs
 // is printed. PlayerPrefs are kept in a file between runs (--prefs FILE, or player-prefs.txt in
-// the current folder).
+// the current folder); --news URL and --scores URL point the menu at its servers, and
+// --internet on|off says whether the device has a connection (off by default).
 using System;
 using System.IO;
 using UnityEngine;
@@ -18,6 +19,7 @@ namespace Player
 				if (args[i] == "--prefs") prefs = args[i + 1];
 				if (args[i] == "--news") MenuScene.NewsUrl = args[i + 1];
 				if (args[i] == "--scores") MenuScene.ScoreUrl = args[i + 1];
+				if (args[i] == "--internet") appstore.internetSetting = args[i + 1] == "on" ? 1 : 0;
 			}
 			Debug.output = (m, t) => { if (Commands.showLog || t == LogType.Error || t == LogType.Exception) Console.WriteLine((t == LogType.Log ? "" : "[" + t + "] ") + m); };
 			Console.WriteLine("RC flight sim Player. Type \"help\" for the commands.");

@@ -119,6 +119,11 @@ namespace UnityEngine
 
 		internal static void Resume(Wait phase)
 		{
+			// the host's frames run faster than real time: a request being waited on is given the
+			// real time it needs before the frame goes on
+			if (phase == Wait.Frame)
+				foreach (Coroutine c in running.ToArray())
+					if (!c.done && c.wait == Wait.Other && c.waitFor is WWW && !((WWW)c.waitFor).isDone) ((WWW)c.waitFor).WaitDone(15000);
 			foreach (Coroutine c in running.ToArray())
 			{
 				if (c.done) continue;

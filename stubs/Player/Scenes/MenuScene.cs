@@ -130,12 +130,14 @@ namespace Player
 			{
 				VehicleEntry ve = Catalog.Vehicles[v];
 				setup.helis[v] = new SelectionContent { title = ve.title, resource_name = ve.resource, description = ve.description, real_id = v, pro = ve.pro,
-					isPurchasable = ve.purchasable, dlc_id = ve.dlc_id, price = ve.purchasable ? "0.99" : "", prePurchase_desc = ve.purchasable ? "Buy it to fly it." : "",
+					isPurchasable = ve.purchasable, dlc_id = ve.dlc_id, isBundle = ve.bundle, bundle_id = ve.bundle_id,
+					price = ve.purchasable ? "0.99" : "", prePurchase_desc = ve.purchasable ? "Buy it to fly it." : "",
 					display_prefab = Display("vehicle_" + ve.resource) };
 			}
 			setup.dlcs = new DLC[Catalog.DlcProducts.Length];
 			for (int d = 0; d < setup.dlcs.Length; d++) setup.dlcs[d] = new DLC { product_id = Catalog.DlcProducts[d] };
-			setup.bundles = new InAppBundle[0];
+			setup.bundles = new InAppBundle[Catalog.Bundles.Length];
+			for (int b = 0; b < setup.bundles.Length; b++) setup.bundles[b] = new InAppBundle { id = b, name = "bundle " + b, items = Catalog.Bundles[b] };
 		}
 
 		static int[] Range(int n) { int[] r = new int[n]; for (int i = 0; i < n; i++) r[i] = i; return r; }
@@ -143,7 +145,7 @@ namespace Player
 		// the picture a panel shows for an item
 		static GameObject Display(string name)
 		{
-			return EngineHost.Prefab(name, root => Kit.Mesh(root, new Vector3(1, 1, 0.1f)));
+			return EngineHost.Prefab(name, root => { Kit.Mesh(root, new Vector3(1, 1, 0.1f)); root.layer = Kit.GuiLayer; });
 		}
 
 		static SelectionPanel Panel(Transform parent, string name, string saveName, bool vehicle)
@@ -170,6 +172,14 @@ namespace Player
 				p.proFilter_display = Kit.Text("ProFilter", go.transform, new Vector3(0.8f, -0.8f, 0), "");
 				p.proFilter_on_text = "PRO";
 				p.proFilter_off_text = "EASY";
+				p.bundle_pos = Kit.Obj("BundlePanel_pos", parent, new Vector3(0, 0, -0.3f)).transform;
+				p.bundle_window_prefab = EngineHost.Prefab("BundlePanel", root =>
+				{
+					BundlePanel bp = root.AddComponent<BundlePanel>();
+					bp.content_display = Kit.Text("BundleContent", root.transform);
+					bp.price_disp = Kit.Text("BundlePrice", root.transform, new Vector3(0, -0.3f, 0), "");
+					Kit.SetLayer(root, Kit.GuiLayer);
+				});
 			}
 			else p.screenshot_displayer = Kit.Obj("Screenshots", go.transform).AddComponent<UIScrollList>();
 			return p;
@@ -200,6 +210,7 @@ namespace Player
 				line.pos_disp = Kit.Text("Pos", root.transform, new Vector3(-0.3f, 0, 0), "");
 				line.name_disp = Kit.Text("Name", root.transform, new Vector3(0, 0, 0), "");
 				line.score_disp = Kit.Text("Score", root.transform, new Vector3(0.3f, 0, 0), "");
+				Kit.SetLayer(root, Kit.GuiLayer);
 			});
 			p.score = board;
 			return p;
