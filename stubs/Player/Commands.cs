@@ -49,10 +49,27 @@ quit                leave";
 		{
 			line = line.Trim();
 			if (line.Length == 0 || line.StartsWith("#")) return;
-			string[] a = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			string[] a = Tokens(line);
 			string rest = line.Length > a[0].Length ? line.Substring(a[0].Length).Trim() : "";
 			try { Execute(a, rest); }
 			catch (Exception e) { Out("error: " + e.Message); }
+		}
+
+		// words split by spaces; "a name with spaces" in double quotes is one word
+		static string[] Tokens(string line)
+		{
+			List<string> l = new List<string>();
+			StringBuilder w = new StringBuilder();
+			bool quoted = false, any = false;
+			foreach (char c in line)
+			{
+				if (c == '"') { quoted = !quoted; any = true; continue; }
+				if (c == ' ' && !quoted) { if (any) l.Add(w.ToString()); w.Clear(); any = false; continue; }
+				w.Append(c);
+				any = true;
+			}
+			if (any) l.Add(w.ToString());
+			return l.ToArray();
 		}
 
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

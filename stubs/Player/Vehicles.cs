@@ -156,24 +156,82 @@ namespace Player
 			return j;
 		}
 
-		// A helicopter: "Heli" is the body (HeliController2), "HeliSmoothed" the view.
+		// A helicopter: "Heli" is the body (HeliController2, its rigidbody, body and skid colliders),
+		// "HeliSmoothed" the view the camera follows (HeliSmoother, rotors, shadows).
 		public static GameObject Heli(string name)
 		{
 			return EngineHost.Prefab(name, root =>
 			{
 				GameObject body = Kit.Obj("Heli", root.transform);
-				body.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 1.2f);
+				body.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.4f, 1.2f);
 				Rigidbody rb = body.AddComponent<Rigidbody>();
 				rb.mass = 1.5f;
+				rb.angularDrag = 2;
 				AudioSource a = body.AddComponent<AudioSource>();
 				a.clip = Kit.Clip(name + "_rotor", 4);
 				a.playOnAwake = false;
 				HeliController2 hc = body.AddComponent<HeliController2>();
 				hc.this_vehicle_type = 2;
 				hc.heliName = name;
+				hc.canSetup = true;
+				hc.crash_message = "You crashed your helicopter... better luck next time :)";
 				hc.audioSource2 = body.AddComponent<AudioSource>();
+				hc.audioSource2.playOnAwake = false;
+				hc.mass = 1;
+				hc.v_physics = 0;
+				hc.max_Rotor_Force = 26;
+				hc.max_tail_Rotor_Force = 4;
+				hc.max_Tail_Rotor_Velocity = 2200;
+				hc.forward_Rotor_Torque_Multiplier = 0.1f;
+				hc.sideways_Rotor_Torque_Multiplier = 0.1f;
+				hc.pitchTurnStabylizer = 3;
+				hc.max_rot_angle = 60;
+				hc.myRegDrag = true;
+				hc.regDrag = new Vector3(0.8f, 0.8f, 0.8f);
+				hc.myDragAng = true;
+				hc.angDrag = new Vector3(2, 2, 2);
+				hc.minThrust_val = 0.15f;
+				hc.blade_brake = 1;
+				hc.battery = 100;
+				hc.battery_cons = true;
+				hc.life = 30;
+				hc.maxLife = 30;
+				hc.proMode = true;
+				hc.main_blades_blur = new Material((Shader)null) { name = "main_blur" };
+				hc.rear_blades_blur = new Material((Shader)null) { name = "rear_blur" };
+				hc.max_tail_Rotor_Force_settings = new minMax { active = true, min = 1, maxVar = 8 };
+				hc.forward_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
+				hc.sideways_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
+				hc.pitchTurnStabylizer_settings = new minMax { active = true, min = 0.5f, maxVar = 6 };
+				GameObject skids = Kit.Obj("Skids", body.transform, new Vector3(0, -0.3f, 0));
+				skids.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.1f, 1f);
+				hc.landingGear_obj = new GameObject[] { skids };
+				hc.heightSensor = Kit.Obj("HeightSensor", body.transform, new Vector3(0, -0.35f, 0)).transform;
+				hc.hook_holder = Kit.Obj("HookHolder", body.transform, new Vector3(0, -0.4f, 0)).transform;
+
 				GameObject smooth = Kit.Obj("HeliSmoothed", root.transform);
+				HeliSmoother hs = smooth.AddComponent<HeliSmoother>();
+				hs.realThing = body.transform;
+				hs.v_type = 2;
+				hs.damping = 20;
+				hs.rotationDamping = 10;
+				hs.camera_infos = new CameraFollowInfo[] { new CameraFollowInfo { distance = 6, height = 2 } };
+				hs.insideTarget = Kit.Obj("Cockpit", smooth.transform, new Vector3(0, 0.1f, 0.3f)).transform;
+				hs.shadowTop = Kit.Obj("ShadowTop", smooth.transform);
+				hs.shadowDown = Kit.Obj("ShadowDown", smooth.transform);
+				hs.mainMaterial = new Material((Shader)null) { name = name + "_body" };
+				hs.regTexture = new Texture2D(4, 4);
+				hs.burnedTexture = new Texture2D(4, 4);
+				hs.main_body_mesh = Kit.Obj("Body", smooth.transform).AddComponent<MeshFilter>();
+				hs.heli = new HeliParts();
 				hc.smoothedHeli = smooth.transform;
+				hc.mainHeliSmoother = hs;
+				GameObject axis = Kit.Obj("RotorAxis", smooth.transform, new Vector3(0, 0.3f, 0));
+				hc.main_rotors_axis = new Transform[] { axis.transform };
+				hc.main_rotors = new Transform[] { Kit.Obj("MainRotor", axis.transform).transform };
+				hc.back_rotor = Kit.Obj("TailRotor", smooth.transform, new Vector3(0.1f, 0.1f, -1f)).transform;
+				hc.mainRotorMesh = hc.main_rotors[0].gameObject;
+				hc.secRotorMesh = hc.back_rotor.gameObject;
 			});
 		}
 	}

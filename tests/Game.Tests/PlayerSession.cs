@@ -39,15 +39,23 @@ public class PlayerSession
 
 	public T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-	// Through the menu: scenario, game mode, track and vehicle (each by its place in its panel), then the start panel's button.
-	public PlayerSession StartGame(int mode, int track, int vehicle)
+	// Through the menu: scenario, game mode, track and vehicle (each by its place in its panel; with pro,
+	// among the pro vehicles), up to the game scene's start panel.
+	public PlayerSession StartGame(int mode, int track, int vehicle, bool pro = false)
 	{
 		Run("frames 150\nsend PanelManager BringIn ScenarioSelect\nframes 20\nsend ScenarioSelect MySelect\nframes 20");
 		for (int i = 0; i < mode; i++) Run("send GameModeSelect MyNext");
 		Run("send GameModeSelect MySelect\nframes 20");
 		for (int i = 0; i < track; i++) Run("send TrackSelect MyNext");
 		Run("send TrackSelect MySelect\nframes 100");
+		if (pro) Run("send HeliSelect ProFilterButtonPress");
 		for (int i = 0; i < vehicle; i++) Run("send HeliSelect MyNext");
 		return Run("send HeliSelect MySelect\nframes 400");
+	}
+
+	// The start button, the tips paged through, the countdown: the input is on.
+	public PlayerSession Fly()
+	{
+		return Run("tap StartButton\nframes 60\ntap InGameInfoNext\nframes 30\ntap InGameInfoNext\nframes 260");
 	}
 }

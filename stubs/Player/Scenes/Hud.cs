@@ -94,7 +94,7 @@ namespace Player
 			sb.close_window = true;
 			sb.close_window_id = 0;
 			Settings.Build(sc, gui, settings.transform);
-			pause.SetActiveRecursively(false);
+			pause.SetActive(false);
 
 			// start panel: the mode's name and description, and the start button
 			main.blackPanelController = MenuScene.BlackPanel(start.transform, "BlackPanel");

@@ -213,6 +213,7 @@ public class HeliController2 : MonoBehaviour
         rigidbody.centerOfMass = centre;
 
         SetupDefaults();
+        sceneController.vehicle_ready = true;
 
         while(!sceneController.start1) {
             yield return null;

@@ -441,6 +441,11 @@ public class SceneController_game : MonoBehaviour
 		vehicle_ready = false;
 		Transform start_pos = airstripManager.GetStartPosition(0, 0);
 		v_instantiated = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)res_vehicle_prefab, start_pos.position, start_pos.rotation);
+		HeliController2 heli = (HeliController2)v_instantiated.GetComponentInChildren(typeof(HeliController2));
+		if (heli)
+		{
+			v_type = heli.this_vehicle_type;
+		}
 		while (!vehicle_ready)
 		{
 			yield return null;
