@@ -41,11 +41,13 @@ namespace Player
 			new VehicleEntry { title = "Cessna trainer", resource = "Cessna", description = "A high-wing trainer with a tricycle gear." },
 			new VehicleEntry { title = "Quad drone", resource = "Drone", description = "A camera drone with three flight modes and go-home." },
 			new VehicleEntry { title = "Heli 450", resource = "Heli", description = "A collective-pitch helicopter on a battery.", pro = true },
-			new VehicleEntry { title = "Harrier VTOL", resource = "Vtol", description = "Jet VTOL with swivelling nozzles.", pro = true, purchasable = true, dlc_id = 0 },
-			new VehicleEntry { title = "Jet bundle", resource = "Vtol", description = "The Harrier and the jet trainer together.", pro = true, purchasable = true, dlc_id = 1, bundle = true, bundle_id = 0 },
+			new VehicleEntry { title = "Harrier VTOL", resource = "Vtol", description = "Jet VTOL with swivelling nozzles.", pro = true },
+			new VehicleEntry { title = "Spitfire", resource = "Spitfire", description = "The warbird, fast and agile.", pro = true, purchasable = true, dlc_id = 0 },
+			new VehicleEntry { title = "Seaplane", resource = "Seaplane", description = "A float plane: take off from the runway, land on the lake." },
+			new VehicleEntry { title = "Warbird bundle", resource = "Spitfire", description = "The Spitfire and the Mustang together.", pro = true, purchasable = true, dlc_id = 1, bundle = true, bundle_id = 0 },
 		};
 
-		public static readonly string[][] Bundles = { new string[] { "Harrier VTOL", "Jet trainer" } };
+		public static readonly string[][] Bundles = { new string[] { "Spitfire", "Mustang" } };
 
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
@@ -56,14 +58,14 @@ namespace Player
 				description_heli = "Fly your helicopter freely around the airfield.",
 				tracks = new TrackEntry[]
 				{
-					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3, 4 } },
-					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1, vehicles = new int[] { 0, 1, 2, 3, 4 } },
+					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3, 4, 5, 6 } },
+					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1, vehicles = new int[] { 0, 1, 2, 3, 4, 5, 6 } },
 				},
 			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };
-		public static readonly string[] DlcProducts = { "com.rcflight.harrier", "com.rcflight.jetbundle" };
+		public static readonly string[] DlcProducts = { "com.rcflight.spitfire", "com.rcflight.warbirds" };
 
 		public static int ModeIndex(string resource)
 		{

@@ -19,6 +19,9 @@ namespace Player
 			PrefsFile = prefsFile;
 			LoadPrefs();
 			PlayerPrefs.saved = SavePrefs;
+			// the project's input manager: the second stick's axes on I J K L
+			EngineHost.DefineAxis("Horizontal_2", "j", "l");
+			EngineHost.DefineAxis("Vertical_2", "k", "i");
 			EngineHost.RegisterScene(0, "NeutralScene0", LoaderScene.Build);
 			EngineHost.RegisterScene(1, "MainMenu", MenuScene.Build);
 			EngineHost.RegisterScene(2, Catalog.ScenarioScene, GameScene.Build);

@@ -2,7 +2,8 @@
 // and then reads one command a line from standard input (see Commands.Help); what the game logs
 // is printed. PlayerPrefs are kept in a file between runs (--prefs FILE, or player-prefs.txt in
 // the current folder); --news URL and --scores URL point the menu at its servers, and
-// --internet on|off says whether the device has a connection (off by default).
+// --internet on|off says whether the device has a connection (off by default), and --platform
+// NAME the platform the player runs on (IPhonePlayer by default; a desktop one flies on the keys).
 using System;
 using System.IO;
 using UnityEngine;
@@ -19,6 +20,7 @@ namespace Player
 				if (args[i] == "--prefs") prefs = args[i + 1];
 				if (args[i] == "--news") MenuScene.NewsUrl = args[i + 1];
 				if (args[i] == "--scores") MenuScene.ScoreUrl = args[i + 1];
+				if (args[i] == "--platform") Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
 				if (args[i] == "--internet") appstore.internetSetting = args[i + 1] == "on" ? 1 : 0;
 			}
 			Debug.output = (m, t) => { if (Commands.showLog || t == LogType.Error || t == LogType.Exception) Console.WriteLine((t == LogType.Log ? "" : "[" + t + "] ") + m); };

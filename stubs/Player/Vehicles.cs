@@ -13,6 +13,8 @@ namespace Player
 			EngineHost.RegisterResource("Vehicles/Cessna", Plane("Cessna", false, false));
 			EngineHost.RegisterResource("Vehicles/Drone", Plane("Drone", true, false));
 			EngineHost.RegisterResource("Vehicles/Vtol", Plane("Vtol", false, true));
+			EngineHost.RegisterResource("Vehicles/Spitfire", Plane("Spitfire", false, false));
+			EngineHost.RegisterResource("Vehicles/Seaplane", Plane("Seaplane", false, false));
 			EngineHost.RegisterResource("Vehicles/Heli", Heli("Heli"));
 		}
 
@@ -26,6 +28,7 @@ namespace Player
 				main.size = new Vector3(0.6f, 0.5f, 2f);
 				Rigidbody rb = body.AddComponent<Rigidbody>();
 				rb.mass = 2;
+				rb.angularDrag = 2;
 				AudioSource engine = body.AddComponent<AudioSource>();
 				engine.clip = Kit.Clip(name + "_engine", 4);
 				engine.playOnAwake = false;
@@ -36,14 +39,14 @@ namespace Player
 				pc.mass = drone ? 1.5f : 2;
 				pc.engineForce = drone ? 30 : 30;
 				pc.wingspan = drone ? 0 : 8;
-				pc.elevator = 0.012f;
+				pc.elevator = 0.03f;
 				pc.ailerons = 0.01f;
 				pc.rudder = 0.01f;
 				pc.elevatorCenterSetting = 0;
 				pc.regDrag = new Vector3(2, 6, 0.05f);
 				pc.drag = pc.regDrag;
 				pc.angDrag = new Vector3(3, 3, 3);
-				pc.stabilizingDrag = new Vector3(0.2f, 0.2f, 0);
+				pc.stabilizingDrag = new Vector3(0.6f, 0.6f, 0);
 				pc.centre = new Vector3(0, -0.1f, 0);
 				pc.maxLife = 50;
 				pc.radio_range = 600;
@@ -55,23 +58,60 @@ namespace Player
 				pc.audio_max_vol = 0.4f;
 				pc.droneGroundCheckHeight = 1.2f;
 				pc.droneHeightCheckMask = -1;
-				pc.vtolEnginesRotVector = new Vector3(90, 0, 0);
+				pc.vtolEnginesRotVector = new Vector3(1, 0, 0);
 				pc.vtolCenter = new Vector3(0, 0, 0);
 				pc.main_coll = main;
-				pc.wing_coll_left = Part(body, "WingLeft", new Vector3(-1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
-				pc.wing_coll_right = Part(body, "WingRight", new Vector3(1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
-				pc.tail_coll = Part(body, "Tail", new Vector3(0, 0.2f, -1.2f), new Vector3(0.8f, 0.3f, 0.4f));
-				pc.colliders = new Collider[] { main, pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
-				pc.parts_resistance = new int[] { 40, 20, 20, 20 };
-				pc.wheels = new WheelCollider[]
+				if (drone)
 				{
-					Wheel(body, "WheelFront", new Vector3(0, -0.35f, 0.7f)),
-					Wheel(body, "WheelLeft", new Vector3(-0.5f, -0.35f, -0.3f)),
-					Wheel(body, "WheelRight", new Vector3(0.5f, -0.35f, -0.3f)),
-				};
+					// a quad: a flat body on four legs, tilted by elevator / ailerons and turned by rudder (rad/s)
+					main.size = new Vector3(0.6f, 0.2f, 0.6f);
+					pc.elevator = 0.6f;
+					pc.ailerons = 0.6f;
+					pc.rudder = 2;
+					pc.regDrag = new Vector3(0.4f, 0.4f, 0.4f);
+					pc.drag = pc.regDrag;
+					pc.angDrag = new Vector3(1, 1, 1);
+					pc.centre = Vector3.zero;
+					pc.droneSafeHeight = 0.1f;
+					pc.droneMaxHeight = 100;
+					pc.colliders = new Collider[] { main };
+					pc.wheels = new WheelCollider[]
+					{
+						Wheel(body, "LegFrontLeft", new Vector3(-0.25f, -0.15f, 0.25f)), Wheel(body, "LegFrontRight", new Vector3(0.25f, -0.15f, 0.25f)),
+						Wheel(body, "LegBackLeft", new Vector3(-0.25f, -0.15f, -0.25f)), Wheel(body, "LegBackRight", new Vector3(0.25f, -0.15f, -0.25f)),
+					};
+				}
+				else
+				{
+					pc.wing_coll_left = Part(body, "WingLeft", new Vector3(-1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
+					pc.wing_coll_right = Part(body, "WingRight", new Vector3(1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
+					pc.tail_coll = Part(body, "Tail", new Vector3(0, 0.2f, -1.2f), new Vector3(0.8f, 0.3f, 0.4f));
+					pc.colliders = new Collider[] { main, pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
+					pc.wheels = new WheelCollider[]
+					{
+						Wheel(body, "WheelFront", new Vector3(0, -0.35f, 0.7f)),
+						Wheel(body, "WheelLeft", new Vector3(-0.5f, -0.35f, -0.3f)),
+						Wheel(body, "WheelRight", new Vector3(0.5f, -0.35f, -0.3f)),
+					};
+				}
+				pc.parts_resistance = new int[] { 25, 15, 15, 15 };
 				pc.turning_wheels = new int[] { 0 };
-				pc.plusMinusInfos = new PlusMinusObj[] { new PlusMinusObj { name = "trim", id = 0, mod = 0.05f, actual_value = 0 } };
+				pc.plusMinusInfos = new PlusMinusObj[] { new PlusMinusObj { name = "trim", id = 0, mod = 0.05f, actual_value = 0.2f } };
 				pc.floaters = new MyFloater[0];
+				if (name == "Seaplane")
+				{
+					// floats under the wings: the plane lands on water
+					pc.canLandOnWater = true;
+					MyFloater f = body.AddComponent<MyFloater>();
+					f.action_points_pos = new Vector3[] { new Vector3(-0.5f, -0.4f, 0.5f), new Vector3(0.5f, -0.4f, 0.5f), new Vector3(-0.5f, -0.4f, -0.5f), new Vector3(0.5f, -0.4f, -0.5f) };
+					f.floatHeight = 0.5f;
+					f.bounceDamp = 0.05f;
+					f.zDrag = 0.5f;
+					f.simple_force = 1;
+					pc.floaters = new MyFloater[] { f };
+					pc.water_splash = Kit.Obj("Splash", body.transform);
+					pc.water_splash.AddComponent<ParticleEmitter>().emit = false;
+				}
 				if (vtol)
 				{
 					pc.vtolEngines = new Transform[] { Kit.Obj("NozzleLeft", body.transform, new Vector3(-0.4f, 0, 0)).transform, Kit.Obj("NozzleRight", body.transform, new Vector3(0.4f, 0, 0)).transform };
@@ -119,12 +159,51 @@ namespace Player
 				ex.smoke_particles = 40;
 				ex.smoke_delay = 0.5f;
 				ps.explosionController = ex;
+				if (drone) root.AddComponent<DroneChinaControls>();
 				if (vtol)
 				{
 					ps.isJetPlane = true;
 					ps.jetEngine = new JetEngineController[] { JetEngine(smooth, "JetLeft", -0.4f), JetEngine(smooth, "JetRight", 0.4f) };
+					VtolControls(root, pc);
 				}
 			});
+		}
+
+		// the nozzle control beside the left stick: a value display and up / down buttons (HUD layer)
+		static void VtolControls(GameObject root, PlaneController pc)
+		{
+			GameObject c = Kit.Obj("VtolInput", root.transform);
+			VtolInputController vic = c.AddComponent<VtolInputController>();
+			vic.planeController = pc;
+			vic.gui_offset = new Vector3[] { new Vector3(0, 6, 0), new Vector3(0, 6, 0), new Vector3(0, 6, 0), new Vector3(0, 6, 0) };
+			vic.gui_scales = new Vector3[0];
+			vic.text_display = Kit.Text("NozzleAngle", c.transform, new Vector3(0, 0.15f, 0), "");
+			vic.maxVal = 90;
+			vic.minVal = 0;
+			vic.startRotation = 0;
+			vic.updateSpeed = 30;
+			VtolSoundController sound = c.AddComponent<VtolSoundController>();
+			c.AddComponent<AudioSource>().playOnAwake = false;
+			sound.step1 = Kit.Clip("servo_start", 0.2f);
+			sound.step2 = Kit.Clip("servo_loop", 1);
+			sound.step3 = Kit.Clip("servo_stop", 0.2f);
+			vic.vtolSoundController = sound;
+			NozzleButton(c, vic, sound, "NozzleDown", new Vector3(0.15f, 0, 0), 10, 1);
+			NozzleButton(c, vic, sound, "NozzleUp", new Vector3(-0.15f, 0, 0), -10, -1);
+			Kit.SetLayer(c, Kit.GuiLayer);
+		}
+
+		static void NozzleButton(GameObject parent, VtolInputController vic, VtolSoundController sound, string name, Vector3 pos, float single, float constant)
+		{
+			GameObject b = Kit.Box(name, parent.transform, pos, new Vector3(0.12f, 0.12f, 0.1f));
+			VtolInputButton vb = b.AddComponent<VtolInputButton>();
+			vb.thisController = vic;
+			vb.soundController = sound;
+			vb.singleMod = single;
+			vb.constMod = constant;
+			vb.this_mesh = b.AddComponent<MeshFilter>();
+			vb.reg_mesh = new Mesh { name = name + "_up" };
+			vb.press_mesh = new Mesh { name = name + "_down" };
 		}
 
 		static Collider Part(GameObject body, string name, Vector3 pos, Vector3 size)

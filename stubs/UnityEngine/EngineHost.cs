@@ -72,6 +72,8 @@ namespace UnityEngine
 			key = key.ToLowerInvariant();
 			if (Input.keysHeld.Remove(key)) Input.keysUp.Add(key);
 		}
+		// the project's input manager: an axis from a negative and a positive key ("a|b" for either)
+		public static void DefineAxis(string name, string negative, string positive) { Input.keyAxes[name] = new string[] { negative, positive }; }
 		public static void SetAxis(string name, float value) { Input.axes[name] = value; }
 		public static void ClearAxis(string name) { Input.axes.Remove(name); }
 		public static void ButtonDown(string name) { if (Input.buttonsHeld.Add(name)) Input.buttonsDown.Add(name); }

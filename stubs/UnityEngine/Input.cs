@@ -104,16 +104,21 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int b) { return mouseDown[b]; }
 		public static bool GetMouseButtonUp(int b) { return mouseUp[b]; }
 
-		// Named axes: what the host set, else the default keys of Unity's input manager.
+		// the project's input manager: a named axis from a negative and a positive key (each "a|b" for either)
+		internal static readonly Dictionary<string, string[]> keyAxes = new Dictionary<string, string[]>
+		{
+			{ "Horizontal", new string[] { "left|a", "right|d" } },
+			{ "Vertical", new string[] { "down|s", "up|w" } },
+		};
+		static bool AnyKey(string keys) { foreach (string k in keys.Split('|')) if (GetKey(k)) return true; return false; }
+
+		// Named axes: what the host set, else the keys of the input manager.
 		public static float GetAxis(string name)
 		{
 			float v;
 			if (axes.TryGetValue(name, out v)) return v;
-			switch (name)
-			{
-				case "Horizontal": return (GetKey("right") || GetKey("d") ? 1 : 0) - (GetKey("left") || GetKey("a") ? 1 : 0);
-				case "Vertical": return (GetKey("up") || GetKey("w") ? 1 : 0) - (GetKey("down") || GetKey("s") ? 1 : 0);
-			}
+			string[] keys;
+			if (keyAxes.TryGetValue(name, out keys)) return (AnyKey(keys[1]) ? 1 : 0) - (AnyKey(keys[0]) ? 1 : 0);
 			return 0f;
 		}
 		public static float GetAxisRaw(string name) { float v = GetAxis(name); return v > 0 ? 1 : v < 0 ? -1 : 0; }

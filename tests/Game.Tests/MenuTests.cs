@@ -38,13 +38,13 @@ public class MenuTests
 	{
 		PlayerSession p = new PlayerSession();
 		p.Run("internet on\nframes 150\nsend PanelManager BringIn ScenarioSelect\nframes 20\nsend ScenarioSelect MySelect\nframes 20\nsend GameModeSelect MySelect\nframes 20\nsend TrackSelect MySelect\nframes 100");
-		p.Run("send HeliSelect ProFilterButtonPress\nsend HeliSelect MyNext\nframes 5");
+		p.Run("send HeliSelect ProFilterButtonPress\nsend HeliSelect MyNext\nsend HeliSelect MyNext\nframes 5");
 		Assert.Contains("HeliSelect/SelectText: \"BUY  \"", p.Out("hud"));
 		p.Run("send HeliSelect MySelect\nframes 20");
 		Assert.Contains("HeliSelect/LoadText: \"Something went wrong...\"", p.Out("hud"));
 		p.Run("frames 150\nsend SceneController RestoreTransactions\nframes 20\nsend HeliSelect MySelect\nframes 20");
 		Assert.False(p.Find<dlcmanager>().unlockables[0].unlocked);
-		Assert.Equal(0, PlayerPrefs.GetInt("com.rcflight.harrier"));
+		Assert.Equal(0, PlayerPrefs.GetInt("com.rcflight.spitfire"));
 		Assert.Equal("scene 1 \"MainMenu\"", p.Out("scene"));
 	}
 

@@ -69,6 +69,7 @@ public class InputController : MonoBehaviour
     }
     public virtual void  SetupControl ( )  
     {
+        this.PlatformDetect();
         if ( ! this.analogStick_left_obj )  
         {
             this.analogStick_left_obj = GameObject.Find("LeftStick");

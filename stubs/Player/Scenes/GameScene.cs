@@ -39,13 +39,20 @@ namespace Player
 			input.device_touch_area_offsets = new Vector2[] { new Vector2(20, 20), new Vector2(30, 30), new Vector2(40, 40), new Vector2(40, 40) };
 			input.stick_positions = new StickPos[4];
 			for (int i = 0; i < 4; i++) input.stick_positions[i] = new StickPos { stick_scale = Vector3.one, stick_pos = new Vector3(-0.9f, -0.6f, 5) };
+			// desktop players fly on the keys (control mode 2)
+			input.platform_controls = new PlatformControls[]
+			{
+				new PlatformControls { platform_name = RuntimePlatform.OSXPlayer, control_mode = 2 },
+				new PlatformControls { platform_name = RuntimePlatform.WindowsPlayer, control_mode = 2 },
+				new PlatformControls { platform_name = RuntimePlatform.LinuxPlayer, control_mode = 2 },
+			};
 			input.accel = Kit.Obj("Accelerometer").AddComponent<AccelerometerController>();
 			input.accel.accelerometerSpeed = 0.5f;
 
 			// ---- the world ----
 			GameObject ground = Kit.Box("Ground", null, new Vector3(0, -5, 0), new Vector3(4000, 10, 4000));
 			ground.tag = "Ground";
-			GameObject runway = Kit.Box("Runway", null, new Vector3(0, -0.04f, 0), new Vector3(20, 0.1f, 300));
+			GameObject runway = Kit.Box("Runway", null, new Vector3(0, -0.04f, 200), new Vector3(20, 0.1f, 700));
 			runway.tag = "LandingZone_plane";
 			LandingStrip strip = runway.AddComponent<LandingStrip>();
 			strip.strip_name = "main_runway";
@@ -53,22 +60,34 @@ namespace Player
 			strip.start_pos = new Transform[]
 			{
 				Kit.Obj("StartPos_0", null, new Vector3(0, 1.2f, -120)).transform,
-				Kit.Obj("StartPos_1", null, new Vector3(0, 1.2f, 120)).transform,
+				Kit.Obj("StartPos_1", null, new Vector3(0, 1.2f, 500)).transform,
 			};
 			strip.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);
 			strip.fixedCameraPos = Kit.Obj("RunwayCameraPos", null, new Vector3(25, 4, -80)).transform;
-			GameObject water = Kit.Trigger("Water", null, new Vector3(0, -0.5f, 800), new Vector3(600, 1, 400));
+			// the lake: its water is a scaled trigger box (the floats read its height from the scale)
+			GameObject lake = Kit.Obj("Lake", null, new Vector3(0, 0, 0));
+			GameObject water = Kit.Trigger("Water", lake.transform, new Vector3(0, -0.5f, 1000), Vector3.one);
+			water.transform.localScale = new Vector3(400, 1, 600);
 			water.tag = "Water";
+			GameObject waterStrip = Kit.Trigger("WaterRunway", lake.transform, new Vector3(0, -0.5f, 1000), Vector3.one);
+			waterStrip.transform.localScale = new Vector3(40, 1, 500);
+			waterStrip.tag = "Landing_zone_water";
+			LandingStrip waterLanding = waterStrip.AddComponent<LandingStrip>();
+			waterLanding.strip_name = "lake_runway";
+			waterLanding.runway = new RunwayInfo { brake_force = 2, score = 150 };
+			waterLanding.start_pos = new Transform[] { Kit.Obj("WaterStartPos_0", null, new Vector3(0, 0.3f, 800)).transform };
 			sc.water_plane = water;
 			sc.actual_radio_holder = Kit.Obj("RadioHolder", null, new Vector3(20, 2, -120)).transform;
 			sc.takeOff_pos = new Transform[] { strip.start_pos[0] };
-			sc.takeOff_pos_water = new Transform[] { Kit.Obj("WaterStartPos", null, new Vector3(0, 0.5f, 800)).transform };
+			sc.takeOff_pos_water = new Transform[] { waterLanding.start_pos[0] };
+			sc.waterAirstrip = 1;
 			sc.actual_fixed_cam_holder = strip.fixedCameraPos;
 
 			AirstripManager air = Kit.Obj("AirstripManager").AddComponent<AirstripManager>();
-			air.airstrips = new LandingStrip[] { strip };
+			air.airstrips = new LandingStrip[] { strip, waterLanding };
 			air.airstripMapSetup = new AirstripMapSetup();
 			strip.airstripManager = air;
+			waterLanding.airstripManager = air;
 			sc.airstripManager = air;
 
 			// ---- the main camera rig ----

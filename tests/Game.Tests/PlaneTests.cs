@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+// J5: a plane takes off, lands on the strip and crashes.
+public class PlaneTests
+{
+	static PlayerSession AirborneCessna()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(0, 0, 0).Fly();
+		return p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+	}
+
+	[Fact]
+	public void PlaneTakesOffUnderThrottleAndItsLandingOnTheStripCounts()
+	{
+		PlayerSession p = AirborneCessna();
+		PlaneController plane = p.Find<SceneController_game>().planeScript;
+		LandingStrip strip = GameObject.Find("Runway").GetComponent<LandingStrip>();
+		Assert.True(plane.transform.position.y > 10, "the plane climbed to " + plane.transform.position.y);
+		Assert.False(strip.landed);
+		// throttle back, glide down, flare, throttle off
+		p.Run("stick left 0 -0.2\nframes 350\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 300");
+		Assert.True(plane.landed);
+		Assert.Equal(2, strip.runway.landing_counter);
+		Assert.Equal(2, PlayerPrefs.GetInt("Airfield_/main_runway_/_total_landings"));
+		Assert.Equal(plane.maxLife, plane.life);
+		// the take-off spot button moves the landed plane to the strip's next take-off spot
+		Vector3 landedAt = plane.transform.position;
+		p.Run("tap Land_op_button\nframes 20");
+		Assert.True(Vector3.Distance(plane.transform.position, GameObject.Find("StartPos_0").transform.position) < 2, "the plane is at " + plane.transform.position + ", it landed at " + landedAt);
+	}
+
+	[Fact]
+	public void PlaneDivingIntoTheGroundCrashesAndTheEndWindowShows()
+	{
+		PlayerSession p = AirborneCessna();
+		p.Run("stick right 0 1\nframes 120");
+		Assert.Contains("OnScreenMessage_0: \"CRASH !!!\"", p.Out("hud"));
+		p.Run("frames 150");
+		Assert.Contains("gameEnd_window/Title: \"You crashed your plane.... / better luck next time :) \"", p.Out("hud"));
+		Assert.True(p.Find<GuiController>().gamePaused);
+	}
+}
