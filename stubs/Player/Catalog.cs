@@ -21,7 +21,7 @@ namespace Player
 		public string title, description;
 		public int board_id, unlock_level;
 		public bool isTime;
-		public int[] vehicles;
+		public int[] vehicles; // the vehicles the track takes (indexes in Vehicles), all when null
 		public Achievement[] achievements;
 	}
 
@@ -44,6 +44,8 @@ namespace Player
 			new VehicleEntry { title = "Harrier VTOL", resource = "Vtol", description = "Jet VTOL with swivelling nozzles.", pro = true },
 			new VehicleEntry { title = "Spitfire", resource = "Spitfire", description = "The warbird, fast and agile.", pro = true, purchasable = true, dlc_id = 0 },
 			new VehicleEntry { title = "Seaplane", resource = "Seaplane", description = "A float plane: take off from the runway, land on the lake." },
+			new VehicleEntry { title = "Coaxial heli", resource = "Coaxial", description = "A stable two-rotor helicopter for beginners." },
+			new VehicleEntry { title = "UFO quad", resource = "UfoQuad", description = "A quadcopter that slides where you point it.", pro = true },
 			new VehicleEntry { title = "Warbird bundle", resource = "Spitfire", description = "The Spitfire and the Mustang together.", pro = true, purchasable = true, dlc_id = 1, bundle = true, bundle_id = 0 },
 		};
 
@@ -58,8 +60,8 @@ namespace Player
 				description_heli = "Fly your helicopter freely around the airfield.",
 				tracks = new TrackEntry[]
 				{
-					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100, vehicles = new int[] { 0, 1, 2, 3, 4, 5, 6 } },
-					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1, vehicles = new int[] { 0, 1, 2, 3, 4, 5, 6 } },
+					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100 },
+					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1 },
 				},
 			},
 		};

@@ -15,7 +15,9 @@ namespace Player
 			EngineHost.RegisterResource("Vehicles/Vtol", Plane("Vtol", false, true));
 			EngineHost.RegisterResource("Vehicles/Spitfire", Plane("Spitfire", false, false));
 			EngineHost.RegisterResource("Vehicles/Seaplane", Plane("Seaplane", false, false));
-			EngineHost.RegisterResource("Vehicles/Heli", Heli("Heli"));
+			EngineHost.RegisterResource("Vehicles/Heli", Heli("Heli", 0));
+			EngineHost.RegisterResource("Vehicles/Coaxial", Heli("Coaxial", 1));
+			EngineHost.RegisterResource("Vehicles/UfoQuad", Heli("UfoQuad", 2));
 		}
 
 		// A plane (a drone or a VTOL with the flags): "Plane" is the body, "PlaneSmoothed" the view.
@@ -236,8 +238,9 @@ namespace Player
 		}
 
 		// A helicopter: "Heli" is the body (HeliController2, its rigidbody, body and skid colliders),
-		// "HeliSmoothed" the view the camera follows (HeliSmoother, rotors, shadows).
-		public static GameObject Heli(string name)
+		// "HeliSmoothed" the view the camera follows (HeliSmoother, rotors, shadows). physics: 0 the
+		// collective-pitch model, 1 the coaxial model (HeliPhysicsModel2), 2 the quad's ufo model.
+		public static GameObject Heli(string name, int physics)
 		{
 			return EngineHost.Prefab(name, root =>
 			{
@@ -256,13 +259,13 @@ namespace Player
 				hc.crash_message = "You crashed your helicopter... better luck next time :)";
 				hc.audioSource2 = body.AddComponent<AudioSource>();
 				hc.audioSource2.playOnAwake = false;
-				hc.mass = 1;
-				hc.v_physics = 0;
-				hc.max_Rotor_Force = 26;
+				hc.mass = 2;
+				hc.v_physics = physics;
+				hc.max_Rotor_Force = 35;
 				hc.max_tail_Rotor_Force = 4;
 				hc.max_Tail_Rotor_Velocity = 2200;
-				hc.forward_Rotor_Torque_Multiplier = 0.1f;
-				hc.sideways_Rotor_Torque_Multiplier = 0.1f;
+				hc.forward_Rotor_Torque_Multiplier = 0.3f;
+				hc.sideways_Rotor_Torque_Multiplier = 0.3f;
 				hc.pitchTurnStabylizer = 3;
 				hc.max_rot_angle = 60;
 				hc.myRegDrag = true;
@@ -311,6 +314,24 @@ namespace Player
 				hc.back_rotor = Kit.Obj("TailRotor", smooth.transform, new Vector3(0.1f, 0.1f, -1f)).transform;
 				hc.mainRotorMesh = hc.main_rotors[0].gameObject;
 				hc.secRotorMesh = hc.back_rotor.gameObject;
+				if (physics == 1)
+				{
+					// two rotors turning against each other, the easy model: no tail rotor, recentering
+					hc.proMode = false;
+					hc.proInverted = false;
+					hc.v_physics_m_2 = new HeliPhysicsModel2 { enginePower = 35, turningTorques = new Vector3(4, 3, 4), pitchRecenterTorque = 0.8f, rollRecenterTorque = 0.8f, drag = new Vector3(1, 1, 1) };
+					hc.main_rotors = new Transform[] { hc.main_rotors[0], Kit.Obj("LowerRotor", axis.transform, new Vector3(0, -0.1f, 0)).transform };
+				}
+				else if (physics == 2)
+				{
+					// a quad on the ufo model: it slides where the sticks point and stays level
+					hc.isQuadrocopter = true;
+					hc.ufo_physics = true;
+					hc.proInverted = false;
+					hc.main_rotors = new Transform[4];
+					for (int i = 0; i < 4; i++) hc.main_rotors[i] = Kit.Obj("Rotor_" + i, axis.transform, new Vector3(i < 2 ? -0.3f : 0.3f, 0, i % 2 == 0 ? 0.3f : -0.3f)).transform;
+				}
+				else hc.proInverted = true;
 			});
 		}
 	}

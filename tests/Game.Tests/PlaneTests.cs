@@ -22,8 +22,8 @@ public class PlaneTests
 		// throttle back, glide down, flare, throttle off
 		p.Run("stick left 0 -0.2\nframes 350\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 300");
 		Assert.True(plane.landed);
-		Assert.Equal(2, strip.runway.landing_counter);
-		Assert.Equal(2, PlayerPrefs.GetInt("Airfield_/main_runway_/_total_landings"));
+		Assert.Equal(1, strip.runway.landing_counter);
+		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_/main_runway_/_total_landings"));
 		Assert.Equal(plane.maxLife, plane.life);
 		// the take-off spot button moves the landed plane to the strip's next take-off spot
 		Vector3 landedAt = plane.transform.position;

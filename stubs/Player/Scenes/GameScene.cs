@@ -64,6 +64,13 @@ namespace Player
 			};
 			strip.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);
 			strip.fixedCameraPos = Kit.Obj("RunwayCameraPos", null, new Vector3(25, 4, -80)).transform;
+			// the helicopter pad at the runway's start
+			GameObject pad = Kit.Box("HeliPad", null, new Vector3(0, 0, -120), new Vector3(6, 0.1f, 6));
+			pad.tag = "LandingZone_heli";
+			HeliPadController padController = pad.AddComponent<HeliPadController>();
+			padController.startPosition = Kit.Obj("HeliPadStart", pad.transform, new Vector3(0, 0.6f, 0)).transform;
+			padController.radar = Kit.Obj("Radar", pad.transform, new Vector3(1.8f, 0.5f, 1.8f)).transform;
+			padController.radar_speed = 1;
 			// the lake: its water is a scaled trigger box (the floats read its height from the scale)
 			GameObject lake = Kit.Obj("Lake", null, new Vector3(0, 0, 0));
 			GameObject water = Kit.Trigger("Water", lake.transform, new Vector3(0, -0.5f, 1000), Vector3.one);

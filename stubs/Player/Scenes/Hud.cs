@@ -80,7 +80,12 @@ namespace Player
 			sc.airstripManager.ops_button = ops;
 			main.fire_buttons = new GameObject[0];
 			main.autoFire_buttons = new GameObject[0];
-			main.pro_inverted_buttons = new GameObject[0];
+			GameObject inverted = Kit.Box("ProInvertedButton", controls.transform, new Vector3(-1.15f, 0.85f, 0), new Vector3(0.2f, 0.12f, 0.1f));
+			ProInvertedButton pib = inverted.AddComponent<ProInvertedButton>();
+			pib.inputController = sc.inputController;
+			pib.thisMesh = inverted.AddComponent<MeshFilter>();
+			pib.meshes = new Mesh[] { new Mesh { name = "inverted_off" }, new Mesh { name = "inverted_on" } };
+			main.pro_inverted_buttons = new GameObject[] { inverted };
 			main.magnet_buttons = new MagnetButton[0];
 
 			// pause menu

@@ -115,7 +115,7 @@ namespace Player
 				{
 					TrackEntry te = e.tracks[t];
 					tracks[t] = new AdvancedTrack { title = te.title, description = te.description, board_id = te.board_id, id = t, isTime = te.isTime,
-						unlock_level = te.unlock_level, vehicles = te.vehicles, gameCenter_id = "", display_prefab = Display("track_" + te.title),
+						unlock_level = te.unlock_level, vehicles = te.vehicles ?? Range(Catalog.Vehicles.Length), gameCenter_id = "", display_prefab = Display("track_" + te.title),
 						multiplayer_vehicles = new int[0], additionalTianVehicles = new int[0] };
 				}
 				adv[m] = new AdvancedGameModeInfo { title = e.title, resource_name = e.resource, main_game_mode_id = m, real_id = m, tracks = tracks,
