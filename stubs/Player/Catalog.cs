@@ -51,6 +51,9 @@ namespace Player
 
 		public static readonly string[][] Bundles = { new string[] { "Spitfire", "Mustang" } };
 
+		// the helicopters (indexes in Vehicles)
+		public static readonly int[] Helis = { 2, 6, 7 };
+
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
 			new ModeEntry
@@ -62,6 +65,17 @@ namespace Player
 				{
 					new TrackEntry { title = "Airfield", description = "Fly anywhere you like.", board_id = 100 },
 					new TrackEntry { title = "Lake", description = "Fly over the lake.", board_id = 101, unlock_level = 1 },
+				},
+			},
+			new ModeEntry
+			{
+				title = "Heli Combat", resource = "HeliCombat", combat = true, score_bar = 1,
+				description_plane = "Destroy the targets, then land on the pad.",
+				description_heli = "Destroy the targets around the airfield, then land on the helipad.",
+				vehicles = Helis,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Airfield raid", description = "Two bunkers and a flag by the pad.", board_id = 200, vehicles = Helis },
 				},
 			},
 		};

@@ -18,6 +18,52 @@ namespace Player
 				ff.music_wait_time = 5;
 				ff.audioFiles = new AudioClip[0];
 			}));
+			EngineHost.RegisterResource("GameModes/HeliCombat", HeliCombat());
+		}
+
+		// the helicopter combat mode: a track of targets by the airfield's helipad
+		static GameObject HeliCombat()
+		{
+			return EngineHost.Prefab("HeliCombat", root =>
+			{
+				CombatModeController c = root.AddComponent<CombatModeController>();
+				c.saveName = "heli_combat_last";
+				c.audioFiles = new AudioClip[] { Kit.Clip("mission_failed", 2), Kit.Clip("mission_done", 2) };
+				c.gameOver_txt = "TIME OVER... the targets are still standing.";
+				c.victory_txt = "MISSION ACCOMPLISHED";
+				c.button_text_victory = "NEXT";
+				c.button_text_defeat = "RETRY";
+				c.turrets_prefab = new GameObject[0];
+				GameObject track = Kit.Obj("Raid", root.transform);
+				GameObject bunker = Target(track, "Bunker_1", new Vector3(0, 1, -95), true, 30, 100);
+				Target(track, "Bunker_2", new Vector3(6, 1, -126), true, 30, 100);
+				Target_flipping flag = Kit.Box("Flag", track.transform, new Vector3(-6, 1, -112), new Vector3(1, 2, 1)).AddComponent<Target_flipping>();
+				flag.gameObject.tag = "Target";
+				flag.resistance = 10;
+				flag.score = 25;
+				flag.flipped_rot = 90;
+				GameObject arrowTarget = Kit.Obj("ArrowTarget", track.transform, new Vector3(0, 1, -95));
+				Kit.Mesh(arrowTarget, new Vector3(0.5f, 0.5f, 0.5f));
+				c.tracks = new CombatTrack[]
+				{
+					new CombatTrack { track_name = "Airfield raid", desc_title = "AIRFIELD RAID", track_description = "Destroy the two bunkers, then land on the helipad.",
+						tips = new SimpleInfo[] { new SimpleInfo { title = "MISSION", content = "Destroy the two bunkers, then land on the helipad." } },
+						track_start_pos = 0, root_obj = track, important = 2, arrow_target = arrowTarget, start_time = 90, board_id = 200,
+						time_left_bonusMod = 10, hasTurrets = false, default_turret = new UsbTurretSetup(), turrets = new TurretInfo[0], fanSetup = null },
+				};
+			});
+		}
+
+		static GameObject Target(GameObject track, string name, Vector3 pos, bool important, int resistance, int score)
+		{
+			GameObject t = Kit.Box(name, track.transform, pos, new Vector3(2, 2, 2));
+			t.tag = "Target";
+			Kit.Mesh(t, new Vector3(2, 2, 2));
+			Target_obj o = t.AddComponent<Target_obj>();
+			o.isImportant = important;
+			o.resistance = resistance;
+			o.score = score;
+			return t;
 		}
 	}
 }

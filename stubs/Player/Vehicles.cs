@@ -314,6 +314,9 @@ namespace Player
 				hc.back_rotor = Kit.Obj("TailRotor", smooth.transform, new Vector3(0.1f, 0.1f, -1f)).transform;
 				hc.mainRotorMesh = hc.main_rotors[0].gameObject;
 				hc.secRotorMesh = hc.back_rotor.gameObject;
+				// the gun on the collective-pitch heli, bombs on the coaxial, the water tank on the quad
+				hc.weaponController = Weapons.Add(smooth, rb, physics == 0 ? Weapons.Gun : physics == 1 ? Weapons.Bombs : Weapons.Water);
+				hs.camera_infos = new CameraFollowInfo[] { hs.camera_infos[0], new CameraFollowInfo { distance = 8, height = 5 } };
 				if (physics == 1)
 				{
 					// two rotors turning against each other, the easy model: no tail rotor, recentering

@@ -90,6 +90,12 @@ namespace Player
 			sc.waterAirstrip = 1;
 			sc.actual_fixed_cam_holder = strip.fixedCameraPos;
 
+			// where the helicopter modes start (SetupStartPosition)
+			StartPositionsController_heli heliStarts = scObj.AddComponent<StartPositionsController_heli>();
+			heliStarts.sceneController = sc;
+			heliStarts.areaController_active = false;
+			heliStarts.startPositions = new StartPosition[] { new StartPosition { startPos = padController.startPosition, isLand = true } };
+
 			AirstripManager air = Kit.Obj("AirstripManager").AddComponent<AirstripManager>();
 			air.airstrips = new LandingStrip[] { strip, waterLanding };
 			air.airstripMapSetup = new AirstripMapSetup();

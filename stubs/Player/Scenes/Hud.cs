@@ -78,8 +78,16 @@ namespace Player
 			opsButton.functionToCall = "ChangeTakeOffPos";
 			ops.SetActiveRecursively(false);
 			sc.airstripManager.ops_button = ops;
-			main.fire_buttons = new GameObject[0];
-			main.autoFire_buttons = new GameObject[0];
+			GameObject fire1 = Kit.Box("FireButton_1", controls.transform, new Vector3(-0.55f, -0.35f, 0), new Vector3(0.2f, 0.2f, 0.1f));
+			GameObject fire2 = Kit.Box("FireButton_2", controls.transform, new Vector3(0.55f, -0.35f, 0), new Vector3(0.2f, 0.2f, 0.1f));
+			fire1.AddComponent<FireButton>();
+			fire2.AddComponent<FireButton>();
+			main.fire_buttons = new GameObject[] { fire1, fire2 };
+			GameObject autoFire = Kit.Box("AutoFireButton_1", controls.transform, new Vector3(0.55f, -0.1f, 0), new Vector3(0.2f, 0.12f, 0.1f));
+			AutoFireButton afb = autoFire.AddComponent<AutoFireButton>();
+			afb.thisMesh = autoFire.AddComponent<MeshFilter>();
+			afb.meshes = new Mesh[] { new Mesh { name = "autofire_off" }, new Mesh { name = "autofire_on" } };
+			main.autoFire_buttons = new GameObject[] { autoFire };
 			GameObject inverted = Kit.Box("ProInvertedButton", controls.transform, new Vector3(-1.15f, 0.85f, 0), new Vector3(0.2f, 0.12f, 0.1f));
 			ProInvertedButton pib = inverted.AddComponent<ProInvertedButton>();
 			pib.inputController = sc.inputController;

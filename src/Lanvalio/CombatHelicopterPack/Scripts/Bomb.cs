@@ -84,7 +84,14 @@ public class Bomb : MonoBehaviour
 			colliders = Physics.OverlapSphere(transform.position, explosion_range, layerMask);
 			for (i = 0; i < colliders.Length; i++)
 			{
-				colliders[i].gameObject.SendMessage("Hit", power, SendMessageOptions.DontRequireReceiver);
+				if (notWater)
+				{
+					colliders[i].gameObject.SendMessage("Hit", new Damage(power), SendMessageOptions.DontRequireReceiver);
+				}
+				else
+				{
+					colliders[i].gameObject.SendMessage("WaterHit", power, SendMessageOptions.DontRequireReceiver);
+				}
 			}
 			yield return new WaitForSeconds(3f);
 			Destroy(gameObject);
