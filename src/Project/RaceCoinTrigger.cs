@@ -15,7 +15,7 @@ public class RaceCoinTrigger : MonoBehaviour
 
 	private bool triggered;
 
-	public virtual void Setup(int tm)
+	public virtual void Setup(float tm)
 	{
 		Debug.Log(((Boo.Lang.Runtime.RuntimeServices.op_Addition("COin Setup function   tm = ", tm))));
 		extra_time = tm;

@@ -53,6 +53,8 @@ namespace Player
 
 		// the helicopters (indexes in Vehicles)
 		public static readonly int[] Helis = { 2, 6, 7 };
+		// the planes, the drone and the VTOL (PlaneController)
+		public static readonly int[] Planes = { 0, 1, 3, 4, 5, 8 };
 
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
@@ -76,6 +78,18 @@ namespace Player
 				tracks = new TrackEntry[]
 				{
 					new TrackEntry { title = "Airfield raid", description = "Two bunkers and a flag by the pad.", board_id = 200, vehicles = Helis },
+				},
+			},
+			new ModeEntry
+			{
+				title = "Race", resource = "Race", race = true, score_bar = 1,
+				description_plane = "Fly through the coins in order before the time runs out.",
+				description_heli = "Fly through the coins in order before the time runs out.",
+				vehicles = Planes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Runway dash", description = "Three coins on the climb-out.", board_id = 300, isTime = true, vehicles = Planes },
+					new TrackEntry { title = "Lake loop", description = "Out over the lake.", board_id = 301, isTime = true, unlock_level = 1, vehicles = Planes },
 				},
 			},
 		};

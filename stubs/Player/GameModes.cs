@@ -19,6 +19,58 @@ namespace Player
 				ff.audioFiles = new AudioClip[0];
 			}));
 			EngineHost.RegisterResource("GameModes/HeliCombat", HeliCombat());
+			EngineHost.RegisterResource("GameModes/Race", Race());
+		}
+
+		// the race: coins along the climb-out from the main runway, the last one red
+		static GameObject Race()
+		{
+			return EngineHost.Prefab("Race", root =>
+			{
+				RaceModeController r = root.AddComponent<RaceModeController>();
+				r.audioFiles = new AudioClip[] { Kit.Clip("coin", 0.5f) };
+				r.backgroundMusic = new string[] { "race_1", "race_2" };
+				r.gold_coin_prefab = Coin("GoldCoin", 50);
+				r.red_coin_prefab = Coin("RedCoin", 100);
+				r.gameOver_txt = "TIME OVER... try again!";
+				r.victory_txt = "TRACK COMPLETED";
+				r.button_text_victory = "NEXT";
+				r.button_text_defeat = "RETRY";
+				r.tracks = new RaceTrack[]
+				{
+					RaceTrack(root, "Runway dash", 20, 300, new Vector3[] { new Vector3(0, 1, -70), new Vector3(0, 16, 12), new Vector3(0, 32, 100) }, new Achievement[]
+					{
+						new Achievement { gameCenter_id = "runway_dash_60s", description = "Runway dash in under a minute.", isTime = true, target = 6000 },
+					}),
+					RaceTrack(root, "Lake loop", 15, 301, new Vector3[] { new Vector3(0, 1, -70), new Vector3(0, 20, 150), new Vector3(0, 20, 400), new Vector3(0, 20, 900) }, new Achievement[0]),
+				};
+			});
+		}
+
+		// a race track as the inspector holds it: the coins' places, sizes and extra times already taken
+		// from the editor coins (RaceModeController.SetCoinInfoAndPosition)
+		static RaceTrack RaceTrack(GameObject root, string name, float start_time, int board_id, Vector3[] coins, Achievement[] achievements)
+		{
+			RaceTrack t = new RaceTrack { track_name = name, desc_title = name.ToUpper(), track_description = "Fly through the coins in order.",
+				tips = new SimpleInfo[] { new SimpleInfo { title = name.ToUpper(), content = "Fly through the gold coins in order, the red one is the finish. Each coin adds time." } },
+				track_start_airstrip = 0, track_start_runway_pos = 0, root_obj = Kit.Obj(name, root.transform), coins = new GameObject[0],
+				coins_real = new GameObject[coins.Length], advanced_coin_info = new CoinInfo[coins.Length], start_time = start_time, board_id = board_id, achievements = achievements };
+			for (int i = 0; i < coins.Length; i++) t.advanced_coin_info[i] = new CoinInfo(10, 0, coins[i], new Vector3(10, 10, 10));
+			return t;
+		}
+
+		static GameObject Coin(string name, int score)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				root.AddComponent<SphereCollider>().isTrigger = true;
+				Kit.Mesh(root, new Vector3(1, 1, 0.1f));
+				RaceCoinTrigger c = root.AddComponent<RaceCoinTrigger>();
+				c.score = score;
+				c.rot_speed = 90;
+				c.particle_effect = Kit.Obj("Sparkles", root.transform).AddComponent<ParticleEmitter>();
+				c.particle_effect.emit = false;
+			});
 		}
 
 		// the helicopter combat mode: a track of targets by the airfield's helipad
@@ -35,7 +87,7 @@ namespace Player
 				c.button_text_defeat = "RETRY";
 				c.turrets_prefab = new GameObject[0];
 				GameObject track = Kit.Obj("Raid", root.transform);
-				GameObject bunker = Target(track, "Bunker_1", new Vector3(0, 1, -95), true, 30, 100);
+				Target(track, "Bunker_1", new Vector3(0, 1, -95), true, 30, 100);
 				Target(track, "Bunker_2", new Vector3(6, 1, -126), true, 30, 100);
 				Target_flipping flag = Kit.Box("Flag", track.transform, new Vector3(-6, 1, -112), new Vector3(1, 2, 1)).AddComponent<Target_flipping>();
 				flag.gameObject.tag = "Target";

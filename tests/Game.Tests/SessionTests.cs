@@ -23,10 +23,12 @@ public class SessionTests
 		Assert.Equal(1, sc.cameraController.cameraMode);
 		float height = sc.heliScript2.transform.position.y;
 		Assert.True(height > 2, "the heli climbed to " + height);
-		p.Run("tap PauseButton\nframes 50\ntap RetryButton\nframes 100");
+		// the retry loads the game scene again, up to its start panel
+		p.Run("tap PauseButton\nframes 50\ntap RetryButton\nframes 400");
+		sc = p.Find<SceneController_game>();
 		Assert.True(sc.heliScript2.transform.position.y < 1, "the retry put the heli back on the ground");
-		Assert.False(sc.guiController.gamePaused);
-		p.Run("tap PauseButton\nframes 50\ntap MenuButton\nframes 300");
+		Assert.NotNull(GameObject.Find("StartButton"));
+		p.Fly().Run("tap PauseButton\nframes 50\ntap MenuButton\nframes 300");
 		Assert.Equal("scene 1 \"MainMenu\"", p.Out("scene"));
 		Assert.NotNull(p.Find<MusicController>());
 		Assert.Equal(0, p.Errors);

@@ -24,7 +24,6 @@ namespace Player
 			sc.resController = res;
 			sc.device_save_name = "device_settings";
 			sc.v_type = 1;
-			sc.fast_restart = true;
 			sc.radio_signal_modifier = 1;
 			sc.radioInfo = new SignalInfo { hasBasicRoundRange = true, radio_range = 600 };
 			sc.playerInfo = new PlayerInfo();

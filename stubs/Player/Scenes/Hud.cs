@@ -40,6 +40,9 @@ namespace Player
 			Kit.Obj("AudioSource_2", guiAudio.transform).AddComponent<AudioSource>().playOnAwake = false;
 			gac.audio_effects = new AudioClip[] { Kit.Clip("click", 0.2f), Kit.Clip("click2", 0.2f), Kit.Clip("back", 0.2f), Kit.Clip("alert", 0.5f) };
 
+			// where a completed achievement's popup appears, to rise off the top of the screen
+			sc.achievementManager.display_pos = Kit.Obj("AchievementPos", t, new Vector3(0, 0.6f, -0.5f)).transform;
+
 			GuiController gui = Kit.Obj("GuiController", t).AddComponent<GuiController>();
 			MainGui main = Kit.Obj("MainGui", t).AddComponent<MainGui>();
 			gui.controls_cam = guiCam;

@@ -104,7 +104,6 @@ namespace Player
 			};
 			setup.gameModes = new SelectionContent[modeCount];
 			AdvancedGameModeInfo[] adv = new AdvancedGameModeInfo[modeCount];
-			List<scoreBoard> boards = new List<scoreBoard>();
 			for (int m = 0; m < modeCount; m++)
 			{
 				ModeEntry e = Catalog.Modes[m];
