@@ -92,6 +92,29 @@ namespace Player
 					new TrackEntry { title = "Lake loop", description = "Out over the lake.", board_id = 301, isTime = true, unlock_level = 1, vehicles = Planes },
 				},
 			},
+			new ModeEntry
+			{
+				title = "Airbus Route", resource = "Airbus", score_bar = 1,
+				description_plane = "Land on each airstrip of the route, in order, before the time runs out.",
+				description_heli = "Land on each airstrip of the route, in order, before the time runs out.",
+				vehicles = Planes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Carrier hop", description = "From the runway to the carrier.", board_id = 400, isTime = true, vehicles = Planes },
+					new TrackEntry { title = "Round trip", description = "To the carrier and back.", board_id = 401, isTime = true, unlock_level = 1, vehicles = Planes },
+				},
+			},
+			new ModeEntry
+			{
+				title = "Carrier Ops", resource = "CarrierOps", score_bar = 1,
+				description_plane = "Take the coins, then land on the carrier.",
+				description_heli = "Take the coins, then land on the carrier.",
+				vehicles = Planes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Deck landing", description = "Two coins over the lake, then the deck.", board_id = 500, isTime = true, vehicles = Planes },
+				},
+			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };

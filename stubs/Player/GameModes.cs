@@ -20,6 +20,64 @@ namespace Player
 			}));
 			EngineHost.RegisterResource("GameModes/HeliCombat", HeliCombat());
 			EngineHost.RegisterResource("GameModes/Race", Race());
+			EngineHost.RegisterResource("GameModes/Airbus", Airbus());
+			EngineHost.RegisterResource("GameModes/CarrierOps", CarrierOps());
+		}
+
+		// the airliner route: from the main runway to the strips of the list, in order
+		static GameObject Airbus()
+		{
+			return EngineHost.Prefab("Airbus", root =>
+			{
+				AirbusModeController a = root.AddComponent<AirbusModeController>();
+				a.audioFiles = new AudioClip[] { Kit.Clip("flight_end", 1) };
+				a.backgroundMusic = new string[] { "route_1", "route_2" };
+				a.victory_txt = "FLIGHT COMPLETED";
+				a.gameOver_txt = "You crashed your plane.... better luck next time :) ";
+				a.button_text_defeat = "RETRY";
+				a.tracks = new AirbusModeTrack[]
+				{
+					new AirbusModeTrack { track_name = "Carrier hop", board_id = 400, start_airfield = 0, start_runway_pos = 0, start_time = 90, score_per_landing = 100,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "CARRIER HOP", content = "Fly out over the lake and land on the carrier's deck." } },
+						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 0 } } },
+					new AirbusModeTrack { track_name = "Round trip", board_id = 401, start_airfield = 0, start_runway_pos = 0, start_time = 120, score_per_landing = 100,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "ROUND TRIP", content = "Land on the carrier, then back on the main runway." } },
+						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 0 }, new AirstripGameInfo { id = 0, time_to_add = 60 } } },
+				};
+			});
+		}
+
+		// carrier ops: the coins over the lake, then the landing on the carrier
+		static GameObject CarrierOps()
+		{
+			return EngineHost.Prefab("CarrierOps", root =>
+			{
+				CarrierOpsController c = root.AddComponent<CarrierOpsController>();
+				c.audioFiles = new AudioClip[] { Kit.Clip("flight_failed", 1), Kit.Clip("flight_end", 1), Kit.Clip("coin", 0.5f) };
+				c.backgroundMusic = new string[] { "carrier_1", "carrier_2" };
+				c.victory_txt = "FLIGHT COMPLETED";
+				c.gameOver_txt = "You crashed your plane.... better luck next time :) ";
+				c.button_text_defeat = "RETRY";
+				c.tracks = new CarrierModeTrack[]
+				{
+					new CarrierModeTrack { track_name = "Deck landing", board_id = 500, start_airfield = 0, start_runway_pos = 0,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "DECK LANDING", content = "Fly through the coins over the lake, then land on the carrier." } },
+						airstrip_list = new CarrierAirstripInfo[] { new CarrierAirstripInfo { id = 2, time_to_add = 0,
+							coins = new GameObject[] { CarrierCoin(root, "Coin_1", new Vector3(0, 43, 450)), CarrierCoin(root, "Coin_2", new Vector3(0, 43, 750)) } } } },
+				};
+			});
+		}
+
+		static GameObject CarrierCoin(GameObject root, string name, Vector3 pos)
+		{
+			GameObject coin = Kit.Trigger(name, root.transform, pos, new Vector3(1, 1, 1));
+			coin.transform.localScale = new Vector3(15, 15, 15);
+			Kit.Mesh(coin, new Vector3(1, 1, 0.1f));
+			CarrierCoinTrigger t = coin.AddComponent<CarrierCoinTrigger>();
+			t.rot_speed = 90;
+			t.particle_effect = Kit.Obj("Sparkles", coin.transform).AddComponent<ParticleEmitter>();
+			t.particle_effect.emit = false;
+			return coin;
 		}
 
 		// the race: coins along the climb-out from the main runway, the last one red

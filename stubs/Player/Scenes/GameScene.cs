@@ -25,7 +25,7 @@ namespace Player
 			sc.device_save_name = "device_settings";
 			sc.v_type = 1;
 			sc.radio_signal_modifier = 1;
-			sc.radioInfo = new SignalInfo { hasBasicRoundRange = true, radio_range = 600 };
+			sc.radioInfo = new SignalInfo { hasBasicRoundRange = true, radio_range = 1500 };
 			sc.playerInfo = new PlayerInfo();
 			sc.special_device_settings = new SpecialDeviceSetting[0];
 			sc.gameMode_prefab = GameModesPrefab();
@@ -82,6 +82,13 @@ namespace Player
 			waterLanding.strip_name = "lake_runway";
 			waterLanding.runway = new RunwayInfo { brake_force = 2, score = 150 };
 			waterLanding.start_pos = new Transform[] { Kit.Obj("WaterStartPos_0", null, new Vector3(0, 0.3f, 800)).transform };
+			// the carrier anchored at the lake's far end: its deck is the third airstrip
+			GameObject deck = Kit.Box("CarrierDeck", lake.transform, new Vector3(0, 2, 1150), new Vector3(30, 4, 240));
+			deck.tag = "LandingZone_plane";
+			LandingStrip carrier = deck.AddComponent<LandingStrip>();
+			carrier.strip_name = "carrier";
+			carrier.runway = new RunwayInfo { brake_force = 10, score = 300 };
+			carrier.start_pos = new Transform[] { Kit.Obj("CarrierStartPos_0", null, new Vector3(0, 5.2f, 1050)).transform };
 			sc.water_plane = water;
 			sc.actual_radio_holder = Kit.Obj("RadioHolder", null, new Vector3(20, 2, -120)).transform;
 			sc.takeOff_pos = new Transform[] { strip.start_pos[0] };
@@ -96,10 +103,11 @@ namespace Player
 			heliStarts.startPositions = new StartPosition[] { new StartPosition { startPos = padController.startPosition, isLand = true } };
 
 			AirstripManager air = Kit.Obj("AirstripManager").AddComponent<AirstripManager>();
-			air.airstrips = new LandingStrip[] { strip, waterLanding };
+			air.airstrips = new LandingStrip[] { strip, waterLanding, carrier };
 			air.airstripMapSetup = new AirstripMapSetup();
 			strip.airstripManager = air;
 			waterLanding.airstripManager = air;
+			carrier.airstripManager = air;
 			sc.airstripManager = air;
 
 			// ---- the main camera rig ----

@@ -1,0 +1,50 @@
+using UnityEngine;
+using Xunit;
+
+// J8, J9: the airbus route and carrier ops, both ending on the carrier's deck at the lake's far end.
+public class LandingModeTests
+{
+	// climb-out, cruise over the coins and the lake, glide, flare on the deck, throttle off
+	const string ToTheCarrier = "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1971\n"
+		+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
+
+	// The mode's own tips come after the game's: one more page, then the countdown.
+	static PlayerSession Mode(int mode)
+	{
+		PlayerSession p = new PlayerSession();
+		return p.StartGame(mode, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+	}
+
+	[Fact]
+	public void AirbusRouteEndsWithTheLandingOnTheCarrier()
+	{
+		PlayerSession p = Mode(3).Run(ToTheCarrier);
+		Assert.Contains("gameEnd_window/Title: \"FLIGHT COMPLETED\"", p.Out("hud"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Airbus Route_unlock"));
+		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
+	public void LandingOnAnotherStripThanTheNextDoesNotCount()
+	{
+		PlayerSession p = Mode(3);
+		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+		p.Run("stick left 0 -0.2\nframes 350\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 300");
+		Assert.True(p.Find<SceneController_game>().planeScript.landed);
+		Assert.True(p.Logged("Wrong Airstrip"));
+		AirbusModeController mode = p.Find<AirbusModeController>();
+		Assert.Equal(0, mode.next_airstrip);
+		Assert.Equal(0, mode.endStatus);
+	}
+
+	[Fact]
+	public void CarrierOpsOpensTheDeckOnceTheCoinsAreTaken()
+	{
+		PlayerSession p = Mode(4).Run(ToTheCarrier);
+		Assert.Contains("gameEnd_window/Title: \"FLIGHT COMPLETED\"", p.Out("hud"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Carrier Ops_unlock"));
+		// a time high score: the name is asked for
+		p.Run("type Top\nframes 10");
+		Assert.Equal("Top", PlayerPrefs.GetString("500Name1"));
+	}
+}
