@@ -143,11 +143,11 @@ namespace Player
 				c.victory_txt = "MISSION ACCOMPLISHED";
 				c.button_text_victory = "NEXT";
 				c.button_text_defeat = "RETRY";
-				c.turrets_prefab = new GameObject[0];
+				c.turrets_prefab = new GameObject[] { UsbTurret() };
 				GameObject track = Kit.Obj("Raid", root.transform);
-				Target(track, "Bunker_1", new Vector3(0, 1, -95), true, 30, 100);
-				Target(track, "Bunker_2", new Vector3(6, 1, -126), true, 30, 100);
-				Target_flipping flag = Kit.Box("Flag", track.transform, new Vector3(-6, 1, -112), new Vector3(1, 2, 1)).AddComponent<Target_flipping>();
+				Target(track, "Bunker_1", new Vector3(0, 1, -95), new Vector3(2, 2, 2), true, 30, 100);
+				Target(track, "Bunker_2", new Vector3(0, 1, -128), new Vector3(4, 2, 2), true, 30, 100);
+				Target_flipping flag = Kit.Box("Flag", track.transform, new Vector3(8, 1, -114), new Vector3(1, 2, 1)).AddComponent<Target_flipping>();
 				flag.gameObject.tag = "Target";
 				flag.resistance = 10;
 				flag.score = 25;
@@ -159,16 +159,73 @@ namespace Player
 					new CombatTrack { track_name = "Airfield raid", desc_title = "AIRFIELD RAID", track_description = "Destroy the two bunkers, then land on the helipad.",
 						tips = new SimpleInfo[] { new SimpleInfo { title = "MISSION", content = "Destroy the two bunkers, then land on the helipad." } },
 						track_start_pos = 0, root_obj = track, important = 2, arrow_target = arrowTarget, start_time = 90, board_id = 200,
-						time_left_bonusMod = 10, hasTurrets = false, default_turret = new UsbTurretSetup(), turrets = new TurretInfo[0], fanSetup = null },
+						time_left_bonusMod = 10, hasTurrets = true, fanSetup = null,
+						default_turret = new UsbTurretSetup { life = 40, score = 150, start_time = 3, fire_rate = 4, turret_speed = new Vector2(2, 2), attack_range = 60,
+							shootAngleDistance = 5, gameArea = 0, isImportant = false, ammo_type = 0, canReload = true, reloadTime = 6 },
+						turrets = new TurretInfo[] { new TurretInfo { isActive = true, t_type = 0, isStandard = true, pos = Kit.Obj("TurretPos_1", track.transform, new Vector3(-25, 0, -105)).transform } } },
 				};
 			});
 		}
 
-		static GameObject Target(GameObject track, string name, Vector3 pos, bool important, int resistance, int score)
+		// a missile turret: it turns (TurretX) and tilts (TurretY) toward the player and fires the
+		// missiles hanging on its two holders
+		static GameObject UsbTurret()
 		{
-			GameObject t = Kit.Box(name, track.transform, pos, new Vector3(2, 2, 2));
+			return EngineHost.Prefab("UsbTurret", root =>
+			{
+				BoxCollider body = root.AddComponent<BoxCollider>();
+				body.size = new Vector3(2, 1.5f, 2);
+				body.center = new Vector3(0, 0.75f, 0);
+				Kit.Mesh(root, body.size);
+				root.tag = "LockableTarget";
+				UsbTurretController t = root.AddComponent<UsbTurretController>();
+				t.turret_x = Kit.Obj("TurretX", root.transform, new Vector3(0, 1.6f, 0)).transform;
+				t.turret_y = Kit.Obj("TurretY", t.turret_x, new Vector3(0, 0.3f, 0)).transform;
+				t.raycaster = Kit.Obj("Raycaster", root.transform, new Vector3(0, 2.6f, 0)).transform;
+				t.missiles_parent = t.turret_y;
+				t.missiles_comp = new MissileHolder[]
+				{
+					new MissileHolder { holder = Kit.Obj("Holder_1", t.turret_y, new Vector3(-0.6f, 0, 0.8f)).transform },
+					new MissileHolder { holder = Kit.Obj("Holder_2", t.turret_y, new Vector3(0.6f, 0, 0.8f)).transform },
+				};
+				t.missiles_prefabs = new GameObject[] { UsbMissilePrefab() };
+				t.layerMask = ~(1 << Kit.GuiLayer);
+			});
+		}
+
+		static GameObject UsbMissilePrefab()
+		{
+			return EngineHost.Prefab("UsbMissile", root =>
+			{
+				BoxCollider c = root.AddComponent<BoxCollider>();
+				c.size = new Vector3(0.2f, 0.2f, 0.8f);
+				c.isTrigger = true;
+				Rigidbody rb = root.AddComponent<Rigidbody>();
+				rb.isKinematic = true;
+				rb.mass = 1;
+				Kit.Mesh(root, new Vector3(0.2f, 0.2f, 0.8f));
+				root.AddComponent<AudioSource>().playOnAwake = false;
+				UsbMissile m = root.AddComponent<UsbMissile>();
+				m.isHoming = true;
+				m.homing_speed = 3;
+				m.power = 6;
+				m.power_2 = 5;
+				m.detect_range = 1.5f;
+				m.explosion_range = 3;
+				m.thrust_power = 15;
+				m.thrust_time = 2;
+				m.tail_particles = Kit.Obj("Tail", root.transform).AddComponent<ParticleEmitter>();
+				m.tail_particles.emit = false;
+				m.explosion = Kit.Obj("Explosion", root.transform).AddComponent<ParticleEmitter>();
+				m.explosion.emit = false;
+			});
+		}
+
+		static GameObject Target(GameObject track, string name, Vector3 pos, Vector3 size, bool important, int resistance, int score)
+		{
+			GameObject t = Kit.Box(name, track.transform, pos, size);
 			t.tag = "Target";
-			Kit.Mesh(t, new Vector3(2, 2, 2));
+			Kit.Mesh(t, size);
 			Target_obj o = t.AddComponent<Target_obj>();
 			o.isImportant = important;
 			o.resistance = resistance;

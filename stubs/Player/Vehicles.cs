@@ -245,6 +245,7 @@ namespace Player
 			return EngineHost.Prefab(name, root =>
 			{
 				GameObject body = Kit.Obj("Heli", root.transform);
+				body.tag = "PlayerS";
 				body.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.4f, 1.2f);
 				Rigidbody rb = body.AddComponent<Rigidbody>();
 				rb.mass = 1.5f;
