@@ -55,6 +55,8 @@ namespace Player
 		public static readonly int[] Helis = { 2, 6, 7 };
 		// the planes, the drone and the VTOL (PlaneController)
 		public static readonly int[] Planes = { 0, 1, 3, 4, 5, 8 };
+		// the armed ones: the VTOL jet and the warbirds
+		public static readonly int[] Warplanes = { 3, 4, 8 };
 
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
@@ -113,6 +115,18 @@ namespace Player
 				tracks = new TrackEntry[]
 				{
 					new TrackEntry { title = "Deck landing", description = "Two coins over the lake, then the deck.", board_id = 500, isTime = true, vehicles = Planes },
+				},
+			},
+			new ModeEntry
+			{
+				title = "Plane Combat", resource = "PlaneCombat", combat = true, score_bar = 1,
+				description_plane = "Destroy the targets in order before the time runs out.",
+				description_heli = "Destroy the targets in order before the time runs out.",
+				vehicles = Warplanes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Runway raid", description = "A truck and a convoy down the runway.", board_id = 600, isTime = true, vehicles = Warplanes },
+					new TrackEntry { title = "Strike and land", description = "A bunker, then the landing.", board_id = 601, isTime = true, unlock_level = 1, vehicles = Warplanes },
 				},
 			},
 		};

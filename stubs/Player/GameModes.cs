@@ -22,6 +22,178 @@ namespace Player
 			EngineHost.RegisterResource("GameModes/Race", Race());
 			EngineHost.RegisterResource("GameModes/Airbus", Airbus());
 			EngineHost.RegisterResource("GameModes/CarrierOps", CarrierOps());
+			EngineHost.RegisterResource("GameModes/PlaneCombat", PlaneCombat());
+		}
+
+		// plane combat: the targets in order down the main runway, an AA gun and a SAM site beside it,
+		// the start in a safe area
+		static GameObject PlaneCombat()
+		{
+			return EngineHost.Prefab("PlaneCombat", root =>
+			{
+				CombatModeController_plane c = root.AddComponent<CombatModeController_plane>();
+				c.achievements = new Achievement[0];
+				c.gameMode_sound_path = new string[] { "air_shot" };
+				c.audioFiles = new AudioClip[] { Kit.Clip("mission_failed", 2) };
+				c.backgroundMusic = new string[] { "combat_1", "combat_2" };
+				c.gameOver_txt = "TIME OVER... the targets got away.";
+				c.victory_txt = "TRACK COMPLETED";
+				c.button_text_victory = "NEXT";
+				c.button_text_defeat = "RETRY";
+				c.smoke_damage_effect = EngineHost.Prefab("SmokeDamage", s => s.AddComponent<ParticleEmitter>().emit = false);
+
+				GameObject raid = Kit.Obj("RunwayRaid", root.transform);
+				GameObject truck = PlaneTarget(raid.transform, "Truck", new Vector3(0, 1, -105), 10, 100);
+				GameObject convoy = Kit.Obj("Convoy", raid.transform);
+				PlaneCombatTargetGroup group = convoy.AddComponent<PlaneCombatTargetGroup>();
+				group.targets = new bool[2];
+				group.time_to_add = 15;
+				group.score = 200;
+				group.simple_info_only = true;
+				group.simple_info = "CONVOY DESTROYED";
+				for (int i = 0; i < 2; i++)
+				{
+					Target_obj_2 tank = PlaneTarget(convoy.transform, "Tank_" + (i + 1), new Vector3(0, 1, -97 + 7 * i), 0, 0).GetComponent<Target_obj_2>();
+					tank.is_group_member = true;
+					tank.group_root = convoy;
+					tank.id = i;
+				}
+				GameObject safe = Kit.Trigger("SafeArea", raid.transform, new Vector3(0, 3, -120), new Vector3(20, 10, 20));
+				safe.layer = 2; // Ignore Raycast: the turrets see through it
+				safe.AddComponent<CombatSafeArea>().coll_layer = 9;
+				GameObject aa = AAGun(raid.transform, new Vector3(30, 0, -60));
+				GameObject sam = SamSite(raid.transform, new Vector3(-30, 0, -20));
+
+				GameObject strike = Kit.Obj("StrikeAndLand", root.transform);
+				GameObject bunker = PlaneTarget(strike.transform, "Bunker", new Vector3(0, 1, -60), 10, 150);
+
+				c.tracks = new PlaneCombatTrack[]
+				{
+					new PlaneCombatTrack { track_name = "Runway raid", desc_title = "RUNWAY RAID", track_description = "The truck, then the convoy.",
+						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY RAID", content = "Shoot the truck, then the two tanks of the convoy, before the time runs out." } },
+						track_start_airstrip = 0, track_start_runway_pos = 0, root_obj = raid, turret_objs = new GameObject[] { aa, sam },
+						targets = new GameObject[0], targets_real = new GameObject[] { truck, convoy }, start_time = 60, board_id = 600, achievements = new Achievement[0] },
+					new PlaneCombatTrack { track_name = "Strike and land", desc_title = "STRIKE AND LAND", track_description = "Destroy the bunker, then land on the main runway.",
+						tips = new SimpleInfo[] { new SimpleInfo { title = "STRIKE AND LAND", content = "Destroy the bunker, then land on the main runway." } },
+						track_start_airstrip = 0, track_start_runway_pos = 0, root_obj = strike, turret_objs = new GameObject[0], requires_landing = true, landing_aristrip = 0, land_time_add = 10,
+						targets = new GameObject[0], targets_real = new GameObject[] { bunker }, start_time = 60, board_id = 601, achievements = new Achievement[0],
+						hasUnlockable_item = true, unlockable_item_pref = "strike_badge" },
+				};
+			});
+		}
+
+		static GameObject PlaneTarget(Transform parent, string name, Vector3 pos, int time_to_add, int score)
+		{
+			GameObject t = Kit.Box(name, parent, pos, new Vector3(3, 2, 4));
+			Kit.Mesh(t, new Vector3(3, 2, 4));
+			Target_obj_2 o = t.AddComponent<Target_obj_2>();
+			o.life = 30;
+			o.max_life = 30;
+			o.time_to_add = time_to_add;
+			o.score = score;
+			o.dieTime = 3;
+			return t;
+		}
+
+		// an AA gun: it swings (TurretX) and elevates (TurretZ) toward the player it is handed and fires rigid bullets
+		static GameObject AAGun(Transform parent, Vector3 pos)
+		{
+			GameObject gun = Kit.Box("AAGun", parent, pos + new Vector3(0, 0.75f, 0), new Vector3(2, 1.5f, 2));
+			Rigidbody rb = gun.AddComponent<Rigidbody>();
+			rb.isKinematic = true;
+			TurretController t = gun.AddComponent<TurretController>();
+			t.turret_name = "AA gun";
+			t.main_rigidbody = rb;
+			t.turret_x = Kit.Obj("TurretX", gun.transform, new Vector3(0, 1, 0)).transform;
+			t.turret_z = Kit.Obj("TurretZ", t.turret_x, new Vector3(0, 0.3f, 1.2f)).transform;
+			t.raycaster = Kit.Obj("Raycaster", gun.transform, new Vector3(0, 1.8f, 0)).transform;
+			t.layerMask = ~((1 << Kit.GuiLayer) | (1 << 2));
+			t.start_time = 2;
+			t.fire_rate = 1;
+			t.attackRange = 150;
+			t.shootAngleDistance = 10;
+			t.speed_x = 3;
+			t.speed_y = 3;
+			t.shotSpeed = 100;
+			t.distanceFactor = 2.5f;
+			t.gunner_error = 0.05f;
+			t.life = 100;
+			t.bullet_prefab = EngineHost.Prefab("AABullet", b =>
+			{
+				b.layer = 20; // the weapons' layer: the planes take its hits as damage, not as crashes
+				b.AddComponent<SphereCollider>().radius = 0.1f;
+				Rigidbody brb = b.AddComponent<Rigidbody>();
+				brb.mass = 0.05f;
+				brb.useGravity = false;
+				BulletScript_rigid bs = b.AddComponent<BulletScript_rigid>();
+				bs.life_time = 3;
+				bs.damage = 2;
+			});
+			gun.AddComponent<AudioSource>().playOnAwake = false;
+			return gun;
+		}
+
+		// a SAM site: a missile turret with its two missiles loaded as the prefab holds them
+		static GameObject SamSite(Transform parent, Vector3 pos)
+		{
+			GameObject site = Kit.Obj("SamSite", parent, pos);
+			BoxCollider body = site.AddComponent<BoxCollider>();
+			body.size = new Vector3(2, 1.5f, 2);
+			body.center = new Vector3(0, 0.75f, 0);
+			UsbTurretController t = site.AddComponent<UsbTurretController>();
+			t.turret_x = Kit.Obj("TurretX", site.transform, new Vector3(0, 1.6f, 0)).transform;
+			t.turret_y = Kit.Obj("TurretY", t.turret_x, new Vector3(0, 0.3f, 0)).transform;
+			t.raycaster = Kit.Obj("Raycaster", site.transform, new Vector3(0, 2.6f, 0)).transform;
+			t.missiles_parent = t.turret_y;
+			t.layerMask = ~((1 << Kit.GuiLayer) | (1 << 2));
+			t.start_time = 4;
+			t.fire_rate = 6;
+			t.speed_x = 2;
+			t.speed_y = 2;
+			t.attackRange = 150;
+			t.shootAngleDistance = 5;
+			t.canReload = true;
+			t.reloadTime = 10;
+			GameObject missile = PlaneMissilePrefab();
+			t.missiles_prefabs = new GameObject[] { missile };
+			t.missiles_comp = new MissileHolder[2];
+			for (int i = 0; i < 2; i++)
+			{
+				Transform holder = Kit.Obj("Holder_" + (i + 1), t.turret_y, new Vector3(i == 0 ? -0.6f : 0.6f, 0, 0.8f)).transform;
+				GameObject loaded = (GameObject)UnityEngine.Object.Instantiate(missile, holder.position, holder.rotation);
+				loaded.transform.parent = t.missiles_parent;
+				t.missiles_comp[i] = new MissileHolder { holder = holder, loaded = true, obj = loaded };
+			}
+			return site;
+		}
+
+		static GameObject PlaneMissilePrefab()
+		{
+			return EngineHost.Prefab("PlaneMissile", root =>
+			{
+				BoxCollider c = root.AddComponent<BoxCollider>();
+				c.size = new Vector3(0.2f, 0.2f, 0.8f);
+				c.isTrigger = true;
+				Rigidbody rb = root.AddComponent<Rigidbody>();
+				rb.isKinematic = true;
+				Kit.Mesh(root, new Vector3(0.2f, 0.2f, 0.8f));
+				root.AddComponent<AudioSource>().playOnAwake = false;
+				PlaneMissile m = root.AddComponent<PlaneMissile>();
+				m.isHoming = true;
+				m.homing_speed = 3;
+				m.power = 10;
+				m.power_2 = 5;
+				m.detect_range = 2;
+				m.explosion_range = 4;
+				m.thrust_power = 20;
+				m.thrust_time = 3;
+				m.explosion = Kit.Obj("Explosion", root.transform).AddComponent<ParticleEmitter>();
+				m.explosion.emit = false;
+				m.jet_engine = Kit.Obj("Engine", root.transform, new Vector3(0, 0, -0.4f)).AddComponent<JetEngineController>();
+				m.jet_engine.fireEmitter = Kit.Obj("Fire", m.jet_engine.transform).AddComponent<ParticleEmitter>();
+				m.jet_engine.smokeEmitter = Kit.Obj("Smoke", m.jet_engine.transform).AddComponent<ParticleEmitter>();
+				m.jet_engine.max_emission = 30;
+			});
 		}
 
 		// the airliner route: from the main runway to the strips of the list, in order

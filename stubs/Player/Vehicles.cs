@@ -26,6 +26,7 @@ namespace Player
 			return EngineHost.Prefab(name, root =>
 			{
 				GameObject body = Kit.Obj("Plane", root.transform);
+				body.tag = "PlayerS";
 				BoxCollider main = body.AddComponent<BoxCollider>();
 				main.size = new Vector3(0.6f, 0.5f, 2f);
 				Rigidbody rb = body.AddComponent<Rigidbody>();
@@ -161,6 +162,8 @@ namespace Player
 				ex.smoke_particles = 40;
 				ex.smoke_delay = 0.5f;
 				ps.explosionController = ex;
+				// the warbird's and the jet's guns (PlaneSmoother.WeaponSetup in the combat modes), fired on the buttons only
+				if (vtol || name == "Spitfire") Weapons.Add(smooth, rb, Weapons.Gun).weapons[Weapons.Gun].autoFire = false;
 				if (drone) root.AddComponent<DroneChinaControls>();
 				if (vtol)
 				{

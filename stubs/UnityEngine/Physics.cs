@@ -767,7 +767,8 @@ namespace UnityEngine
 				Vector3 cc = c.bounds.center; float r = c.WorldRadius;
 				Vector3 oc = ray.origin - cc;
 				float bq = Vector3.Dot(oc, ray.direction), cq = oc.sqrMagnitude - r * r;
-				if (cq > 0 && bq > 0) return false;
+				// a ray that starts inside a collider does not hit it
+				if (cq <= 0 || bq > 0) return false;
 				float disc = bq * bq - cq;
 				if (disc < 0) return false;
 				dist = Math.Max(0, -bq - (float)Math.Sqrt(disc));
@@ -789,8 +790,9 @@ namespace UnityEngine
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
+			if (axis < 0) return false;
 			dist = tmin;
-			normal = axis < 0 ? -ray.direction : Axis(o, axis) * sign;
+			normal = Axis(o, axis) * sign;
 			return true;
 		}
 

@@ -1565,6 +1565,11 @@ public class PlaneController : MonoBehaviour {
 	
 	
 	
+	// missiles and guns hit with a Damage
+	public void Hit(Damage dmg_info) {
+		Hit(dmg_info.damage);
+	}
+	
 	public void Hit(int part, float strength) {
 		life = (int)(life - strength);
 		

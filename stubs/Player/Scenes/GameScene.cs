@@ -49,9 +49,11 @@ namespace Player
 			input.accel.accelerometerSpeed = 0.5f;
 
 			// ---- the world ----
-			GameObject ground = Kit.Box("Ground", null, new Vector3(0, -5, 0), new Vector3(4000, 10, 4000));
+			// the ground and the strips lie under one root, as the scene's terrain holds them
+			Transform world = Kit.Obj("World").transform;
+			GameObject ground = Kit.Box("Ground", world, new Vector3(0, -5, 0), new Vector3(4000, 10, 4000));
 			ground.tag = "Ground";
-			GameObject runway = Kit.Box("Runway", null, new Vector3(0, -0.04f, 200), new Vector3(20, 0.1f, 700));
+			GameObject runway = Kit.Box("Runway", world, new Vector3(0, -0.04f, 200), new Vector3(20, 0.1f, 700));
 			runway.tag = "LandingZone_plane";
 			LandingStrip strip = runway.AddComponent<LandingStrip>();
 			strip.strip_name = "main_runway";
@@ -64,7 +66,7 @@ namespace Player
 			strip.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);
 			strip.fixedCameraPos = Kit.Obj("RunwayCameraPos", null, new Vector3(25, 4, -80)).transform;
 			// the helicopter pad at the runway's start
-			GameObject pad = Kit.Box("HeliPad", null, new Vector3(0, 0, -120), new Vector3(6, 0.1f, 6));
+			GameObject pad = Kit.Box("HeliPad", world, new Vector3(0, 0, -120), new Vector3(6, 0.1f, 6));
 			pad.tag = "LandingZone_heli";
 			HeliPadController padController = pad.AddComponent<HeliPadController>();
 			padController.startPosition = Kit.Obj("HeliPadStart", pad.transform, new Vector3(0, 0.6f, 0)).transform;

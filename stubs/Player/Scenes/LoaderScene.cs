@@ -46,7 +46,7 @@ namespace Player
 				mc.music_volume = 1;
 				mc.musicOn = true;
 				mc.menu_music_tracks = new MusicTrack[] { Track("menu_theme", true) };
-				mc.inGame_menu_music = new MusicTrack[] { Track("pause_theme", true) };
+				mc.inGame_menu_music = new MusicTrack[] { Track("pause_theme", true), Track("combat_pause_theme", true) };
 				mc.game_music_tracks = new MusicTrack[] { Track("flight_1", false), Track("flight_2", false), Track("flight_3", false) };
 				mc.default_music_tracks = new string[] { "flight_1", "flight_2", "flight_3" };
 				mc.loops = new string[] { "flight_1", "flight_2" };

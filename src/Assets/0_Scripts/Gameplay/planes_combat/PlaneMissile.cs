@@ -41,7 +41,7 @@ public class PlaneMissile : MonoBehaviour {
 	}
 	
 	void OnEnable() {
-		
+		sceneController = (SceneController_game)GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
 	}
 	
 	IEnumerator Fire(Transform tgt){

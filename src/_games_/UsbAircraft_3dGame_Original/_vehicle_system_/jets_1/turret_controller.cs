@@ -89,6 +89,12 @@ public class TurretController : UnityEngine.MonoBehaviour
         }
     }
 
+    // the plane combat mode hands its turrets the player (CombatModeController_plane.SetupTrackTurrets)
+    public virtual void SetTarget(UnityEngine.Transform tgt)
+    {
+        this.target = tgt;
+    }
+
     public virtual System.Collections.IEnumerator TurretOff()
     {
         UnityEngine.Debug.Log(RuntimeServices.op_Addition(this.turret_name, "     Turret OFF"));
