@@ -129,6 +129,17 @@ namespace Player
 					new TrackEntry { title = "Strike and land", description = "A bunker, then the landing.", board_id = 601, isTime = true, unlock_level = 1, vehicles = Warplanes },
 				},
 			},
+			new ModeEntry
+			{
+				title = "Firefighter", resource = "Firefighter", combat = true, firefighter = true, score_bar = 1,
+				description_plane = "Put out the fires around the lake with water scooped from it.",
+				description_heli = "Put out the fires around the lake with water scooped from it.",
+				vehicles = new int[] { 5 },
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Lake fires", description = "Fires keep starting around the lake.", board_id = 700, vehicles = new int[] { 5 } },
+				},
+			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };

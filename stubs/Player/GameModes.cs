@@ -23,6 +23,51 @@ namespace Player
 			EngineHost.RegisterResource("GameModes/Airbus", Airbus());
 			EngineHost.RegisterResource("GameModes/CarrierOps", CarrierOps());
 			EngineHost.RegisterResource("GameModes/PlaneCombat", PlaneCombat());
+			EngineHost.RegisterResource("GameModes/Firefighter", Firefighter());
+		}
+
+		// the firefighter: fires around the lake, one after another, put out with the seaplane's water tank
+		static GameObject Firefighter()
+		{
+			return EngineHost.Prefab("Firefighter", root =>
+			{
+				root.tag = "FirefighterController";
+				Firefighter_gameMode f = root.AddComponent<Firefighter_gameMode>();
+				f.board_id = 700;
+				f.startAirstrip = 1;
+				f.fire_simple = Fire("FireSimple", 1);
+				f.fire_wood = Fire("FireWood", 3);
+				Vector3[] places = { new Vector3(6, 0, 815), new Vector3(-60, 0, 900), new Vector3(60, 0, 1000), new Vector3(-40, 0, 650), new Vector3(40, 0, 1200) };
+				f.fire_positions = new FirePos[places.Length];
+				for (int i = 0; i < places.Length; i++)
+					f.fire_positions[i] = new FirePos { kind = i < 3 ? 0 : 1, ref_pos = Kit.Obj("FirePos_" + i, root.transform, places[i]) };
+				f.tracks = new FirefighterTrack[] { new FirefighterTrack { board_id = 700,
+					tips = new SimpleInfo[] { new SimpleInfo { title = "FIREFIGHTER", content = "Scoop water on the lake, then drop it on the fire the arrow points at." } } } };
+				f.audioFiles = new AudioClip[] { Kit.Clip("fire_end", 2) };
+				f.scores = new int[] { 100, 150, 200, 300 };
+				f.med_id = 3;
+				f.med_start = 3;
+				f.hard_id = 5;
+				f.hard_start = 5;
+				f.survival_mode_level = 7;
+				f.fire_last_time = 5;
+				f.standard_fire_time = 60;
+				f.backgroundMusic = new string[] { "fire_1", "fire_2" };
+			});
+		}
+
+		// a fire: its emitters and the collider the water bombs find
+		static GameObject Fire(string name, int resistance)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				SphereCollider c = root.AddComponent<SphereCollider>();
+				c.radius = 2;
+				c.isTrigger = true;
+				MyFIreController fire = root.AddComponent<MyFIreController>();
+				fire.resistance = resistance;
+				fire.emitters = new ParticleEmitter[] { Kit.Obj("Flames", root.transform).AddComponent<ParticleEmitter>(), Kit.Obj("Smoke", root.transform).AddComponent<ParticleEmitter>() };
+			});
 		}
 
 		// plane combat: the targets in order down the main runway, an AA gun and a SAM site beside it,

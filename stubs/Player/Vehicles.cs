@@ -105,13 +105,19 @@ namespace Player
 				{
 					// floats under the wings: the plane lands on water
 					pc.canLandOnWater = true;
-					MyFloater f = body.AddComponent<MyFloater>();
+					// the floats: a body of their own held to the plane's by a fixed joint, whose buoyancy lifts the plane
+					GameObject floats = Kit.Obj("Floats", body.transform);
+					floats.AddComponent<Rigidbody>().mass = 0.5f;
+					floats.AddComponent<FixedJoint>().connectedBody = rb;
+					MyFloater f = floats.AddComponent<MyFloater>();
 					f.action_points_pos = new Vector3[] { new Vector3(-0.5f, -0.4f, 0.5f), new Vector3(0.5f, -0.4f, 0.5f), new Vector3(-0.5f, -0.4f, -0.5f), new Vector3(0.5f, -0.4f, -0.5f) };
 					f.floatHeight = 0.5f;
 					f.bounceDamp = 0.05f;
 					f.zDrag = 0.5f;
 					f.simple_force = 1;
 					pc.floaters = new MyFloater[] { f };
+					Part(floats, "FloatLeft", new Vector3(-0.5f, -0.4f, 0), new Vector3(0.2f, 0.2f, 1.6f));
+					Part(floats, "FloatRight", new Vector3(0.5f, -0.4f, 0), new Vector3(0.2f, 0.2f, 1.6f));
 					pc.water_splash = Kit.Obj("Splash", body.transform);
 					pc.water_splash.AddComponent<ParticleEmitter>().emit = false;
 				}
@@ -135,7 +141,7 @@ namespace Player
 				ps.rotationDamping = 10;
 				ps.smooth = 1;
 				ps.shadow_raycast_mask = -1;
-				ps.camera_infos = new CameraFollowInfo[] { new CameraFollowInfo { distance = 9, height = 3 } };
+				ps.camera_infos = new CameraFollowInfo[] { new CameraFollowInfo { distance = 9, height = 3 }, new CameraFollowInfo { distance = 12, height = 6 } };
 				ps.inside_target = Kit.Obj("Cockpit", smooth.transform, new Vector3(0, 0.3f, 0.2f)).transform;
 				ps.shadowTop = Kit.Obj("ShadowTop", smooth.transform);
 				ps.shadowDown = Kit.Obj("ShadowDown", smooth.transform);
@@ -162,8 +168,10 @@ namespace Player
 				ex.smoke_particles = 40;
 				ex.smoke_delay = 0.5f;
 				ps.explosionController = ex;
-				// the warbird's and the jet's guns (PlaneSmoother.WeaponSetup in the combat modes), fired on the buttons only
-				if (vtol || name == "Spitfire") Weapons.Add(smooth, rb, Weapons.Gun).weapons[Weapons.Gun].autoFire = false;
+				// the warbird's and the jet's guns, the seaplane's water tank (filled while its floats are in the water),
+				// set up by PlaneSmoother.WeaponSetup in the combat modes; the planes fire on the buttons only
+				if (vtol || name == "Spitfire" || name == "Seaplane")
+					Weapons.Add(smooth, rb, name == "Seaplane" ? Weapons.Water : Weapons.Gun).weapons[Weapons.Gun].autoFire = false;
 				if (drone) root.AddComponent<DroneChinaControls>();
 				if (vtol)
 				{

@@ -155,6 +155,9 @@ namespace UnityEngine
 		public void AddForce(float x, float y, float z, ForceMode mode) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
+			// a body held by a fixed joint moves with the body it is joined to, which takes its forces
+			Rigidbody holder = Physics.FixedTo(this);
+			if (holder != null) { holder.AddForceAtPosition(f, worldCenterOfMass, mode); return; }
 			if (isKinematic || IsBad(f)) return;
 			switch (mode)
 			{
@@ -172,6 +175,8 @@ namespace UnityEngine
 		public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
 		public void AddTorque(Vector3 t, ForceMode mode)
 		{
+			Rigidbody holder = Physics.FixedTo(this);
+			if (holder != null) { holder.AddTorque(t, mode); return; }
 			if (isKinematic || IsBad(t)) return;
 			switch (mode)
 			{
@@ -187,6 +192,8 @@ namespace UnityEngine
 		public void AddForceAtPosition(Vector3 f, Vector3 p) { AddForceAtPosition(f, p, ForceMode.Force); }
 		public void AddForceAtPosition(Vector3 f, Vector3 p, ForceMode mode)
 		{
+			Rigidbody holder = Physics.FixedTo(this);
+			if (holder != null) { holder.AddForceAtPosition(f, p, mode); return; }
 			AddForce(f, mode);
 			AddTorque(Vector3.Cross(p - worldCenterOfMass, f), mode);
 		}
@@ -537,6 +544,13 @@ namespace UnityEngine
 			foreach (Rigidbody r in bodies.ToArray()) if (r.IsLive && !IsJointed(r)) r.Integrate(dt);
 			foreach (Joint j in joints.ToArray()) FollowJoint(j);
 			DetectContacts();
+		}
+
+		// the body a fixed joint on r's object holds it to, if any
+		internal static Rigidbody FixedTo(Rigidbody r)
+		{
+			foreach (Joint j in joints) if (j is FixedJoint && j.IsLive && (object)j.gameObject == r.gameObject && j.connectedBody != null && j.connectedBody != r) return j.connectedBody;
+			return null;
 		}
 
 		static bool IsJointed(Rigidbody r)

@@ -772,6 +772,7 @@ public class WeaponController : MonoBehaviour
 			}
 			weapons[current_weapon].active_bullet = (GameObject)UnityEngine.Object.Instantiate(weapons[current_weapon].bullet_disp, main_bomb_origin.position, main_bomb_origin.rotation);
 			weapons[current_weapon].active_bullet.SendMessage("Setup", main_rigidbody, SendMessageOptions.DontRequireReceiver);
+			weapons[current_weapon].active_bullet.transform.parent = ((Component)this).transform;
 			sceneController.main_gui.FireButtonsOn();
 		}
 	}

@@ -74,16 +74,16 @@ namespace Player
 			padController.radar_speed = 1;
 			// the lake: its water is a scaled trigger box (the floats read its height from the scale)
 			GameObject lake = Kit.Obj("Lake", null, new Vector3(0, 0, 0));
-			GameObject water = Kit.Trigger("Water", lake.transform, new Vector3(0, -0.5f, 1000), Vector3.one);
-			water.transform.localScale = new Vector3(400, 1, 600);
+			GameObject water = Kit.Trigger("Water", lake.transform, new Vector3(0, -0.25f, 1000), Vector3.one);
+			water.transform.localScale = new Vector3(400, 1.5f, 600);
 			water.tag = "Water";
-			GameObject waterStrip = Kit.Trigger("WaterRunway", lake.transform, new Vector3(0, -0.5f, 1000), Vector3.one);
-			waterStrip.transform.localScale = new Vector3(40, 1, 500);
+			GameObject waterStrip = Kit.Trigger("WaterRunway", lake.transform, new Vector3(0, -0.25f, 1000), Vector3.one);
+			waterStrip.transform.localScale = new Vector3(40, 1.5f, 500);
 			waterStrip.tag = "Landing_zone_water";
 			LandingStrip waterLanding = waterStrip.AddComponent<LandingStrip>();
 			waterLanding.strip_name = "lake_runway";
 			waterLanding.runway = new RunwayInfo { brake_force = 2, score = 150 };
-			waterLanding.start_pos = new Transform[] { Kit.Obj("WaterStartPos_0", null, new Vector3(0, 0.3f, 800)).transform };
+			waterLanding.start_pos = new Transform[] { Kit.Obj("WaterStartPos_0", null, new Vector3(0, 0.9f, 800)).transform };
 			// the carrier anchored at the lake's far end: its deck is the third airstrip
 			GameObject deck = Kit.Box("CarrierDeck", lake.transform, new Vector3(0, 2, 1150), new Vector3(30, 4, 240));
 			deck.tag = "LandingZone_plane";
