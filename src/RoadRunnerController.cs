@@ -103,6 +103,7 @@ public class RoadRunnerController:MonoBehaviour{
 //main_setup:
 	public virtual void MainSetup(){
 
+		actual_track=PlayerPrefs.GetInt(sceneController.persis.track_saveName);
 		plane_c=sceneController.planeScript;
 		plane_o=plane_c.gameObject;
 		plane_s=plane_c.planeSmoother;
@@ -276,5 +277,15 @@ public class RoadRunnerController:MonoBehaviour{
 
 	public virtual void SaveLevel(){
 		PlayerPrefs.SetInt(sceneController.persis.actual_levelUnlock_saveName,(actual_track+1));
+	}
+
+	public virtual void Next(){
+		gameEnd_window.gameObject.SetActiveRecursively(false);
+		if (tracks.Length>(actual_track+1)){
+			PlayerPrefs.SetInt(sceneController.persis.track_saveName,(actual_track+1));
+			StartCoroutine(sceneController.main_gui.Retry());
+		}else{
+			StartCoroutine(sceneController.main_gui.LoadMenu());
+		}
 	}
 }

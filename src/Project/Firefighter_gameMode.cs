@@ -273,6 +273,13 @@ public class Firefighter_gameMode : MonoBehaviour
 		fire_positions[id_].instantiated = null;
 	}
 
+	// the pause menu's next button: the firefighter has one track, back to the menu
+	public virtual void Next()
+	{
+		gameEnd_window.gameObject.SetActiveRecursively(false);
+		StartCoroutine_Auto(sceneController.main_gui.LoadMenu());
+	}
+
 	public virtual System.Collections.IEnumerator TimeEnd()
 	{
 		if (finish_status == 0)

@@ -92,6 +92,13 @@ public class FreeFlightController : MonoBehaviour
 	{
 	}
 
+	// the pause menu's next button: free flight has no next track, back to the menu
+	public virtual void Next()
+	{
+		gameEnd_window.gameObject.SetActiveRecursively(false);
+		StartCoroutine_Auto(sceneController.main_gui.LoadMenu());
+	}
+
 	public virtual void KillTarget(int lvl)
 	{
 	}

@@ -140,6 +140,18 @@ namespace Player
 					new TrackEntry { title = "Lake fires", description = "Fires keep starting around the lake.", board_id = 700, vehicles = new int[] { 5 } },
 				},
 			},
+			new ModeEntry
+			{
+				title = "Road Runner", resource = "RoadRunner", score_bar = 1,
+				description_plane = "Fly low for points before the time runs out.",
+				description_heli = "Fly low for points before the time runs out.",
+				vehicles = Planes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Low pass", description = "Along the runway, low.", board_id = 800, vehicles = Planes },
+					new TrackEntry { title = "Lower pass", description = "From the far end, lower.", board_id = 801, unlock_level = 1, vehicles = Planes },
+				},
+			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };

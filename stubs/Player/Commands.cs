@@ -274,7 +274,7 @@ quit                leave";
 			foreach (Object o in Object.FindObjectsOfType(typeof(TextMesh)))
 			{
 				TextMesh t = (TextMesh)o;
-				if (t.gameObject.layer != Kit.GuiLayer || string.IsNullOrEmpty(t.text)) continue;
+				if (t.gameObject.layer != Kit.GuiLayer || string.IsNullOrEmpty(t.text) || (t.renderer != null && !t.renderer.enabled)) continue;
 				Out(Path(t.transform) + ": \"" + t.text.Replace("\n", " / ") + "\"");
 			}
 		}

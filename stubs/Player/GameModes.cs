@@ -24,6 +24,37 @@ namespace Player
 			EngineHost.RegisterResource("GameModes/CarrierOps", CarrierOps());
 			EngineHost.RegisterResource("GameModes/PlaneCombat", PlaneCombat());
 			EngineHost.RegisterResource("GameModes/Firefighter", Firefighter());
+			EngineHost.RegisterResource("GameModes/RoadRunner", RoadRunner());
+		}
+
+		// road runner: fly low over the ground for points; time coins on the climb-out
+		static GameObject RoadRunner()
+		{
+			return EngineHost.Prefab("RoadRunner", root =>
+			{
+				RoadRunnerController r = root.AddComponent<RoadRunnerController>();
+				r.audioFiles = new AudioClip[] { Kit.Clip("road_runner_end", 2) };
+				r.backgroundMusic = new string[] { "road_1", "road_2" };
+				r.rayMask = ~(1 << Kit.GuiLayer | 1 << 2);
+				r.tracks = new RoadRunnerTrack[]
+				{
+					new RoadRunnerTrack { start_airfield = 0, start_runway_pos = 0, board_id = 800, sens_range = 30, score_per_sec = 10, start_time = 20,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "ROAD RUNNER", content = "Fly as low as you dare: the lower, the more points, upside down even more." } } },
+					new RoadRunnerTrack { start_airfield = 0, start_runway_pos = 1, board_id = 801, sens_range = 20, score_per_sec = 15, start_time = 30,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "ROAD RUNNER 2", content = "From the far end of the runway, lower still." } } },
+				};
+				for (int i = 0; i < 2; i++)
+				{
+					GameObject coin = Kit.Trigger("TimeCoin_" + i, root.transform, new Vector3(0, 2 + 8 * i, -60 + 80 * i), Vector3.one);
+					coin.transform.localScale = new Vector3(10, 10, 10);
+					Kit.Mesh(coin, new Vector3(1, 1, 0.1f));
+					RoadRunnerCoin c = coin.AddComponent<RoadRunnerCoin>();
+					c.extra_time = 10;
+					c.rot_speed = 90;
+					c.particle_effect = Kit.Obj("Sparkles", coin.transform).AddComponent<ParticleEmitter>();
+					c.particle_effect.emit = false;
+				}
+			});
 		}
 
 		// the firefighter: fires around the lake, one after another, put out with the seaplane's water tank

@@ -33,4 +33,13 @@ public class SessionTests
 		Assert.NotNull(p.Find<MusicController>());
 		Assert.Equal(0, p.Errors);
 	}
+
+	[Fact]
+	public void PauseMenuNextInFreeFlightGoesBackToTheMenu()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(0, 0, 0).Fly().Run("tap PauseButton\nframes 50\ntap NextTrackButton\nframes 300");
+		Assert.Equal("scene 1 \"MainMenu\"", p.Out("scene"));
+		Assert.Equal(0, p.Errors);
+	}
 }

@@ -129,6 +129,10 @@ namespace Player
 			main.gameTime = new Timer();
 			main.countdownTimer = new CountdownTimer();
 
+			// the corner texts a mode may use (Road Runner's score mod and inverted flight)
+			foreach (string corner in new string[] { "top_left_text_0", "top_right_text_0" })
+				Kit.Text(corner, t, new Vector3(corner.StartsWith("top_left") ? -0.9f : 0.9f, 0.7f, 0), "").gameObject.AddComponent<MeshRenderer>().enabled = false;
+
 			// on-screen messages
 			main.onScreenMessages = new OnScreenMessage[3];
 			for (int i = 0; i < 3; i++)
