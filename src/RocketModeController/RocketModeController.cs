@@ -166,6 +166,7 @@ public class RocketModeController : MonoBehaviour {
 	public IEnumerator TrackCompleted(){
 		if (finish_status == 0){
 			finish_status +=1;
+			SaveLevel();
 			yield return new WaitForSeconds(0.3f);
 			sceneController.mainAudio.PlayAudio(audioFiles[0]);
 			sceneController.main_gui.OnScreenMessageDisplay("Success !!!", 0, true);

@@ -152,6 +152,17 @@ namespace Player
 					new TrackEntry { title = "Lower pass", description = "From the far end, lower.", board_id = 801, unlock_level = 1, vehicles = Planes },
 				},
 			},
+			new ModeEntry
+			{
+				title = "Rocket Launch", resource = "Rocket", score_bar = 0,
+				description_plane = "Ride the rocket up, then fly the shuttle back to the runway.",
+				description_heli = "Ride the rocket up, then fly the shuttle back to the runway.",
+				vehicles = Planes,
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "First flight", description = "Launch from the pad behind the runway.", board_id = 900, vehicles = Planes },
+				},
+			},
 		};
 
 		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };

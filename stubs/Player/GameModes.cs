@@ -25,6 +25,107 @@ namespace Player
 			EngineHost.RegisterResource("GameModes/PlaneCombat", PlaneCombat());
 			EngineHost.RegisterResource("GameModes/Firefighter", Firefighter());
 			EngineHost.RegisterResource("GameModes/RoadRunner", RoadRunner());
+			EngineHost.RegisterResource("GameModes/Rocket", Rocket());
+		}
+
+		// the rocket launch: the pad behind the main runway, the launch screen with its button; the
+		// plane rides the rocket as its shuttle and lands on the main runway
+		static GameObject Rocket()
+		{
+			return EngineHost.Prefab("Rocket", root =>
+			{
+				RocketModeController r = root.AddComponent<RocketModeController>();
+				r.audioFiles = new AudioClip[] { Kit.Clip("rocket_success", 2), Kit.Clip("rocket_failed", 2), Kit.Clip("rocket_landed", 1) };
+				r.backgroundMusic = new string[] { "rocket_1", "rocket_2" };
+				r.victory_txt = "MISSION ACCOMPLISHED";
+				r.gameOver_txt = "You crashed your shuttle.";
+				r.track_start_airstrip = 0;
+				r.track_start_pos = 0;
+				r.targetAirstrip = 0;
+				r.mainCameraStartPos = Kit.Obj("LaunchCameraPos", root.transform, new Vector3(40, 10, -420)).transform;
+				r.rocketPrefab = RocketPrefab();
+
+				GameObject pad = Kit.Box("LaunchPad", root.transform, new Vector3(0, 0.5f, -400), new Vector3(8, 1, 8));
+				RocketPlatform platform = pad.AddComponent<RocketPlatform>();
+				platform.rocketHolder = Kit.Obj("RocketHolder", pad.transform, new Vector3(0, 0.5f, 0)).transform;
+				platform.hoooks = new RocketHook[]
+				{
+					new RocketHook { tr = Kit.Obj("Hook_1", pad.transform, new Vector3(-1.5f, 3, 0)).transform, hookedRot = 0, downRot = 60 },
+					new RocketHook { tr = Kit.Obj("Hook_2", pad.transform, new Vector3(1.5f, 3, 0)).transform, hookedRot = 0, downRot = 60 },
+				};
+
+				// the launch screen: its own camera, far from the scene, and the launch button
+				GameObject launch = Kit.Obj("LaunchGUI", root.transform, new Vector3(0, 3000, 0));
+				Camera cam = launch.AddComponent<Camera>();
+				cam.orthographic = true;
+				cam.orthographicSize = 1;
+				cam.cullingMask = 1 << Kit.GuiLayer;
+				cam.depth = 2;
+				cam.nearClipPlane = 0.1f;
+				cam.farClipPlane = 20;
+				cam.enabled = false;
+				r.launchGUI = launch;
+				r.launchGUI_camera = cam;
+				r.launchGUI_black = Kit.Obj("LaunchBlack", launch.transform, new Vector3(0, 0, 6));
+				GameObject button = Kit.Box("LaunchButton", launch.transform, new Vector3(0, -0.6f, 5), new Vector3(0.5f, 0.2f, 0.1f));
+				Button_univ bu = button.AddComponent<Button_univ>();
+				bu.isAction = true;
+				bu.isManaged = true;
+				bu.script_obj = root;
+				bu.functionToCall = "Ignition";
+				r.launchButton = button;
+				Kit.SetLayer(launch, Kit.GuiLayer);
+			});
+		}
+
+		// the rocket: its main tank and two boosters, their engines, and the holder the shuttle rides in
+		static GameObject RocketPrefab()
+		{
+			return EngineHost.Prefab("RocketBody", root =>
+			{
+				Rigidbody rb = root.AddComponent<Rigidbody>();
+				rb.mass = 10;
+				BoxCollider c = root.AddComponent<BoxCollider>();
+				c.size = new Vector3(2, 12, 2);
+				c.center = new Vector3(0, 6, 0);
+				RocketController rc = root.AddComponent<RocketController>();
+				rc.rocketForce = 160;
+				rc.accelleration = 1;
+				rc.thrustTime = 5;
+				rc.fuelTanks = new Rigidbody[3];
+				Vector3[] tankPos = { new Vector3(0, 4, 0), new Vector3(-1.5f, 3, 0), new Vector3(1.5f, 3, 0) };
+				string[] tankNames = { "MainTank", "Booster_L", "Booster_R" };
+				for (int i = 0; i < 3; i++)
+				{
+					GameObject tank = Kit.Obj(tankNames[i], root.transform, tankPos[i]);
+					Kit.Mesh(tank, i == 0 ? new Vector3(1.8f, 8, 1.8f) : new Vector3(0.8f, 6, 0.8f));
+					rc.fuelTanks[i] = tank.AddComponent<Rigidbody>();
+					rc.fuelTanks[i].mass = 2;
+					rc.fuelTanks[i].isKinematic = true;
+				}
+				rc.fuelTanksDetachForce = new Vector3[] { new Vector3(0, 0, -200), new Vector3(-300, 0, 0), new Vector3(300, 0, 0) };
+				rc.fuelTanksDetachTorque = new Vector3[] { new Vector3(5, 0, 0), new Vector3(0, 0, 5), new Vector3(0, 0, -5) };
+				rc.jetEngines = new JetEngineController[] { JetEngineUnder(rc.fuelTanks[1].transform), JetEngineUnder(rc.fuelTanks[2].transform) };
+				rc.platformBaseSmoke = Kit.Obj("BaseSmoke", root.transform).AddComponent<ParticleEmitter>();
+				rc.shuttleHolder = Kit.Obj("ShuttleHolder", root.transform, new Vector3(0, 6, 2.6f)).transform;
+				rc.audio_source_1 = root.AddComponent<AudioSource>();
+				rc.audio_source_2 = root.AddComponent<AudioSource>();
+				rc.audio_source_3 = root.AddComponent<AudioSource>();
+				rc.audio_source_1.clip = Kit.Clip("rocket_roar", 8);
+				rc.audio_source_2.clip = Kit.Clip("rocket_spool", 3);
+				rc.audio_source_3.clip = Kit.Clip("rocket_separation", 1);
+				rc.audio_source_1.playOnAwake = rc.audio_source_2.playOnAwake = rc.audio_source_3.playOnAwake = false;
+			});
+		}
+
+		static JetEngineController JetEngineUnder(Transform tank)
+		{
+			JetEngineController j = Kit.Obj("Engine", tank, new Vector3(0, -3, 0)).AddComponent<JetEngineController>();
+			j.fireEmitter = Kit.Obj("Fire", j.transform).AddComponent<ParticleEmitter>();
+			j.smokeEmitter = Kit.Obj("Smoke", j.transform).AddComponent<ParticleEmitter>();
+			j.max_emission = 80;
+			j.smokeMaxEmission = 40;
+			return j;
 		}
 
 		// road runner: fly low over the ground for points; time coins on the climb-out

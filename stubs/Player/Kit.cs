@@ -7,7 +7,7 @@ namespace Player
 {
 	public static class Kit
 	{
-		public const int GuiLayer = 8;
+		public const int GuiLayer = 8, PlayerLayer = 10, PlayerSmoothedLayer = 11;
 
 		public static GameObject Obj(string name, Transform parent, Vector3 localPos)
 		{

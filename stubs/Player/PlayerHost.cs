@@ -22,6 +22,10 @@ namespace Player
 			// the project's input manager: the second stick's axes on I J K L
 			EngineHost.DefineAxis("Horizontal_2", "j", "l");
 			EngineHost.DefineAxis("Vertical_2", "k", "i");
+			// the project's layers: the plane's body and its smoothed view do not collide
+			LayerMask.SetLayerName(Kit.PlayerLayer, "Player");
+			LayerMask.SetLayerName(Kit.PlayerSmoothedLayer, "PlayerSmoothed");
+			Physics.IgnoreLayerCollision(Kit.PlayerLayer, Kit.PlayerSmoothedLayer);
 			EngineHost.RegisterScene(0, "NeutralScene0", LoaderScene.Build);
 			EngineHost.RegisterScene(1, "MainMenu", MenuScene.Build);
 			EngineHost.RegisterScene(2, Catalog.ScenarioScene, GameScene.Build);

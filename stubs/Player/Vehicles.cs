@@ -133,6 +133,8 @@ namespace Player
 
 				// the smoothed copy the camera follows
 				GameObject smooth = Kit.Obj("PlaneSmoothed", root.transform);
+				smooth.layer = Kit.PlayerSmoothedLayer;
+				Kit.SetLayer(body, Kit.PlayerLayer);
 				PlaneSmoother ps = smooth.AddComponent<PlaneSmoother>();
 				pc.smoothedPlane = smooth.transform;
 				ps.realThing = body.transform;

@@ -43,7 +43,8 @@ namespace Player
 			// where a completed achievement's popup appears, to rise off the top of the screen
 			sc.achievementManager.display_pos = Kit.Obj("AchievementPos", t, new Vector3(0, 0.6f, -0.5f)).transform;
 
-			GuiController gui = Kit.Obj("GuiController", t).AddComponent<GuiController>();
+			// the GUI controller sits on the GUI camera (its camera is switched off for the rocket's launch screen)
+			GuiController gui = root.AddComponent<GuiController>();
 			MainGui main = Kit.Obj("MainGui", t).AddComponent<MainGui>();
 			gui.controls_cam = guiCam;
 			gui.gui_cam = guiCam;
