@@ -58,6 +58,9 @@ namespace Player
 		// the armed ones: the VTOL jet and the warbirds
 		public static readonly int[] Warplanes = { 3, 4, 8 };
 
+		// the training lessons (the menu's tutorial and the Training mode's tracks)
+		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };
+
 		public static readonly List<ModeEntry> Modes = new List<ModeEntry>
 		{
 			new ModeEntry
@@ -117,6 +120,16 @@ namespace Player
 					new TrackEntry { title = "Deck landing", description = "Two coins over the lake, then the deck.", board_id = 500, isTime = true, vehicles = Planes },
 				},
 			},
+			// the training lessons, at the fixed id 5 that the menu's training button starts (SceneController_menu.StartTraining)
+			new ModeEntry
+			{
+				title = "Training", resource = "House_training",
+				description_plane = "Learn to fly, one lesson at a time.",
+				description_heli = "Learn to fly, one lesson at a time.",
+				vehicles = new int[] { 0 },
+				tracks = Array.ConvertAll(Lessons, l => new TrackEntry { title = l, description = "Lesson: " + l, board_id = 1100 + Array.IndexOf(Lessons, l),
+					unlock_level = Array.IndexOf(Lessons, l), vehicles = new int[] { 0 } }),
+			},
 			new ModeEntry
 			{
 				title = "Plane Combat", resource = "PlaneCombat", combat = true, score_bar = 1,
@@ -163,9 +176,19 @@ namespace Player
 					new TrackEntry { title = "First flight", description = "Launch from the pad behind the runway.", board_id = 900, vehicles = Planes },
 				},
 			},
+			new ModeEntry
+			{
+				title = "VTOL Landing", resource = "Vtol", score_bar = 1,
+				description_plane = "Set the jet down slowly on each pad in turn.",
+				description_heli = "Set the jet down slowly on each pad in turn.",
+				vehicles = new int[] { 3 },
+				tracks = new TrackEntry[]
+				{
+					new TrackEntry { title = "Runway pads", description = "Two pads at the runway's start.", board_id = 1000, isTime = true, vehicles = new int[] { 3 } },
+				},
+			},
 		};
 
-		public static readonly string[] Lessons = { "Take off", "Turns", "Landing" };
 		public static readonly string[] DlcProducts = { "com.rcflight.spitfire", "com.rcflight.warbirds" };
 
 		public static int ModeIndex(string resource)

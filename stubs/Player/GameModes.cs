@@ -26,6 +26,94 @@ namespace Player
 			EngineHost.RegisterResource("GameModes/Firefighter", Firefighter());
 			EngineHost.RegisterResource("GameModes/RoadRunner", RoadRunner());
 			EngineHost.RegisterResource("GameModes/Rocket", Rocket());
+			EngineHost.RegisterResource("GameModes/House_training", Training());
+			EngineHost.RegisterResource("GameModes/Vtol", Vtol());
+		}
+
+		// the training lessons: pages (some with a picture), then rings in order, each with its page and
+		// the input it opens, and a landing where the lesson asks for one
+		static GameObject Training()
+		{
+			return EngineHost.Prefab("House_training", root =>
+			{
+				TrainingModeController t = root.AddComponent<TrainingModeController>();
+				t.audioFiles = new AudioClip[] { Kit.Clip("lesson_done", 1), Kit.Clip("lesson_over", 1) };
+				t.backgroundMusic = new string[] { "lesson_1" };
+				t.victory_txt = "LESSON COMPLETED";
+				t.gameOver_txt = "You crashed... try the lesson again.";
+				GameObject stick = EngineHost.Prefab("Picture_sticks", pic => Kit.Mesh(pic, new Vector3(0.4f, 0.3f, 0.01f)));
+				t.tracks = new TrainingTrack[]
+				{
+					Lesson(root, "Take off", "RightStickOff", false,
+						new InfoWindow2[] { Page("TAKE OFF", "Push the left stick all the way up: full throttle down the runway.", stick), Page("TAKE OFF", "Fly through the rings in order.", null) },
+						new TrainingTrigger2[] { Ring(root, "Take off", 0, new Vector3(0, 2, -60), "RightStickOn", Page("PULL UP", "Now pull the right stick gently back to lift off.", null)),
+							Ring(root, "Take off", 1, new Vector3(0, 16, 12), "", null) }),
+					Lesson(root, "Turns", "", false,
+						new InfoWindow2[] { Page("TURNS", "Roll with the right stick and pull to turn.", stick) },
+						new TrainingTrigger2[] { Ring(root, "Turns", 0, new Vector3(0, 20, 100), "", null), Ring(root, "Turns", 1, new Vector3(60, 25, 200), "", null) }),
+					Lesson(root, "Landing", "", true,
+						new InfoWindow2[] { Page("LANDING", "Through the ring, then throttle back and land on the runway.", null) },
+						new TrainingTrigger2[] { Ring(root, "Landing", 0, new Vector3(0, 16, 12), "", null) }),
+				};
+			});
+		}
+
+		static TrainingTrack Lesson(GameObject root, string name, string startInput, bool landing, InfoWindow2[] pages, TrainingTrigger2[] rings)
+		{
+			GameObject lessonRoot = root.transform.Find(name).gameObject;
+			return new TrainingTrack { track_name = name, track_descritpion = "Lesson: " + name, track_start_airstrip = 0, track_start_pos = 0, start_input_mess = startInput,
+				requires_finish_airstrip = landing, finish_airstrip = 0, infoWindows = pages, droneInfoWindows = pages, root_obj = lessonRoot, triggers = rings,
+				start_time = 120, board_id = 1100, achievements = new Achievement[0] };
+		}
+
+		static InfoWindow2 Page(string title, string text, GameObject picture)
+		{
+			return new InfoWindow2 { title = title, content_txt = new string[] { text },
+				content_img = picture != null ? new ContentImage[] { new ContentImage { pos = 0, img = picture } } : new ContentImage[0], display_prefabs = new DisplayPrefab[0] };
+		}
+
+		// a ring of a lesson, under the lesson's root
+		static TrainingTrigger2 Ring(GameObject root, string lesson, int i, Vector3 pos, string input, InfoWindow2 page)
+		{
+			Transform lessonRoot = root.transform.Find(lesson) ?? Kit.Obj(lesson, root.transform).transform;
+			GameObject ring = Kit.Trigger("Ring_" + i, lessonRoot, pos, Vector3.one);
+			ring.transform.localScale = new Vector3(12, 12, 12);
+			Kit.Mesh(ring, new Vector3(1, 1, 0.1f));
+			TrainingTrigger tt = ring.AddComponent<TrainingTrigger>();
+			tt.isCoin = true;
+			tt.rot_speed = 60;
+			tt.particle_effect = Kit.Obj("Sparkles", ring.transform).AddComponent<ParticleEmitter>();
+			tt.particle_effect.emit = false;
+			return new TrainingTrigger2 { obj = ring, hasInfo = page != null, input_mess = input, infoWindow = page != null ? new InfoWindow2[] { page } : new InfoWindow2[0] };
+		}
+
+		// the VTOL landings: pads down the runway, each to be set down on slowly
+		static GameObject Vtol()
+		{
+			return EngineHost.Prefab("Vtol", root =>
+			{
+				VTOLModeController v = root.AddComponent<VTOLModeController>();
+				v.audioFiles = new AudioClip[] { Kit.Clip("vtol_done", 1), Kit.Clip("vtol_over", 1), Kit.Clip("vtol_landed", 1) };
+				v.backgroundMusic = new string[] { "vtol_1" };
+				v.victory_txt = "ALL PADS DONE";
+				v.gameOver_txt = "TIME OVER... the pads are waiting.";
+				GameObject track = Kit.Obj("RunwayPads", root.transform);
+				v.tracks = new VtolTrackPlane[]
+				{
+					new VtolTrackPlane { track_name = "Runway pads", desc_title = "RUNWAY PADS", track_descritpion = "Set down on both pads.", track_start_airstrip = 0, track_start_pos = 0,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY PADS", content = "Set the jet down slowly on the pad the arrow points at, then on the next." } },
+						root_obj = track, start_time = 60, board_id = 1000,
+						destinations = new VtolDestination[] { Pad(track, 0, new Vector3(0, 1.5f, -114)), Pad(track, 1, new Vector3(0, 1.5f, -107)) } },
+				};
+			});
+		}
+
+		static VtolDestination Pad(GameObject track, int i, Vector3 pos)
+		{
+			GameObject pad = Kit.Trigger("Pad_" + i, track.transform, pos, new Vector3(6, 3, 6));
+			Kit.Mesh(pad, new Vector3(6, 0.1f, 6));
+			pad.AddComponent<VTOLLandingArea>();
+			return new VtolDestination { landingArea = pad, time_to_add = 20, score = 100 };
 		}
 
 		// the rocket launch: the pad behind the main runway, the launch screen with its button; the

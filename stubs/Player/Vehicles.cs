@@ -123,7 +123,8 @@ namespace Player
 				}
 				if (vtol)
 				{
-					pc.vtolEngines = new Transform[] { Kit.Obj("NozzleLeft", body.transform, new Vector3(-0.4f, 0, 0)).transform, Kit.Obj("NozzleRight", body.transform, new Vector3(0.4f, 0, 0)).transform };
+					// the nozzles sit on mounts turned to face back, so that at 0 degrees they push forward and at 90 up
+					pc.vtolEngines = new Transform[] { Nozzle(body, "Left", -0.4f), Nozzle(body, "Right", 0.4f) };
 					pc.vtol_colliders = new Collider[] { pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
 					pc.vtol_propsColliders = new Transform[0];
 				}
@@ -219,6 +220,13 @@ namespace Player
 			vb.this_mesh = b.AddComponent<MeshFilter>();
 			vb.reg_mesh = new Mesh { name = name + "_up" };
 			vb.press_mesh = new Mesh { name = name + "_down" };
+		}
+
+		static Transform Nozzle(GameObject body, string side, float x)
+		{
+			Transform mount = Kit.Obj("NozzleMount" + side, body.transform, new Vector3(x, 0, 0)).transform;
+			mount.localRotation = Quaternion.Euler(0, 180, 0);
+			return Kit.Obj("Nozzle" + side, mount).transform;
 		}
 
 		static Collider Part(GameObject body, string name, Vector3 pos, Vector3 size)

@@ -8,7 +8,7 @@ public class FirefighterTests
 	static PlayerSession SeaplaneOnTheLake()
 	{
 		PlayerSession p = new PlayerSession();
-		return p.StartGame(6, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return p.StartGame(7, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

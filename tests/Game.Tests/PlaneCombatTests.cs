@@ -9,7 +9,7 @@ public class PlaneCombatTests
 	static PlayerSession RaidOnTheHarrier()
 	{
 		PlayerSession p = new PlayerSession();
-		return p.StartGame(5, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return p.StartGame(6, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ public class RoadRunnerTests
 	public void LowFlightScoresAndTheTimeOutEndsTheRunWithTheNextTrackUnlocked()
 	{
 		PlayerSession p = new PlayerSession();
-		p.StartGame(7, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		p.StartGame(8, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 		// the take-off run and the climb-out, low, through the two time coins
 		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
 		string hud = p.Out("hud");

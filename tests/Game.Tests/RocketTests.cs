@@ -8,7 +8,7 @@ public class RocketTests
 	static PlayerSession Launched(out RocketController rocket, out PlaneController shuttle)
 	{
 		PlayerSession p = new PlayerSession();
-		p.StartGame(8, 0, 0).Fly();
+		p.StartGame(9, 0, 0).Fly();
 		rocket = p.Find<RocketController>();
 		shuttle = p.Find<SceneController_game>().planeScript;
 		p.Run("tap LaunchButton\nframes 500");

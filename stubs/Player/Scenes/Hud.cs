@@ -232,6 +232,7 @@ namespace Player
 			iw.content_length_2 = 40;
 			iw.title_length = 30;
 			main.infoWindow = iw;
+			Kit.Box("InfoWindowNext", info.transform, new Vector3(0.6f, -0.5f, 0), new Vector3(0.3f, 0.15f, 0.1f)).AddComponent<InfoWindowNextButton>().infoWindow = iw;
 			GameObject igi = Kit.Obj("InGameInfo", t, new Vector3(0, 0, -0.3f));
 			InGameInfoWindow igw = igi.AddComponent<InGameInfoWindow>();
 			igw.title_txt = Kit.Text("Title", igi.transform, new Vector3(0, 0.4f, 0), "");

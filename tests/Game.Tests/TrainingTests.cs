@@ -1,0 +1,27 @@
+using UnityEngine;
+using Xunit;
+
+// J16: the menu's training button starts the first lesson: its pages, the rings in order, the completion and Next.
+public class TrainingTests
+{
+	[Fact]
+	public void TheFirstLessonFromTheMenusTrainingButtonIsCompletedThroughItsRings()
+	{
+		PlayerSession p = new PlayerSession();
+		p.Run("frames 150\nsend SceneController StartTraining\nframes 400\ntap StartButton\nframes 60\ntap InGameInfoNext\nframes 30\ntap InGameInfoNext\nframes 60");
+		TrainingModeController lesson = p.Find<TrainingModeController>();
+		Assert.Equal(0, lesson.chosen_track);
+		Assert.Contains("InfoWindow/Title: \"TAKE OFF\"", p.Out("hud"));
+		Assert.NotNull(GameObject.Find("Picture_sticks(Clone)"));
+		// the second page, then the take-off run with the right stick locked
+		p.Run("tap InfoWindowNext\nframes 60\ntap InfoWindowNext\nframes 260\nstick left 0 1\nframes 170");
+		Assert.Null(GameObject.Find("RightStick"));
+		// the first ring's page, then the right stick it opens
+		Assert.Contains("InfoWindow/Title: \"PULL UP\"", p.Out("hud"));
+		p.Run("tap InfoWindowNext\nframes 30\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 300");
+		Assert.Equal(2, lesson.actual_trigger);
+		Assert.Contains("gameEnd_window/Title: \"LESSON COMPLETED\"", p.Out("hud"));
+		p.Run("tap EndNextButton\nframes 400");
+		Assert.Equal(1, p.Find<TrainingModeController>().chosen_track);
+	}
+}
