@@ -63,6 +63,7 @@ public class OptionsMenu : MonoBehaviour {
 		
 		if (sceneController)
 			actual_device = sceneController.actual_device_res;
+		SetupVehicle(sceneController.v_type);
 		
 		if (v_type == 2) {
 			heliController = sceneController.heliScript2;

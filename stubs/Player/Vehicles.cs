@@ -303,10 +303,11 @@ namespace Player
 				hc.proMode = true;
 				hc.main_blades_blur = new Material((Shader)null) { name = "main_blur" };
 				hc.rear_blades_blur = new Material((Shader)null) { name = "rear_blur" };
-				hc.max_tail_Rotor_Force_settings = new minMax { active = true, min = 1, maxVar = 8 };
-				hc.forward_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
-				hc.sideways_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
-				hc.pitchTurnStabylizer_settings = new minMax { active = true, min = 0.5f, maxVar = 6 };
+				// the tuning ranges, each with the prefab's value as its default (normalised in the range)
+				hc.max_tail_Rotor_Force_settings = new minMax { active = true, min = 1, maxVar = 8, default_m = 4, default_norm = 3f / 8 };
+				hc.forward_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f, default_m = 0.3f, default_norm = 0.28f / 0.3f };
+				hc.sideways_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f, default_m = 0.3f, default_norm = 0.28f / 0.3f };
+				hc.pitchTurnStabylizer_settings = new minMax { active = true, min = 0.5f, maxVar = 6, default_m = 3, default_norm = 2.5f / 6 };
 				GameObject skids = Kit.Obj("Skids", body.transform, new Vector3(0, -0.3f, 0));
 				skids.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.1f, 1f);
 				hc.landingGear_obj = new GameObject[] { skids };

@@ -166,6 +166,8 @@ public int hasSaved;
 	public virtual  void  RestoreDefaults ()
 	{
 		if (v_type == 1) {
+		} else if (v_type == 2) {
+			HeliValueDefault ();
 		}
 	}
 	

@@ -67,12 +67,13 @@ public int hasSaved;
 		v_type = sceneController.v_type;
 		message_displayer.gameObject.active = false;
 		if (v_type == 2) {
+			cantSetup = true;
 		} else if (v_type == 1) {
 			planeController = sceneController.planeScript;
 			controlled_obj = planeController.gameObject;
 			PlaneValueSetup ();
 		}
-		while (! planeController.v_setup_ready) {
+		while (planeController && ! planeController.v_setup_ready) {
 			yield return null;
 		}
 		SliderSaveNameSetup ();
@@ -84,6 +85,7 @@ public int hasSaved;
 	
 	public virtual  void  PlaneValueSetup ()
 	{
+		v_name = sceneController.persis.vehicle_resource;
 	}
 	
 	public virtual IEnumerator  LigthSetup ()
@@ -91,12 +93,12 @@ public int hasSaved;
 		while (! main_setup_done) {
 			yield return null;
 		}
-		if (! controlled_obj && (! planeController)) {
+		if (! controlled_obj && (! planeController) && ! cantSetup) {
 			planeController = sceneController.planeScript;
 			controlled_obj = planeController.gameObject;
 			PlaneValueSetup ();
 		}
-		while (! planeController.v_setup_ready) {
+		while (planeController && ! planeController.v_setup_ready) {
 			yield return null;
 		}
 		SliderSaveNameSetup ();

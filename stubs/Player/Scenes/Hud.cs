@@ -13,7 +13,7 @@ namespace Player
 
 		public static void Build(SceneController_game sc, MainCameraController camController)
 		{
-			GameObject root = Kit.Obj("GuiCamera", null, new Vector3(0, 1000, -Z));
+			GameObject root = Kit.Obj("Camera_gui", null, new Vector3(0, 1000, -Z));
 			root.layer = Kit.GuiLayer;
 			Camera guiCam = root.AddComponent<Camera>();
 			guiCam.orthographic = true;
@@ -60,12 +60,16 @@ namespace Player
 			GameObject settings = Window("SettingsWindow", t, 0);
 			GameObject controls = Window("Controls", t, 0);
 			GameObject start = Window("StartPanel", t, 0);
+			GameObject advanced = Window("AdvancedSettings", t, 0);
+			GameObject vehicleOpts = Window("VehicleSettings", t, 0);
 			gui.windows = new MyWindow[]
 			{
 				new MyWindow { id = 0, info = "pause menu", obj = pause, start_pos = -3, end_pos = 0, fadeSpeed = 0.5f },
 				new MyWindow { id = 1, info = "settings", obj = settings, start_pos = -3, end_pos = 0, fadeSpeed = 0.5f },
 				new MyWindow { id = 2, info = "controls", obj = controls, start_pos = -3, end_pos = 0, fadeSpeed = 0.5f, isActive = true },
 				new MyWindow { id = 3, info = "start panel", obj = start, start_pos = 3, end_pos = 0, fadeSpeed = 0.5f, isActive = true },
+				new MyWindow { id = 4, info = "heli tuning", obj = advanced, start_pos = -3, end_pos = 0, fadeSpeed = 0.5f },
+				new MyWindow { id = 5, info = "plane options", obj = vehicleOpts, start_pos = -3, end_pos = 0, fadeSpeed = 0.5f },
 			};
 			gui.black_screen = Kit.Obj("BlackScreen", t, new Vector3(0, 0, 1));
 
@@ -111,7 +115,9 @@ namespace Player
 			sb.close_window = true;
 			sb.close_window_id = 0;
 			Settings.Build(sc, gui, settings.transform);
+			Settings.Options(sc, pause.transform, guiCam, advanced.transform, vehicleOpts.transform);
 			pause.SetActive(false);
+			advanced.SetActive(false);
 
 			// start panel: the mode's name and description, and the start button
 			main.blackPanelController = MenuScene.BlackPanel(start.transform, "BlackPanel");
