@@ -18,6 +18,7 @@ wait S              run S seconds of frames
 tap NAME            touch the named object and let go (through the FingerManager's camera)
 hold NAME S         touch the named object, hold it S seconds, let go
 drag NAME DX DY     touch the named object, move the finger DX, DY pixels, let go
+pinch D             two fingers at the screen's centre move D pixels apart (D < 0: together)
 click NAME          mouse click on the named object (OnMouseDown / OnMouseUp)
 stick left|right X Y   hold the on-screen stick at X, Y (-1..1 from its centre); stick left|right off lets go
 key K               press and release key K (down one frame, up the next)
@@ -84,6 +85,7 @@ quit                leave";
 				case "tap": Touch(a[1], 0, 0, 0); break;
 				case "hold": Touch(a[1], F(a[2]), 0, 0); break;
 				case "drag": Touch(a[1], 0, F(a[2]), F(a[3])); break;
+				case "pinch": Pinch(F(a[1])); break;
 				case "click": Click(a[1]); break;
 				case "stick": Stick(a[1], a[2], a.Length > 3 ? a[3] : "0"); break;
 				case "key": EngineHost.KeyDown(a[1]); EngineHost.Frame(); EngineHost.KeyUp(a[1]); EngineHost.Frame(); break;
@@ -204,6 +206,26 @@ quit                leave";
 				EngineHost.Frame();
 			}
 			EngineHost.TouchMove(finger, target);
+			EngineHost.Frame();
+		}
+
+		void Pinch(float d)
+		{
+			Vector2 c = new Vector2(Screen.width / 2f, Screen.height / 2f), gap = new Vector2(50, 0);
+			EngineHost.TouchBegin(6, c - gap);
+			EngineHost.TouchBegin(7, c + gap);
+			EngineHost.Frame();
+			const int steps = 5;
+			for (int i = 1; i <= steps; i++)
+			{
+				Vector2 g = gap + new Vector2(d / 2 * i / steps, 0);
+				EngineHost.TouchMove(6, c - g);
+				EngineHost.TouchMove(7, c + g);
+				EngineHost.Frame();
+			}
+			Vector2 end = gap + new Vector2(d / 2, 0);
+			EngineHost.TouchEnd(6, c - end);
+			EngineHost.TouchEnd(7, c + end);
 			EngineHost.Frame();
 		}
 

@@ -38,7 +38,7 @@ namespace Player
 			{
 				TrainingModeController t = root.AddComponent<TrainingModeController>();
 				t.audioFiles = new AudioClip[] { Kit.Clip("lesson_done", 1), Kit.Clip("lesson_over", 1) };
-				t.backgroundMusic = new string[] { "lesson_1" };
+				t.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				t.victory_txt = "LESSON COMPLETED";
 				t.gameOver_txt = "You crashed... try the lesson again.";
 				GameObject stick = EngineHost.Prefab("Picture_sticks", pic => Kit.Mesh(pic, new Vector3(0.4f, 0.3f, 0.01f)));
@@ -94,7 +94,7 @@ namespace Player
 			{
 				VTOLModeController v = root.AddComponent<VTOLModeController>();
 				v.audioFiles = new AudioClip[] { Kit.Clip("vtol_done", 1), Kit.Clip("vtol_over", 1), Kit.Clip("vtol_landed", 1) };
-				v.backgroundMusic = new string[] { "vtol_1" };
+				v.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				v.victory_txt = "ALL PADS DONE";
 				v.gameOver_txt = "TIME OVER... the pads are waiting.";
 				GameObject track = Kit.Obj("RunwayPads", root.transform);
@@ -124,7 +124,7 @@ namespace Player
 			{
 				RocketModeController r = root.AddComponent<RocketModeController>();
 				r.audioFiles = new AudioClip[] { Kit.Clip("rocket_success", 2), Kit.Clip("rocket_failed", 2), Kit.Clip("rocket_landed", 1) };
-				r.backgroundMusic = new string[] { "rocket_1", "rocket_2" };
+				r.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				r.victory_txt = "MISSION ACCOMPLISHED";
 				r.gameOver_txt = "You crashed your shuttle.";
 				r.track_start_airstrip = 0;
@@ -223,7 +223,7 @@ namespace Player
 			{
 				RoadRunnerController r = root.AddComponent<RoadRunnerController>();
 				r.audioFiles = new AudioClip[] { Kit.Clip("road_runner_end", 2) };
-				r.backgroundMusic = new string[] { "road_1", "road_2" };
+				r.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				r.rayMask = ~(1 << Kit.GuiLayer | 1 << 2);
 				r.tracks = new RoadRunnerTrack[]
 				{
@@ -272,7 +272,7 @@ namespace Player
 				f.survival_mode_level = 7;
 				f.fire_last_time = 5;
 				f.standard_fire_time = 60;
-				f.backgroundMusic = new string[] { "fire_1", "fire_2" };
+				f.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 			});
 		}
 
@@ -300,7 +300,7 @@ namespace Player
 				c.achievements = new Achievement[0];
 				c.gameMode_sound_path = new string[] { "air_shot" };
 				c.audioFiles = new AudioClip[] { Kit.Clip("mission_failed", 2) };
-				c.backgroundMusic = new string[] { "combat_1", "combat_2" };
+				c.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				c.gameOver_txt = "TIME OVER... the targets got away.";
 				c.victory_txt = "TRACK COMPLETED";
 				c.button_text_victory = "NEXT";
@@ -468,7 +468,7 @@ namespace Player
 			{
 				AirbusModeController a = root.AddComponent<AirbusModeController>();
 				a.audioFiles = new AudioClip[] { Kit.Clip("flight_end", 1) };
-				a.backgroundMusic = new string[] { "route_1", "route_2" };
+				a.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				a.victory_txt = "FLIGHT COMPLETED";
 				a.gameOver_txt = "You crashed your plane.... better luck next time :) ";
 				a.button_text_defeat = "RETRY";
@@ -491,7 +491,7 @@ namespace Player
 			{
 				CarrierOpsController c = root.AddComponent<CarrierOpsController>();
 				c.audioFiles = new AudioClip[] { Kit.Clip("flight_failed", 1), Kit.Clip("flight_end", 1), Kit.Clip("coin", 0.5f) };
-				c.backgroundMusic = new string[] { "carrier_1", "carrier_2" };
+				c.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				c.victory_txt = "FLIGHT COMPLETED";
 				c.gameOver_txt = "You crashed your plane.... better luck next time :) ";
 				c.button_text_defeat = "RETRY";
@@ -524,7 +524,7 @@ namespace Player
 			{
 				RaceModeController r = root.AddComponent<RaceModeController>();
 				r.audioFiles = new AudioClip[] { Kit.Clip("coin", 0.5f) };
-				r.backgroundMusic = new string[] { "race_1", "race_2" };
+				r.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
 				r.gold_coin_prefab = Coin("GoldCoin", 50);
 				r.red_coin_prefab = Coin("RedCoin", 100);
 				r.gameOver_txt = "TIME OVER... try again!";

@@ -32,7 +32,7 @@ namespace Player
 			EngineHost.RegisterScene(3, "NeutralScene1", LoaderScene.Build);
 			EngineHost.RegisterResource("Prefabs/MusicController", LoaderScene.MusicPrefab());
 			foreach (string m in new string[] { "menu_theme", "pause_theme", "combat_pause_theme", "flight_1", "flight_2", "flight_3" })
-				EngineHost.RegisterResource("Music/" + m, Kit.Clip(m, 90));
+				EngineHost.RegisterResource("Music/" + m, Kit.Clip(m, 30));
 			Vehicles.Register();
 			GameModes.Register();
 			EngineHost.LoadScene(0);

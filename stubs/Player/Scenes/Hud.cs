@@ -50,7 +50,6 @@ namespace Player
 			gui.gui_cam = guiCam;
 			gui.gui_audio_list = guiListener;
 			gui.gui_objects = new GuiObj[0];
-			gui.hasMap = false;
 			sc.main_gui = main;
 			sc.guiController = gui;
 			main.sceneController = sc;
@@ -252,7 +251,56 @@ namespace Player
 			ign.meshes = new Mesh[] { new Mesh { name = "next_up" }, new Mesh { name = "next_down" } };
 			main.inGameInfo = igw;
 
+			// the frame rate at the screen's top-left corner, placed by viewport
+			GameObject fps = Kit.Obj("FPS", t);
+			fps.AddComponent<GUIText>();
+			fps.AddComponent<FPS>();
+			fps.AddComponent<PlaceToNormalizedCameraValue>().normalizedPosition = new Vector3(0.05f, 0.95f, 0);
+
+			// the minimap among the controls: the player's pointer on the airfield's square, placed when it is enabled
+			MiniMap mini = Kit.Obj("MiniMap", controls.transform, new Vector3(-0.9f, 0.3f, 0)).AddComponent<MiniMap>();
+			mini.sceneController = sc;
+			mini.map_display = Kit.Obj("MiniMapDisplay", mini.transform);
+			Kit.Mesh(mini.map_display, new Vector3(0.5f, 0.5f, 0.01f));
+			mini.pointer_display = Kit.Obj("MiniMapPointer", mini.transform);
+			mini.pointer = mini.pointer_display.transform;
+			mini.mapSize = new Vector2(0.5f, 0.5f);
+			mini.realScenarioSide = new Vector2(4000, 4000);
+			mini.centerOfRealScenario = new Vector3(0, 0, -500);
+
 			Kit.SetLayer(root, Kit.GuiLayer);
+
+			// the overhead map, opened with the pause menu: its camera high over the player, the player's
+			// and the target's signs, which grow as the camera climbs
+			GameObject map = Kit.Obj("GameMap");
+			GameMapReferences refs = Kit.Obj("MapGui", map.transform).AddComponent<GameMapReferences>();
+			refs.player_disp = Kit.Obj("PlayerSign", refs.transform).transform;
+			refs.target_disp = Kit.Obj("TargetSign", refs.transform).transform;
+			Kit.Mesh(refs.player_disp.gameObject, new Vector3(1, 0.1f, 1));
+			Kit.Mesh(refs.target_disp.gameObject, new Vector3(1, 0.1f, 1));
+			refs.map_cam = Kit.Cam("MapCamera", refs.transform, Vector3.zero, false, ~(1 << Kit.GuiLayer), 3);
+			refs.map_cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+			refs.map_cam.farClipPlane = 8000;
+			refs.scalableObjects = new ScalableObject[]
+			{
+				new ScalableObject { root_tr = refs.player_disp, min_scale = 5, max_scale = 60 },
+				new ScalableObject { root_tr = refs.target_disp, min_scale = 5, max_scale = 60 },
+			};
+			GameMapController mc = map.AddComponent<GameMapController>();
+			mc.mapReferences = refs;
+			mc.player_pos_y_offset = 20;
+			mc.mov_speed = 2;
+			mc.zoom_speed = 5;
+			mc.minDist = 200;
+			mc.maxDist = 6000;
+			mc.maxLod_dist = 1000;
+			// far away the map shows the ground only, close up everything
+			mc.camera_culling_masks = new LayerMask[] { 1, ~(1 << Kit.GuiLayer) };
+			mc.x_limits = new Vector2(-2000, 2000);
+			mc.z_limits = new Vector2(-2000, 2000);
+			map.SetActive(false);
+			gui.hasMap = true;
+			gui.mapController = mc;
 		}
 
 		static GameObject Window(string name, Transform parent, float y)

@@ -480,7 +480,7 @@ public class SceneController_game : MonoBehaviour
 		}
 		if (guiController.hasMap)
 		{
-			guiController.mapController.Setup(planeScript.gameObject.transform);
+			guiController.mapController.Setup(planeScript ? planeScript.gameObject.transform : heliScript2.gameObject.transform);
 		}
 		if (Debug.isDebugBuild)
 		{
