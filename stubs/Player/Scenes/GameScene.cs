@@ -166,8 +166,21 @@ namespace Player
 				d.desc_disp = Kit.Text("Description", root.transform);
 				d.desc_line_length = 30;
 				d.speed_v = 0.5f;
+				Kit.SetLayer(root, Kit.GuiLayer);
 			});
 			sc.achievementManager = ach;
+			// the two spots of the explorer achievement: the runway's threshold and the climb-out
+			string[] spots = { "ExplorerSpot_Threshold", "ExplorerSpot_ClimbOut" };
+			Vector3[] spotPos = { new Vector3(0, 2, -60), new Vector3(0, 16, 12) };
+			for (int i = 0; i < spots.Length; i++)
+			{
+				GameObject spot = Kit.Trigger(spots[i], world, spotPos[i], Vector3.one);
+				spot.transform.localScale = new Vector3(12, 12, 12);
+				spot.layer = 2;
+				AchievementCollider ac = spot.AddComponent<AchievementCollider>();
+				ac.achievementManager = ach;
+				ac.general_ach_id = new int[] { 0 };
+			}
 			TipsController tips = Kit.Obj("Tips").AddComponent<TipsController>();
 			tips.main_tips = new SimpleInfo[]
 			{
