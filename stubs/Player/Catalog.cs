@@ -83,6 +83,7 @@ namespace Player
 				tracks = new TrackEntry[]
 				{
 					new TrackEntry { title = "Airfield raid", description = "Two bunkers and a flag by the pad.", board_id = 200, vehicles = Helis },
+					new TrackEntry { title = "Windy raid", description = "The fan by the pad is on.", board_id = 201, unlock_level = 1, vehicles = Helis },
 				},
 			},
 			new ModeEntry

@@ -590,6 +590,10 @@ namespace Player
 				flag.score = 25;
 				flag.flipped_rot = 90;
 				GameObject arrowTarget = Kit.Obj("ArrowTarget", track.transform, new Vector3(0, 1, -95));
+				GameObject windy = Kit.Obj("WindyRaid", root.transform);
+				Target(windy, "Bunker_3", new Vector3(0, 1, -95), new Vector3(2, 2, 2), true, 30, 100);
+				GameObject windyArrow = Kit.Obj("WindyArrowTarget", windy.transform, new Vector3(0, 1, -95));
+				Kit.Mesh(windyArrow, new Vector3(0.5f, 0.5f, 0.5f));
 				Kit.Mesh(arrowTarget, new Vector3(0.5f, 0.5f, 0.5f));
 				c.tracks = new CombatTrack[]
 				{
@@ -600,6 +604,10 @@ namespace Player
 						default_turret = new UsbTurretSetup { life = 40, score = 150, start_time = 3, fire_rate = 4, turret_speed = new Vector2(2, 2), attack_range = 60,
 							shootAngleDistance = 5, gameArea = 0, isImportant = false, ammo_type = 0, canReload = true, reloadTime = 6 },
 						turrets = new TurretInfo[] { new TurretInfo { isActive = true, t_type = 0, isStandard = true, pos = Kit.Obj("TurretPos_1", track.transform, new Vector3(-25, 0, -105)).transform } } },
+					new CombatTrack { track_name = "Windy raid", desc_title = "WINDY RAID", track_description = "The fan by the pad is on: one bunker, then the pad.",
+						tips = new SimpleInfo[] { new SimpleInfo { title = "WIND", content = "The fan by the pad blows: mind the drift." } },
+						track_start_pos = 0, root_obj = windy, important = 1, arrow_target = windyArrow, start_time = 60, board_id = 201, time_left_bonusMod = 10,
+						hasTurrets = false, default_turret = new UsbTurretSetup(), turrets = new TurretInfo[0], fanSetup = new FanInfo[] { new FanInfo { on = true } } },
 				};
 			});
 		}

@@ -120,6 +120,7 @@ namespace Player
 					Part(floats, "FloatRight", new Vector3(0.5f, -0.4f, 0), new Vector3(0.2f, 0.2f, 1.6f));
 					pc.water_splash = Kit.Obj("Splash", body.transform);
 					pc.water_splash.AddComponent<ParticleEmitter>().emit = false;
+					CargoHold(body, pc);
 				}
 				if (vtol)
 				{
@@ -222,6 +223,63 @@ namespace Player
 			vb.press_mesh = new Mesh { name = name + "_down" };
 		}
 
+		// the seaplane's cargo bay: a door under the fuselage, a crate loaded in its holder (C opens and
+		// closes the door, Space drops the crate) and the two buttons the bay makes for the same
+		static void CargoHold(GameObject body, PlaneController pc)
+		{
+			CargoBay bay = body.AddComponent<CargoBay>();
+			bay.planeController = pc;
+			bay.cargo_holder = Kit.Obj("CargoHolder", body.transform, new Vector3(0, -0.2f, 0)).transform;
+			bay.cargoDoors = new CargoDoor[] { new CargoDoor { tr = Kit.Obj("CargoDoor", body.transform, new Vector3(0, -0.25f, 0)).transform, rotVector = new Vector3(0, 0, 1), open_pos = 80, closed_pos = 0, open_speed = 5 } };
+			bay.cargo_door_button_pref = Hud.ManagedButtonPrefab("CargoDoorButton");
+			bay.cargo_release_button_pref = Hud.ManagedButtonPrefab("CargoReleaseButton");
+			bay.button_function_name_1 = "ActivateDoor";
+			bay.button_function_name_release = "ReleaseCargo";
+			bay.turbolence_active = true;
+			bay.turbolence_intensity = 2;
+			bay.min_speed_for_turbolence = 10;
+			bay.cargo_release_force = new Vector3(0, -2, 0);
+			bay.debug_crate = Crate("CargoCrate");
+		}
+
+		// a crate: tagged "Cargo" for the heli's magnet; on the smoothed views' layer, so that the plane
+		// that carries it does not collide with it
+		public static GameObject Crate(string name)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				root.tag = "Cargo";
+				root.layer = Kit.PlayerSmoothedLayer;
+				root.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 0.4f);
+				Rigidbody rb = root.AddComponent<Rigidbody>();
+				rb.mass = 0.5f;
+				rb.isKinematic = true;
+				root.AddComponent<CargoCratePlane>();
+				Kit.Mesh(root, new Vector3(0.4f, 0.4f, 0.4f));
+			});
+		}
+
+		// the quad's magnet: a cable bone jointed to the heli, the magnet at its end and the magnet's
+		// sensor underneath (CargoHookController; the heli hangs it from its hook holder)
+		static void MagnetHook(GameObject root)
+		{
+			GameObject rig = Kit.Obj("HookRig", root.transform);
+			CargoHookController hc = rig.AddComponent<CargoHookController>();
+			hc.bone1 = Kit.Obj("HookBone", rig.transform);
+			hc.bone1.AddComponent<Rigidbody>().mass = 0.1f;
+			hc.bone1.AddComponent<CharacterJoint>();
+			GameObject magnet = Kit.Obj("Magnet", hc.bone1.transform, new Vector3(0, -2, 0));
+			magnet.AddComponent<Rigidbody>().mass = 0.2f;
+			magnet.AddComponent<FixedJoint>().connectedBody = hc.bone1.rigidbody;
+			magnet.AddComponent<SphereCollider>().radius = 0.15f;
+			CargoHook hook = magnet.AddComponent<CargoHook>();
+			hook.hookController = hc;
+			hook.hook_sensor_coll = Kit.Obj("MagnetSensor", magnet.transform, new Vector3(0, -0.15f, 0));
+			hook.hook_sensor_coll.AddComponent<BoxCollider>().size = new Vector3(0.3f, 0.1f, 0.3f);
+			hc.hook = hook;
+			hc.hook_end = magnet;
+		}
+
 		static Transform Nozzle(GameObject body, string side, float x)
 		{
 			Transform mount = Kit.Obj("NozzleMount" + side, body.transform, new Vector3(x, 0, 0)).transform;
@@ -266,7 +324,7 @@ namespace Player
 			return EngineHost.Prefab(name, root =>
 			{
 				GameObject body = Kit.Obj("Heli", root.transform);
-				body.tag = "PlayerS";
+				body.tag = "Player"; // what the fans' wind pushes
 				body.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.4f, 1.2f);
 				Rigidbody rb = body.AddComponent<Rigidbody>();
 				rb.mass = 1.5f;
@@ -303,18 +361,22 @@ namespace Player
 				hc.proMode = true;
 				hc.main_blades_blur = new Material((Shader)null) { name = "main_blur" };
 				hc.rear_blades_blur = new Material((Shader)null) { name = "rear_blur" };
-				// the tuning ranges, each with the prefab's value as its default (normalised in the range)
-				hc.max_tail_Rotor_Force_settings = new minMax { active = true, min = 1, maxVar = 8, default_m = 4, default_norm = 3f / 8 };
-				hc.forward_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f, default_m = 0.3f, default_norm = 0.28f / 0.3f };
-				hc.sideways_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f, default_m = 0.3f, default_norm = 0.28f / 0.3f };
-				hc.pitchTurnStabylizer_settings = new minMax { active = true, min = 0.5f, maxVar = 6, default_m = 3, default_norm = 2.5f / 6 };
+				hc.max_tail_Rotor_Force_settings = new minMax { active = true, min = 1, maxVar = 8 };
+				hc.forward_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
+				hc.sideways_Rotor_Torque_Multiplier_settings = new minMax { active = true, min = 0.02f, maxVar = 0.3f };
+				hc.pitchTurnStabylizer_settings = new minMax { active = true, min = 0.5f, maxVar = 6 };
 				GameObject skids = Kit.Obj("Skids", body.transform, new Vector3(0, -0.3f, 0));
 				skids.AddComponent<BoxCollider>().size = new Vector3(0.6f, 0.1f, 1f);
 				hc.landingGear_obj = new GameObject[] { skids };
 				hc.heightSensor = Kit.Obj("HeightSensor", body.transform, new Vector3(0, -0.35f, 0)).transform;
 				hc.hook_holder = Kit.Obj("HookHolder", body.transform, new Vector3(0, -0.4f, 0)).transform;
 
+				// the smoothed view is what the missile turrets find, see and home on
 				GameObject smooth = Kit.Obj("HeliSmoothed", root.transform);
+				smooth.tag = "PlayerS";
+				BoxCollider sight = smooth.AddComponent<BoxCollider>();
+				sight.size = new Vector3(0.7f, 0.6f, 1.4f);
+				sight.isTrigger = true;
 				HeliSmoother hs = smooth.AddComponent<HeliSmoother>();
 				hs.realThing = body.transform;
 				hs.v_type = 2;
@@ -356,6 +418,7 @@ namespace Player
 					hc.proInverted = false;
 					hc.main_rotors = new Transform[4];
 					for (int i = 0; i < 4; i++) hc.main_rotors[i] = Kit.Obj("Rotor_" + i, axis.transform, new Vector3(i < 2 ? -0.3f : 0.3f, 0, i % 2 == 0 ? 0.3f : -0.3f)).transform;
+					MagnetHook(root);
 				}
 				else hc.proInverted = true;
 			});

@@ -98,11 +98,53 @@ namespace Player
 			sc.waterAirstrip = 1;
 			sc.actual_fixed_cam_holder = strip.fixedCameraPos;
 
+			// a crate on the grass beside the pad, for the quad's magnet
+			GameObject crate = (GameObject)UnityEngine.Object.Instantiate(Vehicles.Crate("CargoCrate"), new Vector3(23.35f, 0.2f, -94.75f), Quaternion.identity);
+			crate.name = "Crate";
+			crate.layer = 0;
+			crate.rigidbody.isKinematic = false;
+
 			// where the helicopter modes start (SetupStartPosition)
 			StartPositionsController_heli heliStarts = scObj.AddComponent<StartPositionsController_heli>();
 			heliStarts.sceneController = sc;
-			heliStarts.areaController_active = false;
-			heliStarts.startPositions = new StartPosition[] { new StartPosition { startPos = padController.startPosition, isLand = true } };
+			heliStarts.startPositions = new StartPosition[] { new StartPosition { startPos = padController.startPosition, isLand = true, gameArea = 0 } };
+
+			// the fan by the helipad: off unless a track switches it on (FanInfo), and only while its area is on
+			GameObject fan = Kit.Obj("Fan", world, new Vector3(12, 1, -120));
+			fan.AddComponent<AudioSource>().playOnAwake = false;
+			FanController fc = fan.AddComponent<FanController>();
+			fc.topPart = Kit.Obj("FanHead", fan.transform, new Vector3(0, 1, 0)).transform;
+			fc.blades = Kit.Obj("FanBlades", fc.topPart).transform;
+			fc.particleObj = Kit.Obj("FanDust", fan.transform);
+			fc.bladesOn = true;
+			fc.rotationSpeed = 20;
+			fc.windPower = 20;
+			GameObject wind = Kit.Trigger("FanWind", fan.transform, new Vector3(0, 5, 9), new Vector3(10, 6, 18));
+			wind.layer = 2;
+			FanWindTrigger fw = wind.AddComponent<FanWindTrigger>();
+			fw.fanController = fc;
+			fw.maxDist = 20;
+			fw.ray_check = fc.topPart;
+			fw.layerMask = ~(1 << Kit.GuiLayer | 1 << 2);
+			fc.windTrigger = fw;
+			fan.transform.rotation = Quaternion.Euler(0, -90, 0); // blowing toward the pad
+			sc.fansHandler = scObj.AddComponent<FansHandler>();
+			sc.fansHandler.fans = new FanController[] { fc };
+
+			// the areas: the airfield (its windsock, the fan) and the lake (its buoys, a relay that carries the radio further)
+			GameObject windsock = Kit.Box("Windsock", world, new Vector3(-15, 3, 0), new Vector3(0.3f, 6, 0.3f));
+			GameObject buoys = Kit.Obj("LakeBuoys", lake.transform, new Vector3(30, 0.5f, 1000));
+			Kit.Mesh(buoys, new Vector3(1, 1, 1));
+			GameAreaController areas = scObj.AddComponent<GameAreaController>();
+			areas.sceneController = sc;
+			areas.areas = new GameArea[]
+			{
+				new GameArea { name = "Airfield", stuff = new GameObject[] { windsock }, simple_disable = new GameObject[] { fan } },
+				new GameArea { name = "Lake", stuff = new GameObject[] { buoys }, simple_disable = new GameObject[0] },
+			};
+			sc.areaController = areas;
+			AreaCollider(world, "AreaAirfield", 0, 1, new Vector3(0, 150, -300), new Vector3(3000, 300, 1900), strip.fixedCameraPos);
+			AreaCollider(world, "AreaLake", 1, 1.5f, new Vector3(0, 150, 1000), new Vector3(3000, 300, 700), Kit.Obj("LakeCameraPos", lake.transform, new Vector3(60, 6, 900)).transform);
 
 			AirstripManager air = Kit.Obj("AirstripManager").AddComponent<AirstripManager>();
 			air.airstrips = new LandingStrip[] { strip, waterLanding, carrier };
@@ -194,6 +236,19 @@ namespace Player
 
 			// ---- the HUD ----
 			Hud.Build(sc, camController);
+		}
+
+		// an area's trigger; the main one hands its area the fixed camera's holder
+		static void AreaCollider(Transform world, string name, int area, float signal, Vector3 pos, Vector3 size, Transform camHolder)
+		{
+			GameObject t = Kit.Trigger(name, world, pos, size);
+			t.layer = 2;
+			GameAreaCollider ac = t.AddComponent<GameAreaCollider>();
+			ac.isMain = true;
+			ac.area_n = area;
+			ac.signal_modifier = signal;
+			ac.fixed_camera_holder = camHolder;
+			if (!camHolder.renderer) Kit.Mesh(camHolder.gameObject, new Vector3(0.2f, 0.2f, 0.2f));
 		}
 
 		static AudioSource AudioChild(GameObject parent, string name)

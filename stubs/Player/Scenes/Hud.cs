@@ -101,7 +101,11 @@ namespace Player
 			pib.thisMesh = inverted.AddComponent<MeshFilter>();
 			pib.meshes = new Mesh[] { new Mesh { name = "inverted_off" }, new Mesh { name = "inverted_on" } };
 			main.pro_inverted_buttons = new GameObject[] { inverted };
-			main.magnet_buttons = new MagnetButton[0];
+			GameObject magnetButton = Kit.Box("MagnetButton", controls.transform, new Vector3(0.55f, 0.15f, 0), new Vector3(0.2f, 0.12f, 0.1f));
+			MagnetButton mb = magnetButton.AddComponent<MagnetButton>();
+			mb.main_mesh = magnetButton.AddComponent<MeshFilter>();
+			mb.buttonStatus = new Mesh[] { new Mesh { name = "magnet_release" }, new Mesh { name = "magnet_off" } };
+			main.magnet_buttons = new MagnetButton[] { mb };
 
 			// pause menu
 			ActionButton("ResumeButton", pause.transform, new Vector3(0, 0.4f, 0), 0, 0, true);
@@ -319,6 +323,19 @@ namespace Player
 		}
 
 		// a mesh button (Button_univ) that can be tapped or clicked
+		// a button prefab that sends a message to the script that sets it up (Button_univ.Setup)
+		public static GameObject ManagedButtonPrefab(string name)
+		{
+			return EngineHost.Prefab(name, root =>
+			{
+				root.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.12f, 0.1f);
+				Button_univ bu = root.AddComponent<Button_univ>();
+				bu.isAction = true;
+				bu.isManaged = true;
+				root.layer = Kit.GuiLayer;
+			});
+		}
+
 		public static GameObject Button(string name, Transform parent, Vector3 pos)
 		{
 			GameObject b = Kit.Box(name, parent, pos, new Vector3(0.2f, 0.12f, 0.1f));

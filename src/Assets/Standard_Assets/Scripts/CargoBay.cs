@@ -47,6 +47,8 @@ public class CargoBay  : MonoBehaviour
 public virtual void  Start (){
 		Setup();
 		SetupReleaseButton();
+		if(debug_crate)
+		LoadCargo(debug_crate);
 	}
 
 

@@ -213,6 +213,8 @@ public class HeliController2 : MonoBehaviour
         rigidbody.centerOfMass = centre;
 
         SetupDefaults();
+        CargoHookController hookController = (CargoHookController) transform.root.GetComponentInChildren(typeof(CargoHookController));
+        if (hookController) { sceneController.main_gui.SetupMagnetButtons(hookController); hookController.Setup(this); }
         sceneController.vehicle_ready = true;
 
         while(!sceneController.start1) {
