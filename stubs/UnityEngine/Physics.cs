@@ -581,25 +581,29 @@ namespace UnityEngine
 		static void DetectContacts()
 		{
 			Dictionary<long, Contact> now = new Dictionary<long, Contact>();
-			Collider[] all = colliders.ToArray();
+			// the live colliders and their bounds, once a step
+			List<Collider> all = new List<Collider>();
+			List<Bounds> allBounds = new List<Bounds>();
+			foreach (Collider c in colliders.ToArray()) if (Active(c)) { all.Add(c); allBounds.Add(c.bounds); }
 			List<Collider> moving = new List<Collider>();
-			foreach (Collider c in all) if (Active(c) && c.attachedRigidbody != null) moving.Add(c);
-			List<KeyValuePair<Collision, Collider>> enterMsgs = new List<KeyValuePair<Collision, Collider>>();
+			HashSet<Collider> movingSet = new HashSet<Collider>();
+			foreach (Collider c in all) if (c.attachedRigidbody != null) { moving.Add(c); movingSet.Add(c); }
 			foreach (Collider a in moving)
 			{
 				Rigidbody ra = a.attachedRigidbody;
-				if (!ra.detectCollisions) continue;
+				if (!ra.detectCollisions || !Active(a)) continue;
 				Bounds ba = a.bounds;
-				foreach (Collider b in all)
+				for (int j = 0; j < all.Count; j++)
 				{
-					if ((object)a == b || !Active(b)) continue;
+					Collider b = all[j];
+					if ((object)a == b || !ba.Intersects(allBounds[j]) || !Active(b)) continue;
 					Rigidbody rb = b.attachedRigidbody;
 					if ((object)rb == ra) continue;
 					if (rb != null && !rb.detectCollisions) continue;
-					if (rb != null && moving.Contains(b) && a.GetInstanceID() > b.GetInstanceID()) continue; // each pair once
+					if (rb != null && movingSet.Contains(b) && a.GetInstanceID() > b.GetInstanceID()) continue; // each pair once
 					long key = Key(a, b);
 					if (ignored.Contains(key) || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
-					if (!ba.Intersects(b.bounds)) continue;
+					if (!ba.Intersects(b.bounds)) continue; // b may have moved since (a resolved contact)
 					Vector3 normal, point; float depth;
 					if (!Overlap(a, b, out normal, out point, out depth)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;

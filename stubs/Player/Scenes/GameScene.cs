@@ -153,6 +153,7 @@ namespace Player
 			waterLanding.airstripManager = air;
 			carrier.airstripManager = air;
 			sc.airstripManager = air;
+			World.Build(sc, world);
 
 			// ---- the main camera rig ----
 			GameObject camObj = Kit.Obj("Main Camera", null, new Vector3(0, 5, -140));
