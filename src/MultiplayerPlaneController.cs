@@ -413,6 +413,11 @@ public class MultiplayerPlaneController : MonoBehaviour {
 	    multiplayerController.SendReliableData(tmp_msg);
     }//....End Hit()....
     
+    // guns hit with a Damage
+    public virtual void Hit(Damage dmg_info) {
+    	Hit(dmg_info.damage);
+    }
+    
     // 0-plane   1- left wing    2-right wing   3-tail        
     public virtual void Hit(int part, float strength) {
     	life-=strength;//life is acutally the main plane body's life

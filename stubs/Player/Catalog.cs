@@ -10,6 +10,7 @@ namespace Player
 	public class ModeEntry
 	{
 		public string title, resource, description_plane, description_heli;
+		public string multiplayer; // the resource of its two-player version, when it has one
 		public int info_panel_type, score_bar;
 		public bool combat, race, firefighter;
 		public TrackEntry[] tracks;
@@ -133,7 +134,7 @@ namespace Player
 			},
 			new ModeEntry
 			{
-				title = "Plane Combat", resource = "PlaneCombat", combat = true, score_bar = 1,
+				title = "Plane Combat", resource = "PlaneCombat", multiplayer = "Duel", combat = true, score_bar = 1,
 				description_plane = "Destroy the targets in order before the time runs out.",
 				description_heli = "Destroy the targets in order before the time runs out.",
 				vehicles = Warplanes,

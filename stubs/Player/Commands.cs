@@ -34,6 +34,9 @@ hud                 the texts on screen (the HUD, the menu panels)
 get OBJ COMPONENT MEMBER   a field or property of a component of the named object
 prefs [KEY]         PlayerPrefs (all, or one key)
 internet on|off     whether the device has a connection (appstore.internet_available)
+peer connect|disconnect ID   a GameKit peer joins or leaves
+peer say TEXT       the peer's reliable message (e.g. Connected#2002#0); peer pos TEXT its position message
+peer sent           the reliable messages the game sent since the last look, and its last position message
 scene               the loaded scene
 log on|off          print Debug.Log or not
 quit                leave";
@@ -103,6 +106,7 @@ quit                leave";
 				case "get": Out(Get(a[1], a[2], a[3])); break;
 				case "prefs": Prefs(a.Length > 1 ? a[1] : null); break;
 				case "internet": appstore.internetSetting = a[1] == "on" ? 1 : 0; Out("internet " + a[1]); break;
+				case "peer": Peer(a, rest); break;
 				case "scene": Out("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\""); break;
 				case "log": showLog = a[1] == "on"; break;
 				case "quit": case "exit": quit = true; break;
@@ -344,6 +348,32 @@ quit                leave";
 				return "[" + string.Join(", ", l) + "]";
 			}
 			return Convert.ToString(v, CultureInfo.InvariantCulture);
+		}
+
+		// The other device of a two-player match, through the GameKit stand-in
+		int peerSeen;
+		void Peer(string[] a, string rest)
+		{
+			string text = rest.Substring(a[1].Length).Trim();
+			switch (a[1])
+			{
+				case "connect": PeerLink.ConnectPeer(a[2]); break;
+				case "disconnect": PeerLink.DisconnectPeer(a[2]); break;
+				case "say": Out(PeerLink.Deliver("MultiplayerNetworkController", "receivedRawBytes2", Encoding.UTF8.GetBytes(text)) ? "delivered" : "no MultiplayerNetworkController"); break;
+				case "pos": Out(PeerLink.Deliver("MultiplayerNetworkController", "receivedRawBytes", Encoding.UTF8.GetBytes(text)) ? "delivered" : "no MultiplayerNetworkController"); break;
+				case "sent":
+					string last = null;
+					for (; peerSeen < PeerLink.sent.Count; peerSeen++)
+					{
+						PeerLink.Message m = PeerLink.sent[peerSeen];
+						string body = m.bytes != null ? Encoding.UTF8.GetString(m.bytes) : m.text;
+						if (m.reliable) Out("sent " + m.methodName + " \"" + body + "\"");
+						else last = body;
+					}
+					if (last != null) Out("last position " + last);
+					break;
+			}
+			EngineHost.Frame();
 		}
 
 		void Prefs(string key)

@@ -26,7 +26,7 @@ namespace Player
 			LayerMask.SetLayerName(Kit.PlayerLayer, "Player");
 			LayerMask.SetLayerName(Kit.PlayerSmoothedLayer, "PlayerSmoothed");
 			Physics.IgnoreLayerCollision(Kit.PlayerLayer, Kit.PlayerSmoothedLayer);
-			EngineHost.RegisterScene(0, "NeutralScene0", LoaderScene.Build);
+			EngineHost.RegisterScene(0, "NeutralScene0", LoaderScene.BuildFirst);
 			EngineHost.RegisterScene(1, "MainMenu", MenuScene.Build);
 			EngineHost.RegisterScene(2, Catalog.ScenarioScene, GameScene.Build);
 			EngineHost.RegisterScene(3, "NeutralScene1", LoaderScene.Build);
@@ -35,6 +35,7 @@ namespace Player
 				EngineHost.RegisterResource("Music/" + m, Kit.Clip(m, 30));
 			Vehicles.Register();
 			GameModes.Register();
+			TwoPlayer.Register();
 			EngineHost.LoadScene(0);
 		}
 

@@ -304,7 +304,7 @@ namespace Player
 			return w;
 		}
 
-		static JetEngineController JetEngine(GameObject parent, string name, float x)
+		public static JetEngineController JetEngine(GameObject parent, string name, float x)
 		{
 			JetEngineController j = Kit.Obj(name, parent.transform, new Vector3(x, 0, -1)).AddComponent<JetEngineController>();
 			j.fireEmitter = Kit.Obj("Fire", j.transform).AddComponent<ParticleEmitter>();

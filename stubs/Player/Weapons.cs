@@ -47,7 +47,7 @@ namespace Player
 		}
 
 		// a tracer that flies ahead of the gun and goes
-		static GameObject Bullet()
+		public static GameObject Bullet()
 		{
 			return EngineHost.Prefab("Tracer", root =>
 			{

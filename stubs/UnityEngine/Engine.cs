@@ -217,11 +217,10 @@ namespace UnityEngine
 		{
 			while (true)
 			{
-				MonoBehaviour next = null;
-				foreach (MonoBehaviour m in pendingStart)
-					if (m.destroyed || m.started || m.IsLive) { next = m; break; }
-				if (next == null) return;
-				pendingStart.Remove(next);
+				int i = pendingStart.FindIndex(m => m.destroyed || m.started || m.IsLive);
+				if (i < 0) return;
+				MonoBehaviour next = pendingStart[i]; // a destroyed one compares equal to null: taken by place
+				pendingStart.RemoveAt(i);
 				if (next.destroyed || next.started) continue;
 				next.started = true;
 				Messages.CallEngine(next, "Start", Messages.NoArg);

@@ -1,6 +1,8 @@
 // Stand-in for the loader scenes: scene 0 "NeutralScene0" (the first scene the player loads) and
 // scene 3 "NeutralScene1" (loaded between the menu and a game): NeutralScene0 with the
-// ResolutionController, AASetup and MemoryCleaner on one object, and the music prefab it keeps.
+// ResolutionController, AASetup and MemoryCleaner on one object, and the music prefab it keeps;
+// the first one also holds the MultiplayerNetworkController, kept across scenes under the name
+// the peers' messages are sent to.
 using System;
 using UnityEngine;
 
@@ -8,6 +10,12 @@ namespace Player
 {
 	public static class LoaderScene
 	{
+		public static void BuildFirst()
+		{
+			Build();
+			UnityEngine.Object.Instantiate(MenuScene.MultiplayerPrefab()).name = "MultiplayerNetworkController";
+		}
+
 		public static void Build()
 		{
 			GameObject loader = Kit.Obj("NeutralScene");

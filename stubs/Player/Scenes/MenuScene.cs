@@ -100,25 +100,26 @@ namespace Player
 			setup.scenarios = new SelectionContent[]
 			{
 				new SelectionContent { title = "Airfield", resource_name = Catalog.ScenarioScene, description = "A grass airfield by the lake.", nextPanel = "GameModeSelect",
-					display_prefab = Display("scenario_airfield"), gameCenter_group_id = 1, game_modes = Range(modeCount), multiplayer_gameModes = new int[0] },
+					display_prefab = Display("scenario_airfield"), gameCenter_group_id = 1, game_modes = Range(modeCount), multiplayer_gameModes = Catalog.Modes.FindAll(e => e.multiplayer != null).ConvertAll(e => Catalog.Modes.IndexOf(e)).ToArray() },
 			};
 			setup.gameModes = new SelectionContent[modeCount];
 			AdvancedGameModeInfo[] adv = new AdvancedGameModeInfo[modeCount];
 			for (int m = 0; m < modeCount; m++)
 			{
 				ModeEntry e = Catalog.Modes[m];
+				bool two = e.multiplayer != null;
 				setup.gameModes[m] = new SelectionContent { title = e.title, description = e.description_plane, real_id = m, main_gameMode_id = m, gameMode_id = m,
-					nextPanel = "TrackSelect", gameCenter_group_id = m + 1, vehicles = e.vehicles ?? new int[0], multiplayer_vehicles = new int[0] };
+					nextPanel = "TrackSelect", gameCenter_group_id = m + 1, vehicles = e.vehicles ?? new int[0], multiplayer_vehicles = two ? e.vehicles : new int[0] };
 				AdvancedTrack[] tracks = new AdvancedTrack[e.tracks.Length];
 				for (int t = 0; t < tracks.Length; t++)
 				{
 					TrackEntry te = e.tracks[t];
 					tracks[t] = new AdvancedTrack { title = te.title, description = te.description, board_id = te.board_id, id = t, isTime = te.isTime,
 						unlock_level = te.unlock_level, vehicles = te.vehicles ?? Range(Catalog.Vehicles.Length), gameCenter_id = "", display_prefab = Display("track_" + te.title),
-						multiplayer_vehicles = new int[0], additionalTianVehicles = new int[0] };
+						multiplayer_vehicles = two ? te.vehicles : new int[0], additionalTianVehicles = new int[0] };
 				}
 				adv[m] = new AdvancedGameModeInfo { title = e.title, resource_name = e.resource, main_game_mode_id = m, real_id = m, tracks = tracks,
-					display_prefab = Display("mode_" + e.resource), multiplayer_resource_name = "" };
+					display_prefab = Display("mode_" + e.resource), multiplayer_resource_name = e.multiplayer ?? "", has_multiplayer = two };
 			}
 			TutorialLesson[] lessons = new TutorialLesson[Catalog.Lessons.Length];
 			for (int i = 0; i < lessons.Length; i++) lessons[i] = new TutorialLesson { title = Catalog.Lessons[i] };
@@ -277,7 +278,7 @@ namespace Player
 			});
 		}
 
-		static GameObject MultiplayerPrefab()
+		public static GameObject MultiplayerPrefab()
 		{
 			return EngineHost.Prefab("MultiplayerNetworkController", root =>
 			{
@@ -286,13 +287,19 @@ namespace Player
 				mc.send_rate = 0.1f;
 				mc.max_wait_time = 10;
 				mc.voice_channel = "main";
+				mc.gameGui = new MultiplayerInGameGui { gui_prefab = TwoPlayer.GuiPrefab(), gui_obj_pos = new Vector3(0, 0, 5) };
+				mc.specialMessages = new string[0];
 				mc.reliableMessages = new string[] { "PlayerSetupData", "GameMode", "RemotePlayerReady1", "AudioChatReply", "GameReady", "HitSimple",
 					"DestroyPart", "DestroyPlane", "RespawnRemote", "SimpleShot", "ReportKill", "SmokeDamage", "PlaneRepaired", "ReportDeath",
 					"DiceDecisionFromPlayer", "FinalPlayerOrder", "Connected", "AskConnectedStatus", "PlayerListSettedUp", "InvitationAccepted",
 					"MatchData", "InvitationGameReady" };
-				mc.resource_name_info = new ResourceNameInfo[Catalog.Vehicles.Length];
-				for (int i = 0; i < Catalog.Vehicles.Length; i++)
-					mc.resource_name_info[i] = new ResourceNameInfo { res_name = Catalog.Vehicles[i].resource, display_name = Catalog.Vehicles[i].title };
+				// the names an invitation shows: the scenario, the game modes (and their two-player versions), the vehicles
+				List<ResourceNameInfo> names = new List<ResourceNameInfo> { new ResourceNameInfo { res_name = Catalog.ScenarioScene, display_name = "Airfield" } };
+				foreach (ModeEntry e in Catalog.Modes)
+					names.Add(new ResourceNameInfo { res_name = e.multiplayer ?? e.resource, display_name = e.title });
+				foreach (VehicleEntry v in Catalog.Vehicles)
+					names.Add(new ResourceNameInfo { res_name = v.resource, display_name = v.title });
+				mc.resource_name_info = names.ToArray();
 			});
 		}
 	}

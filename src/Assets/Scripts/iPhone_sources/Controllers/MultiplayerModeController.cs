@@ -334,6 +334,7 @@ public class MultiplayerModeController : MonoBehaviour
         this.sceneController.fast_restart = true;
         this.SetupMusic();
         this.Setup2();
+        this.SetupSafeAreas();
         while (!this.sceneController.start1)
         {
             yield return null;

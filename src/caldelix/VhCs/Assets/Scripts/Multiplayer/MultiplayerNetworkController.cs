@@ -986,7 +986,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		if ((bool) gameController && game_running)
 		{
 			gameController.RemoveAllPlayers();
-			StartCoroutine(gameController.ResetFreeFlight());
+			gameController.StartCoroutine(gameController.ResetFreeFlight());
 		}
 		if (!(bool) sceneController_menu && !general_lock)
 		{
