@@ -29,6 +29,8 @@ tilt X Y Z          the accelerometer reading
 send OBJ METHOD [ARG]  SendMessage to the named object, as an EZ GUI button does
 type TEXT           type into the on-screen keyboard and press Done
 guiclick TEXT       click the OnGUI button with this text; gui lists what OnGUI shows
+guiclick TEXT #N    click the Nth OnGUI button with this text
+guitype TEXT        type into the OnGUI text field (the first one OnGUI shows)
 show NAME           the named object: active, position, components, texts
 hud                 the texts on screen (the HUD, the menu panels)
 get OBJ COMPONENT MEMBER   a field or property of a component of the named object
@@ -37,7 +39,7 @@ internet on|off     whether the device has a connection (appstore.internet_avail
 peer connect|disconnect ID   a GameKit peer joins or leaves
 peer say TEXT       the peer's reliable message (e.g. Connected#2002#0); peer pos TEXT its position message
 peer sent           the reliable messages the game sent since the last look, and its last position message
-scene               the loaded scene
+scene [N]           the loaded scene; scene N loads scene N (4: the developer tools)
 log on|off          print Debug.Log or not
 quit                leave";
 
@@ -100,6 +102,7 @@ quit                leave";
 				case "send": Send(a); break;
 				case "type": Out(EngineHost.TypeText(rest) ? "typed \"" + rest + "\"" : "no keyboard is open"); EngineHost.Frame(); break;
 				case "guiclick": EngineHost.ClickGui(rest); EngineHost.Frame(); break;
+				case "guitype": EngineHost.TypeGui(rest); EngineHost.Frame(); break;
 				case "gui": foreach (string s in EngineHost.GuiShown) Out(s); break;
 				case "show": Show(a[1]); break;
 				case "hud": Hud(); break;
@@ -107,7 +110,7 @@ quit                leave";
 				case "prefs": Prefs(a.Length > 1 ? a[1] : null); break;
 				case "internet": appstore.internetSetting = a[1] == "on" ? 1 : 0; Out("internet " + a[1]); break;
 				case "peer": Peer(a, rest); break;
-				case "scene": Out("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\""); break;
+				case "scene": if (a.Length > 1) { Application.LoadLevel(int.Parse(a[1])); EngineHost.Frame(); } Out("scene " + Application.loadedLevel + " \"" + Application.loadedLevelName + "\""); break;
 				case "log": showLog = a[1] == "on"; break;
 				case "quit": case "exit": quit = true; break;
 				default: Out("unknown command \"" + a[0] + "\" (help lists them)"); break;

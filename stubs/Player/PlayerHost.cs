@@ -30,6 +30,7 @@ namespace Player
 			EngineHost.RegisterScene(1, "MainMenu", MenuScene.Build);
 			EngineHost.RegisterScene(2, Catalog.ScenarioScene, GameScene.Build);
 			EngineHost.RegisterScene(3, "NeutralScene1", LoaderScene.Build);
+			EngineHost.RegisterScene(4, "Tools", ToolsScene.Build);
 			EngineHost.RegisterResource("Prefabs/MusicController", LoaderScene.MusicPrefab());
 			foreach (string m in new string[] { "menu_theme", "pause_theme", "combat_pause_theme", "flight_1", "flight_2", "flight_3" })
 				EngineHost.RegisterResource("Music/" + m, Kit.Clip(m, 30));

@@ -43,6 +43,14 @@ namespace Player
 				m.safe_area_obj = Kit.Trigger("SafeArea", root.transform, Vector3.zero, new Vector3(720, 12, 30));
 				m.safe_area_obj.layer = 2; // Ignore Raycast: the guns see through it
 				m.safe_area_obj.AddComponent<CombatSafeArea>().coll_layer = 0;
+				// the developers' panel for the send rate and the remote plane's damping (set up when debug_gui is on)
+				GameObject debug = Kit.Obj("MultiplayerDebug", root.transform);
+				Multiplayer_DebugController dc = debug.AddComponent<Multiplayer_DebugController>();
+				dc.gui_obj = Kit.Obj("MultiplayerDebugPanel", debug.transform);
+				dc.disp_1 = Kit.Text("SendRate", dc.gui_obj.transform, new Vector3(0, 0.2f, 0), "");
+				dc.disp_2 = Kit.Text("PosDamp", dc.gui_obj.transform, Vector3.zero, "");
+				dc.disp_3 = Kit.Text("RotDamp", dc.gui_obj.transform, new Vector3(0, -0.2f, 0), "");
+				dc.gui_obj.SetActiveRecursively(false);
 			});
 		}
 

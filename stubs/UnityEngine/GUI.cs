@@ -1,7 +1,8 @@
 // Stand-in for Unity's immediate-mode GUI (OnGUI with GUI / GUILayout) and the on-screen
 // keyboard (iPhoneKeyboard / TouchScreenKeyboard). Nothing is drawn: each frame's OnGUI pass
 // records the texts it shows, and a button returns true in the pass after the host clicked the
-// button with that text. The keyboard takes the text the host types.
+// button with that text ("TEXT #N": the Nth button with that text). The keyboard takes the text
+// the host types.
 using System;
 using System.Collections.Generic;
 
@@ -95,7 +96,9 @@ namespace UnityEngine
 		internal static bool Clicked(string text)
 		{
 			string key = (text ?? "").Trim();
-			int i = clicks.FindIndex(k => k == key);
+			// "TEXT #N" reaches the Nth button with this text in the pass, a plain "TEXT" the first
+			int n = drawn.FindAll(d => d == "button: " + text || d == "toggle: " + text).Count;
+			int i = clicks.FindIndex(k => k == key || k == key + " #" + n);
 			if (i < 0) return false;
 			clicks.RemoveAt(i);
 			changed = true;

@@ -104,6 +104,12 @@ namespace Player
 			crate.layer = 0;
 			crate.rigidbody.isKinematic = false;
 
+			// the developers' converter: turns the plane in the scene into an "_Multiplayer" remote plane
+			MultiplayerPlaneSetupController mpSetup = Kit.Obj("MultiplayerPlaneSetup").AddComponent<MultiplayerPlaneSetupController>();
+			mpSetup.pos_damping = 10;
+			mpSetup.rot_damping = 10;
+			mpSetup.remote_player_life = 50;
+
 			// where the helicopter modes start (SetupStartPosition)
 			StartPositionsController_heli heliStarts = scObj.AddComponent<StartPositionsController_heli>();
 			heliStarts.sceneController = sc;

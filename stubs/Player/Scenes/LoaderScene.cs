@@ -1,8 +1,9 @@
 // Stand-in for the loader scenes: scene 0 "NeutralScene0" (the first scene the player loads) and
 // scene 3 "NeutralScene1" (loaded between the menu and a game): NeutralScene0 with the
-// ResolutionController, AASetup and MemoryCleaner on one object, and the music prefab it keeps;
-// the first one also holds the MultiplayerNetworkController, kept across scenes under the name
-// the peers' messages are sent to.
+// ResolutionController, AASetup and MemoryCleaner on one object, the splash screen with a material
+// for each resolution set-up, and the music prefab it keeps. Scene 0 also holds the PlayerPrefsWiper,
+// the MessageTest that posts the device's details to the message server, and the
+// MultiplayerNetworkController under the name the peers' messages are sent to, kept across scenes.
 using System;
 using UnityEngine;
 
@@ -10,9 +11,18 @@ namespace Player
 {
 	public static class LoaderScene
 	{
+		// set by a test or by the Player's start: where the message server is
+		public static string MessageUrl = "http://127.0.0.1:1/message";
+
 		public static void BuildFirst()
 		{
 			Build();
+			PlayerPrefsWiper wiper = Kit.Obj("PlayerPrefsWiper").AddComponent<PlayerPrefsWiper>();
+			wiper.saveName = "prefs_wiped_1.1";
+			wiper.clearPrefs = true;
+			GameObject msg = Kit.Obj("ServerMessage");
+			msg.AddComponent<MessageTest>().serverURL = MessageUrl;
+			msg.AddComponent<SimpleDontDestroyOnLoad>();
 			UnityEngine.Object.Instantiate(MenuScene.MultiplayerPrefab()).name = "MultiplayerNetworkController";
 		}
 
@@ -37,6 +47,19 @@ namespace Player
 			ns.clearMemory = true;
 			ns.menuScenes = new string[] { "MainMenu", "MainMenu", "MainMenu", "MainMenu" };
 			ns.waitTime = 1;
+			// the splash: one screen, a picture for each resolution set-up (res_setup 0-3)
+			GameObject splash = Kit.Obj("Splash", null, new Vector3(0, 1, -5));
+			Kit.Mesh(splash, new Vector3(4, 3, 0));
+			splash.active = false;
+			ns.splash_change = true;
+			ns.splash_obj = splash;
+			string[] splashes = { "splash_iphone", "splash_iphone4", "splash_ipad", "splash_wide" };
+			ns.splashScreens = new SplashInfo[splashes.Length];
+			for (int i = 0; i < splashes.Length; i++)
+			{
+				Material m = new Material((Shader)null) { name = splashes[i], mainTexture = new Texture2D(4, 4) { name = splashes[i] } };
+				ns.splashScreens[i] = new SplashInfo { material = m, obj_ref = splash };
+			}
 			ns.musicController_prefab = (GameObject)Resources.Load("Prefabs/MusicController");
 			Camera cam = Kit.Cam("Main Camera", null, new Vector3(0, 1, -10), false, -1, 0);
 			cam.gameObject.tag = "MainCamera";

@@ -1,8 +1,8 @@
 // Stand-in for the menu scene (scene 1, "MainMenu"): SceneController_menu with MainGameSetup and
 // its catalogue, the EZ GUI panel manager with the scenario / game-mode / track / vehicle panels,
 // the news panel and window, the important-info window, the loading screen, the store
-// (dlcmanager), the score board, the stage camera with its iTween events, and the prefabs the
-// menu makes (PersistanceController, MultiplayerNetworkController).
+// (dlcmanager), the score board, the stage camera with its iTween events, the MenuDebugFunctions,
+// and the prefabs the menu makes (PersistanceController, MultiplayerNetworkController).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -36,6 +36,10 @@ namespace Player
 			menu.persis_pref = PersistancePrefab();
 			menu.multiplayerController_prefab = MultiplayerPrefab();
 			menu.aa_level = new int[] { 0, 0, 2, 2 };
+			// the developers' shortcut: Test1 sets the selection from a match's data, as a two-player invite does
+			MenuDebugFunctions menuDebug = Kit.Obj("MenuDebugFunctions").AddComponent<MenuDebugFunctions>();
+			menuDebug.sceneController = menu;
+			menuDebug.debug_matchData = new MatchData { scenario = Catalog.ScenarioScene, gameMode_id = 2, track = 1 };
 
 			menu.dlcManager = Kit.Obj("DLCManager").AddComponent<dlcmanager>();
 			Kit.Obj("GameCenterSetup").AddComponent<GameCenterSetup>();

@@ -6,13 +6,14 @@ using UnityEngine;
 [Serializable]
 public class MessageTest : MonoBehaviour
 {
+	public string serverURL = "http://apps.studio.example/heli/message";
+
 	public MessageTest()
 	{
 	}
 
 	public virtual IEnumerator getMessage()
 	{
-		string serverURL = "http://apps.studio.example/heli/message";
 		WWWForm form = new WWWForm();
 		form.AddField("UID", iPhoneSettings.uniqueIdentifier);
 		form.AddField("Device", iPhoneSettings.model);
