@@ -362,8 +362,11 @@ quit                leave";
 			{
 				case "connect": PeerLink.ConnectPeer(a[2]); break;
 				case "disconnect": PeerLink.DisconnectPeer(a[2]); break;
-				case "say": Out(PeerLink.Deliver("MultiplayerNetworkController", "receivedRawBytes2", Encoding.UTF8.GetBytes(text)) ? "delivered" : "no MultiplayerNetworkController"); break;
-				case "pos": Out(PeerLink.Deliver("MultiplayerNetworkController", "receivedRawBytes", Encoding.UTF8.GetBytes(text)) ? "delivered" : "no MultiplayerNetworkController"); break;
+				case "say": case "pos":
+					// reliable messages come in through receivedRawBytes2, positions through receivedRawBytes
+					string method = a[1] == "say" ? "receivedRawBytes2" : "receivedRawBytes";
+					Out(PeerLink.Deliver("MultiplayerNetworkController", method, Encoding.UTF8.GetBytes(text)) ? "delivered" : "no MultiplayerNetworkController");
+					break;
 				case "sent":
 					string last = null;
 					for (; peerSeen < PeerLink.sent.Count; peerSeen++)
@@ -374,7 +377,7 @@ quit                leave";
 						else last = body;
 					}
 					if (last != null) Out("last position " + last);
-					break;
+					return; // a look: no frame runs
 			}
 			EngineHost.Frame();
 		}

@@ -77,25 +77,11 @@ namespace Player
 				mp.shadowTop = Kit.Obj("ShadowTop", root.transform);
 				mp.shadowDown = Kit.Obj("ShadowDown", root.transform);
 				Kit.Mesh(Kit.Obj("Fuselage", root.transform), new Vector3(0.6f, 0.5f, 2f));
-				mp.plane = new PlaneParts
-				{
-					propellers = jet ? new Transform[0] : new Transform[] { Kit.Obj("Propeller", root.transform, new Vector3(0, 0, 1)).transform },
-					ailerons = new Transform[] { Kit.Obj("AileronLeft", root.transform, new Vector3(-1.2f, 0, -0.2f)).transform, Kit.Obj("AileronRight", root.transform, new Vector3(1.2f, 0, -0.2f)).transform },
-					rudder = new Transform[] { Kit.Obj("Rudder", root.transform, new Vector3(0, 0.4f, -1.3f)).transform },
-					elevator = new Transform[] { Kit.Obj("Elevator", root.transform, new Vector3(0, 0.1f, -1.3f)).transform },
-					breackable_parts = new GameObject[] { null, Kit.Obj("WingLeftMesh", root.transform, new Vector3(-1, 0, 0)), Kit.Obj("WingRightMesh", root.transform, new Vector3(1, 0, 0)), Kit.Obj("TailMesh", root.transform, new Vector3(0, 0.2f, -1.2f)) },
-				};
+				mp.plane = Vehicles.Parts(root.transform, !jet);
 				mp.trail_renderers = new TrailRenderer[] { Kit.Obj("Trail", root.transform).AddComponent<TrailRenderer>() };
 				mp.on_water_particles = new ParticleEmitter[0];
 				mp.jetEngine = jet ? new JetEngineController[] { Vehicles.JetEngine(root, "JetLeft", -0.4f), Vehicles.JetEngine(root, "JetRight", 0.4f) } : new JetEngineController[0];
-				explosion_controller ex = Kit.Obj("Explosion", root.transform).AddComponent<explosion_controller>();
-				ex.fire_emitter = Kit.Obj("Fire", ex.transform).AddComponent<ParticleEmitter>();
-				ex.smoke_emitter = Kit.Obj("Smoke", ex.transform).AddComponent<ParticleEmitter>();
-				ex.fire_emitter.emit = ex.smoke_emitter.emit = false;
-				ex.fire_particles = 60;
-				ex.smoke_particles = 40;
-				ex.smoke_delay = 0.5f;
-				mp.explosionController = ex;
+				mp.explosionController = Vehicles.Explosion(root.transform);
 				// the peer's shots: tracers out of its gun
 				mp.weapons = new Weapon[] { new Weapon { weapon_name = "MINIGUN", is_active = true, range = 150, damage = 10, fire_ratio = 0.15f, bullet_disp = Weapons.Bullet() } };
 				mp.gun_holders = new Transform[] { Kit.Obj("GunOrigin", root.transform, new Vector3(0, 0, 1.5f)).transform };
@@ -114,7 +100,7 @@ namespace Player
 			{
 				MultiplayerGameGui g = root.AddComponent<MultiplayerGameGui>();
 				g.multiplayer_message = Kit.Text("MultiplayerMessage", root.transform, new Vector3(0, 0.9f, 0), "");
-				g.find_match_button = Managed("FindMatchButton", root.transform, Vector3.zero, root, "FindMatch");
+				g.find_match_button = Hud.ManagedButton("FindMatchButton", root.transform, Vector3.zero, root, "FindMatch");
 				g.find_match_button_pos = Four(new Vector3(-0.75f, 0.85f, 0));
 				g.find_match_button_scale = Four(Vector3.one);
 
@@ -122,17 +108,17 @@ namespace Player
 				g.connection_window = Kit.Obj("ConnectionWindow", root.transform, new Vector3(0, 0, -0.5f));
 				MultiplayerSelector sel = g.connection_window.AddComponent<MultiplayerSelector>();
 				g.connection_window_controller = sel;
-				Managed("GameCenterButton", g.connection_window.transform, new Vector3(0, 0.3f, 0), g.connection_window, "GameCenterButton");
-				Managed("LocalButton", g.connection_window.transform, new Vector3(0, 0.1f, 0), g.connection_window, "LocalButton");
-				GameObject voice = Managed("VoiceChatButton", g.connection_window.transform, new Vector3(0, -0.1f, 0), g.connection_window, "VoiceChatButton");
+				Hud.ManagedButton("GameCenterButton", g.connection_window.transform, new Vector3(0, 0.3f, 0), g.connection_window, "GameCenterButton");
+				Hud.ManagedButton("LocalButton", g.connection_window.transform, new Vector3(0, 0.1f, 0), g.connection_window, "LocalButton");
+				GameObject voice = Hud.ManagedButton("VoiceChatButton", g.connection_window.transform, new Vector3(0, -0.1f, 0), g.connection_window, "VoiceChatButton");
 				sel.voice_chat_screen = Kit.Text("VoiceChatStatus", voice.transform, Vector3.zero, "OFF");
-				Managed("CancelButton", g.connection_window.transform, new Vector3(0, -0.3f, 0), g.connection_window, "CancelButton");
+				Hud.ManagedButton("CancelButton", g.connection_window.transform, new Vector3(0, -0.3f, 0), g.connection_window, "CancelButton");
 
 				g.setup_wait_screen = Kit.Obj("SetupWaitScreen", root.transform, new Vector3(0, 0, -0.4f));
 				g.wait_screen_text = Kit.Text("WaitScreenText", g.setup_wait_screen.transform, new Vector3(0, 0.2f, 0), "");
 				g.voiceChat_ask = Kit.Obj("VoiceChatAsk", root.transform, new Vector3(0, -0.3f, -0.45f));
-				Managed("AllowVoiceChatButton", g.voiceChat_ask.transform, new Vector3(0.3f, 0, 0), root, "AllowVoiceChat");
-				Managed("DenyVoiceChatButton", g.voiceChat_ask.transform, new Vector3(-0.3f, 0, 0), root, "DontAllowVoiceChat");
+				Hud.ManagedButton("AllowVoiceChatButton", g.voiceChat_ask.transform, new Vector3(0.3f, 0, 0), root, "AllowVoiceChat");
+				Hud.ManagedButton("DenyVoiceChatButton", g.voiceChat_ask.transform, new Vector3(-0.3f, 0, 0), root, "DontAllowVoiceChat");
 
 				// the mic button: pressed, it turns the mic on or off
 				g.micButton = Kit.Box("MicButton", root.transform, Vector3.zero, new Vector3(0.15f, 0.15f, 0.1f));
@@ -153,8 +139,8 @@ namespace Player
 				inv.texts = new TextMesh[] { Kit.Text("InviteScenario", invite.transform, new Vector3(0, 0.5f, 0), ""), Kit.Text("InviteMode", invite.transform, new Vector3(0, 0.35f, 0), ""),
 					Kit.Text("InviteModeId", invite.transform, new Vector3(0, 0.2f, 0), ""), Kit.Text("InviteTrack", invite.transform, new Vector3(0, 0.05f, 0), "") };
 				inv.track_text = Kit.Text("InviteTrackTitle", invite.transform, new Vector3(0.4f, 0.05f, 0), "TRACK");
-				Managed("InviteAcceptButton", invite.transform, new Vector3(-0.3f, -0.4f, 0), invite, "AcceptButton");
-				Managed("InviteDeclineButton", invite.transform, new Vector3(0.3f, -0.4f, 0), invite, "DeclineButton");
+				Hud.ManagedButton("InviteAcceptButton", invite.transform, new Vector3(-0.3f, -0.4f, 0), invite, "AcceptButton");
+				Hud.ManagedButton("InviteDeclineButton", invite.transform, new Vector3(0.3f, -0.4f, 0), invite, "DeclineButton");
 				g.inviteInfo_window = inv;
 
 				// the duel's end: the result, both players' stats, rematch or leave
@@ -165,26 +151,14 @@ namespace Player
 				end.result_text_victory = "VICTORY !";
 				end.result_text_loose = "DEFEAT...";
 				end.player_stats = new PlayerStatDisplay[] { Stats(g.duel_end_screen.transform, 0), Stats(g.duel_end_screen.transform, 1) };
-				Managed("RematchButton", g.duel_end_screen.transform, new Vector3(-0.4f, -0.6f, 0), g.duel_end_screen, "ReMatchButton");
-				Managed("DisconnectButton", g.duel_end_screen.transform, new Vector3(0.4f, -0.6f, 0), g.duel_end_screen, "DisconnectButton");
+				Hud.ManagedButton("RematchButton", g.duel_end_screen.transform, new Vector3(-0.4f, -0.6f, 0), g.duel_end_screen, "ReMatchButton");
+				Hud.ManagedButton("DisconnectButton", g.duel_end_screen.transform, new Vector3(0.4f, -0.6f, 0), g.duel_end_screen, "DisconnectButton");
 				g.duel_end_screen_controller = end;
 				Kit.SetLayer(root, Kit.GuiLayer);
 			});
 		}
 
 		static Vector3[] Four(Vector3 v) { return new Vector3[] { v, v, v, v }; }
-
-		// an EZ-style button that sends its function to the given object
-		static GameObject Managed(string name, Transform parent, Vector3 pos, GameObject target, string function)
-		{
-			GameObject b = Hud.Button(name, parent, pos);
-			Button_univ bu = b.GetComponent<Button_univ>();
-			bu.isAction = true;
-			bu.isManaged = true;
-			bu.script_obj = target;
-			bu.functionToCall = function;
-			return b;
-		}
 
 		static PlayerStatDisplay Stats(Transform parent, int i)
 		{

@@ -150,28 +150,11 @@ namespace Player
 				ps.shadowTop = Kit.Obj("ShadowTop", smooth.transform);
 				ps.shadowDown = Kit.Obj("ShadowDown", smooth.transform);
 				Kit.Mesh(Kit.Obj("Fuselage", smooth.transform), new Vector3(0.6f, 0.5f, 2f));
-				ps.plane = new PlaneParts
-				{
-					planeController = pc,
-					propellers = new Transform[] { Kit.Obj("Propeller", smooth.transform, new Vector3(0, 0, 1)).transform },
-					ailerons = new Transform[] { Kit.Obj("AileronLeft", smooth.transform, new Vector3(-1.2f, 0, -0.2f)).transform, Kit.Obj("AileronRight", smooth.transform, new Vector3(1.2f, 0, -0.2f)).transform },
-					rudder = new Transform[] { Kit.Obj("Rudder", smooth.transform, new Vector3(0, 0.4f, -1.3f)).transform },
-					elevator = new Transform[] { Kit.Obj("Elevator", smooth.transform, new Vector3(0, 0.1f, -1.3f)).transform },
-					breackable_parts = new GameObject[] { null, Kit.Obj("WingLeftMesh", smooth.transform, new Vector3(-1, 0, 0)), Kit.Obj("WingRightMesh", smooth.transform, new Vector3(1, 0, 0)), Kit.Obj("TailMesh", smooth.transform, new Vector3(0, 0.2f, -1.2f)) },
-					elevator_mult = 1,
-					aileronMultiplier = 1,
-				};
+				ps.plane = Parts(smooth.transform, true);
+				ps.plane.planeController = pc;
 				ps.trail_renderers = new TrailRenderer[] { Kit.Obj("Trail", smooth.transform).AddComponent<TrailRenderer>() };
 				ps.on_water_particles = new ParticleEmitter[0];
-				explosion_controller ex = Kit.Obj("Explosion", smooth.transform).AddComponent<explosion_controller>();
-				ex.fire_emitter = Kit.Obj("Fire", ex.transform).AddComponent<ParticleEmitter>();
-				ex.fire_emitter.emit = false;
-				ex.smoke_emitter = Kit.Obj("Smoke", ex.transform).AddComponent<ParticleEmitter>();
-				ex.smoke_emitter.emit = false;
-				ex.fire_particles = 60;
-				ex.smoke_particles = 40;
-				ex.smoke_delay = 0.5f;
-				ps.explosionController = ex;
+				ps.explosionController = Explosion(smooth.transform);
 				// the warbird's and the jet's guns, the seaplane's water tank (filled while its floats are in the water),
 				// set up by PlaneSmoother.WeaponSetup in the combat modes; the planes fire on the buttons only
 				if (vtol || name == "Spitfire" || name == "Seaplane")
@@ -184,6 +167,35 @@ namespace Player
 					VtolControls(root, pc);
 				}
 			});
+		}
+
+		// a plane view's moving parts (the propeller where it has one) and the wing and tail meshes that break off
+		public static PlaneParts Parts(Transform view, bool propeller)
+		{
+			return new PlaneParts
+			{
+				propellers = propeller ? new Transform[] { Kit.Obj("Propeller", view, new Vector3(0, 0, 1)).transform } : new Transform[0],
+				ailerons = new Transform[] { Kit.Obj("AileronLeft", view, new Vector3(-1.2f, 0, -0.2f)).transform, Kit.Obj("AileronRight", view, new Vector3(1.2f, 0, -0.2f)).transform },
+				rudder = new Transform[] { Kit.Obj("Rudder", view, new Vector3(0, 0.4f, -1.3f)).transform },
+				elevator = new Transform[] { Kit.Obj("Elevator", view, new Vector3(0, 0.1f, -1.3f)).transform },
+				breackable_parts = new GameObject[] { null, Kit.Obj("WingLeftMesh", view, new Vector3(-1, 0, 0)), Kit.Obj("WingRightMesh", view, new Vector3(1, 0, 0)), Kit.Obj("TailMesh", view, new Vector3(0, 0.2f, -1.2f)) },
+				elevator_mult = 1,
+				aileronMultiplier = 1,
+			};
+		}
+
+		// the explosion a plane view plays when the plane is destroyed
+		public static explosion_controller Explosion(Transform view)
+		{
+			explosion_controller ex = Kit.Obj("Explosion", view).AddComponent<explosion_controller>();
+			ex.fire_emitter = Kit.Obj("Fire", ex.transform).AddComponent<ParticleEmitter>();
+			ex.fire_emitter.emit = false;
+			ex.smoke_emitter = Kit.Obj("Smoke", ex.transform).AddComponent<ParticleEmitter>();
+			ex.smoke_emitter.emit = false;
+			ex.fire_particles = 60;
+			ex.smoke_particles = 40;
+			ex.smoke_delay = 0.5f;
+			return ex;
 		}
 
 		// the nozzle control beside the left stick: a value display and up / down buttons (HUD layer)

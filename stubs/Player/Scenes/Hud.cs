@@ -77,12 +77,7 @@ namespace Player
 			main.right_stick = Stick("RightStick", controls.transform, false, new Vector3(0.9f, -0.6f, 0)).transform;
 			main.pause_button = ActionButton("PauseButton", controls.transform, new Vector3(1.15f, 0.85f, 0), 0, 0, true);
 			main.camera_button = ActionButton("CameraButton", controls.transform, new Vector3(0.9f, 0.85f, 0), 2, 0, false);
-			GameObject ops = Button("Land_op_button", controls.transform, new Vector3(0, -0.85f, 0));
-			Button_univ opsButton = ops.GetComponent<Button_univ>();
-			opsButton.isAction = true;
-			opsButton.isManaged = true;
-			opsButton.script_obj = main.gameObject;
-			opsButton.functionToCall = "ChangeTakeOffPos";
+			GameObject ops = ManagedButton("Land_op_button", controls.transform, new Vector3(0, -0.85f, 0), main.gameObject, "ChangeTakeOffPos");
 			ops.SetActiveRecursively(false);
 			sc.airstripManager.ops_button = ops;
 			GameObject fire1 = Kit.Box("FireButton_1", controls.transform, new Vector3(-0.55f, -0.35f, 0), new Vector3(0.2f, 0.2f, 0.1f));
@@ -205,12 +200,7 @@ namespace Player
 				new PlusMinusInterface { name = "STICKS", id = 2, connected_controllers = new int[] { 1, 2, 3, 4 } },
 			};
 			main.plusMinusInterface_name_disp = Kit.Text("PlusMinusName", t, new Vector3(0, -0.15f, 0), "");
-			GameObject pmButton = Button("PlusMinusButton", controls.transform, new Vector3(0.65f, 0.85f, 0));
-			Button_univ pmb = pmButton.GetComponent<Button_univ>();
-			pmb.isAction = true;
-			pmb.isManaged = true;
-			pmb.script_obj = main.gameObject;
-			pmb.functionToCall = "ChangePlusMinusInterface";
+			ManagedButton("PlusMinusButton", controls.transform, new Vector3(0.65f, 0.85f, 0), main.gameObject, "ChangePlusMinusInterface");
 
 			// end window (found by name by the game modes)
 			GameObject end = Kit.Obj("gameEnd_window", t, new Vector3(0, 0, -0.5f));
@@ -344,6 +334,18 @@ namespace Player
 			bu.regular = new Mesh { name = name + "_up" };
 			bu.pressed = new Mesh { name = name + "_down" };
 			bu.mesh_.sharedMesh = bu.regular;
+			return b;
+		}
+
+		// a button that sends its function to the given object
+		public static GameObject ManagedButton(string name, Transform parent, Vector3 pos, GameObject target, string function)
+		{
+			GameObject b = Button(name, parent, pos);
+			Button_univ bu = b.GetComponent<Button_univ>();
+			bu.isAction = true;
+			bu.isManaged = true;
+			bu.script_obj = target;
+			bu.functionToCall = function;
 			return b;
 		}
 

@@ -118,9 +118,10 @@ namespace Player
 				for (int t = 0; t < tracks.Length; t++)
 				{
 					TrackEntry te = e.tracks[t];
+					int[] vehicles = te.vehicles ?? Range(Catalog.Vehicles.Length);
 					tracks[t] = new AdvancedTrack { title = te.title, description = te.description, board_id = te.board_id, id = t, isTime = te.isTime,
-						unlock_level = te.unlock_level, vehicles = te.vehicles ?? Range(Catalog.Vehicles.Length), gameCenter_id = "", display_prefab = Display("track_" + te.title),
-						multiplayer_vehicles = two ? te.vehicles : new int[0], additionalTianVehicles = new int[0] };
+						unlock_level = te.unlock_level, vehicles = vehicles, gameCenter_id = "", display_prefab = Display("track_" + te.title),
+						multiplayer_vehicles = two ? vehicles : new int[0], additionalTianVehicles = new int[0] };
 				}
 				adv[m] = new AdvancedGameModeInfo { title = e.title, resource_name = e.resource, main_game_mode_id = m, real_id = m, tracks = tracks,
 					display_prefab = Display("mode_" + e.resource), multiplayer_resource_name = e.multiplayer ?? "", has_multiplayer = two };

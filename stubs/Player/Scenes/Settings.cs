@@ -95,12 +95,7 @@ namespace Player
 			adv.message_displayer = Kit.Text("NoSetupMessage", advanced, new Vector3(0, 0.7f, 0), "");
 			adv.message_line_length = 30;
 			adv.no_setup_available_message = "No setup available for this vehicle.";
-			GameObject defaults = Hud.Button("DefaultsButton", advanced, new Vector3(0.9f, -0.6f, 0));
-			Button_univ db = defaults.GetComponent<Button_univ>();
-			db.isAction = true;
-			db.isManaged = true;
-			db.script_obj = advanced.gameObject;
-			db.functionToCall = "HeliValueDefault";
+			Hud.ManagedButton("DefaultsButton", advanced, new Vector3(0.9f, -0.6f, 0), advanced.gameObject, "HeliValueDefault");
 			BackButton("AdvancedBack", advanced, 4);
 
 			// the plane options: ON / OFF toggles sent to the plane
@@ -111,14 +106,10 @@ namespace Player
 			for (int i = 0; i < opts.Length; i++)
 			{
 				GameObject area = Kit.Obj("Option_" + i, vehicleOpts, new Vector3(0, 0.5f - 0.4f * i, 0));
-				GameObject toggle = Hud.Button("OptionToggle_" + i, area.transform, new Vector3(0.8f, 0, 0));
+				GameObject toggle = Hud.ManagedButton("OptionToggle_" + i, area.transform, new Vector3(0.8f, 0, 0), vehicleOpts.gameObject, "SettingButtonPressed");
 				Button_univ tb = toggle.GetComponent<Button_univ>();
-				tb.isAction = true;
-				tb.isManaged = true;
 				tb.send_id = true;
 				tb.this_id = i;
-				tb.script_obj = vehicleOpts.gameObject;
-				tb.functionToCall = "SettingButtonPressed";
 				veh.setting[i] = new VehicleSettingArea { name = opts[i][0], description = opts[i][1], desc_line_length = 40, function_to_call = opts[i][2], obj = area,
 					name_disp = Kit.Text("Name", area.transform, new Vector3(-0.6f, 0.1f, 0), ""), content_disp = Kit.Text("Description", area.transform, new Vector3(-0.6f, -0.05f, 0), ""),
 					status_display = Kit.Text("Status", area.transform, new Vector3(0.8f, 0.15f, 0), "") };
