@@ -57,7 +57,9 @@ public class FreeFlightController : MonoBehaviour
 		sceneController = (SceneController_game)GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
 		gameEnd_window = (GameEndWindow)GameObject.Find("gameEnd_window").GetComponent(typeof(GameEndWindow));
 		gameEnd_window.gameObject.SetActiveRecursively(false);
-		sceneController.airstripManager.SetStartPosition(start_pos, 0, sceneController.planeScript ? sceneController.planeScript.gameObject : sceneController.heliScript2.gameObject, true);
+		if (sceneController.planeScript)
+		sceneController.airstripManager.SetStartPosition(start_pos, 0, sceneController.planeScript.gameObject, true);
+		else sceneController.gameObject.SendMessage("SetupStartPosition", start_pos); // a helicopter starts on its pad, as in the heli modes
 		if (hasMenuMusic)
 		{
 			sceneController.menuMusic = audioFiles[music_id];

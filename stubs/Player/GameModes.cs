@@ -103,7 +103,7 @@ namespace Player
 					new VtolTrackPlane { track_name = "Runway pads", desc_title = "RUNWAY PADS", track_descritpion = "Set down on both pads.", track_start_airstrip = 0, track_start_pos = 0,
 						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY PADS", content = "Set the jet down slowly on the pad the arrow points at, then on the next." } },
 						root_obj = track, start_time = 60, board_id = 1000,
-						destinations = new VtolDestination[] { Pad(track, 0, new Vector3(0, 1.5f, -114)), Pad(track, 1, new Vector3(0, 1.5f, -107)) } },
+						destinations = new VtolDestination[] { Pad(track, 0, new Vector3(0, 1.5f, -104)), Pad(track, 1, new Vector3(0, 1.5f, -97)) } },
 				};
 			});
 		}
@@ -308,7 +308,7 @@ namespace Player
 				c.smoke_damage_effect = EngineHost.Prefab("SmokeDamage", s => s.AddComponent<ParticleEmitter>().emit = false);
 
 				GameObject raid = Kit.Obj("RunwayRaid", root.transform);
-				GameObject truck = PlaneTarget(raid.transform, "Truck", new Vector3(0, 1, -105), 10, 100);
+				GameObject truck = PlaneTarget(raid.transform, "Truck", new Vector3(0, 1, -95), 10, 100);
 				GameObject convoy = Kit.Obj("Convoy", raid.transform);
 				PlaneCombatTargetGroup group = convoy.AddComponent<PlaneCombatTargetGroup>();
 				group.targets = new bool[2];
@@ -318,12 +318,12 @@ namespace Player
 				group.simple_info = "CONVOY DESTROYED";
 				for (int i = 0; i < 2; i++)
 				{
-					Target_obj_2 tank = PlaneTarget(convoy.transform, "Tank_" + (i + 1), new Vector3(0, 1, -97 + 7 * i), 0, 0).GetComponent<Target_obj_2>();
+					Target_obj_2 tank = PlaneTarget(convoy.transform, "Tank_" + (i + 1), new Vector3(0, 1, -87 + 7 * i), 0, 0).GetComponent<Target_obj_2>();
 					tank.is_group_member = true;
 					tank.group_root = convoy;
 					tank.id = i;
 				}
-				GameObject safe = Kit.Trigger("SafeArea", raid.transform, new Vector3(0, 3, -120), new Vector3(20, 10, 20));
+				GameObject safe = Kit.Trigger("SafeArea", raid.transform, new Vector3(0, 3, -110), new Vector3(20, 10, 20));
 				safe.layer = 2; // Ignore Raycast: the turrets see through it
 				safe.AddComponent<CombatSafeArea>().coll_layer = 9;
 				GameObject aa = AAGun(raid.transform, new Vector3(30, 0, -60));

@@ -39,6 +39,8 @@ namespace Player
 				pc.isDrone = drone;
 				pc.isVtol = vtol;
 				pc.isJet = vtol;
+				// the menu's pro vehicles and the drone fly in pro mode: the rudder channel is read
+				pc.proMode = drone || Array.Exists(Catalog.Vehicles, v => v.resource == name && v.pro);
 				pc.mass = drone ? 1.5f : 2;
 				pc.engineForce = drone ? 30 : 30;
 				pc.wingspan = drone ? 0 : 8;
@@ -74,6 +76,7 @@ namespace Player
 					pc.regDrag = new Vector3(0.4f, 0.4f, 0.4f);
 					pc.drag = pc.regDrag;
 					pc.angDrag = new Vector3(1, 1, 1);
+					pc.stabilizingDrag = Vector3.zero; // no tail to turn it into the wind
 					pc.centre = Vector3.zero;
 					pc.droneSafeHeight = 0.1f;
 					pc.droneMaxHeight = 100;
@@ -90,6 +93,10 @@ namespace Player
 					pc.wing_coll_right = Part(body, "WingRight", new Vector3(1, 0, 0), new Vector3(1.4f, 0.1f, 0.5f));
 					pc.tail_coll = Part(body, "Tail", new Vector3(0, 0.2f, -1.2f), new Vector3(0.8f, 0.3f, 0.4f));
 					pc.colliders = new Collider[] { main, pc.wing_coll_left, pc.wing_coll_right, pc.tail_coll };
+					// the wings and the tail report the water and hits to the body as their part (PartCollider)
+					for (int i = 1; i < 4; i++) pc.colliders[i].gameObject.AddComponent<PartCollider>().part_type = i;
+					// a propeller that strikes something stops the engine (PropellerCollider, the engine's part 0)
+					if (!vtol) Part(body, "PropellerDisc", new Vector3(0, 0.05f, 1.05f), new Vector3(0.4f, 0.4f, 0.1f)).gameObject.AddComponent<PropellerCollider>().planeController = pc;
 					pc.wheels = new WheelCollider[]
 					{
 						Wheel(body, "WheelFront", new Vector3(0, -0.35f, 0.7f)),
@@ -245,6 +252,9 @@ namespace Player
 			bay.cargoDoors = new CargoDoor[] { new CargoDoor { tr = Kit.Obj("CargoDoor", body.transform, new Vector3(0, -0.25f, 0)).transform, rotVector = new Vector3(0, 0, 1), open_pos = 80, closed_pos = 0, open_speed = 5 } };
 			bay.cargo_door_button_pref = Hud.ManagedButtonPrefab("CargoDoorButton");
 			bay.cargo_release_button_pref = Hud.ManagedButtonPrefab("CargoReleaseButton");
+			// the door button above the right stick, the release button above the left one, on every device
+			bay.cargo_door_button_pos = new Vector3[] { new Vector3(0, 0.32f, 0), new Vector3(0, 0.32f, 0), new Vector3(0, 0.32f, 0), new Vector3(0, 0.32f, 0) };
+			bay.cargo_release_button_pos = bay.cargo_door_button_pos;
 			bay.button_function_name_1 = "ActivateDoor";
 			bay.button_function_name_release = "ReleaseCargo";
 			bay.turbolence_active = true;
@@ -427,6 +437,7 @@ namespace Player
 					// a quad on the ufo model: it slides where the sticks point and stays level
 					hc.isQuadrocopter = true;
 					hc.ufo_physics = true;
+					rb.drag = 2; // the ufo model adds no drag of its own: the body slows when the sticks are let go
 					hc.proInverted = false;
 					hc.main_rotors = new Transform[4];
 					for (int i = 0; i < 4; i++) hc.main_rotors[i] = Kit.Obj("Rotor_" + i, axis.transform, new Vector3(i < 2 ? -0.3f : 0.3f, 0, i % 2 == 0 ? 0.3f : -0.3f)).transform;

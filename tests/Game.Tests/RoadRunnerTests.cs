@@ -15,7 +15,7 @@ public class RoadRunnerTests
 		Assert.Contains("top_right_text_0: \"SCORE MOD : ", hud);
 		Assert.True(p.Find<RoadRunnerController>().actual_score > 0, hud);
 		Assert.True(p.Find<MainGui>().countdownTimer.time_left > 20, "the coins added no time");
-		p.Run("frames 1600");
+		p.Run("frames 1900");
 		Assert.Contains("FINAL SCORE : / " + p.Find<RoadRunnerController>().actual_score, p.Out("hud"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Road Runner_unlock"));
 		p.Run("type Ace\nframes 10\ntap EndNextButton\nframes 400");

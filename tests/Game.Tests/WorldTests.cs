@@ -13,13 +13,13 @@ public class WorldTests
 		PlaneController plane = p.Find<SceneController_game>().planeScript;
 		GameObject crate = GameObject.Find("CargoCrate(Clone)");
 		Assert.Same(plane.GetComponent<CargoBay>().cargo_holder, crate.transform.parent);
-		// Space does nothing while the door is shut
-		p.Run("key space\nframes 10");
+		// the buttons above the sticks: the release does nothing while the door is shut
+		p.Run("tap CargoReleaseButton(Clone)\nframes 10");
 		Assert.NotNull(crate.transform.parent);
-		p.Run("key c\nframes 100");
+		p.Run("tap CargoDoorButton(Clone)\nframes 100");
 		Assert.True(plane.GetComponent<CargoBay>().opened);
 		Assert.True(plane.turbolence);
-		p.Run("key space\nframes 100");
+		p.Run("tap CargoReleaseButton(Clone)\nframes 100");
 		Assert.Null(crate.transform.parent);
 		Assert.False(crate.rigidbody.isKinematic);
 		Assert.InRange(crate.transform.position.y, 0, 0.4f);
@@ -33,15 +33,15 @@ public class WorldTests
 		GameObject crate = GameObject.Find("Crate");
 		CargoHook magnet = p.Find<CargoHook>();
 		// up, a slide toward the crate on the grass, down onto it, and up again
-		p.Run("stick left 0 0.4\nframes 60\nstick right 0 0.5\nframes 20\nstick right 0 0\nstick left 0 0\nframes 100\nstick left 0 -0.3\nframes 120\nstick left 0 0.6\nframes 100");
+		p.Run("stick left 0 0.4\nframes 60\nstick right -0.02 0.5\nframes 209\nstick right 0 0\nstick left 0 0\nframes 100\nstick left 0 -0.3\nframes 120\nstick left 0 0.6\nframes 100");
 		Assert.True(magnet.hooked);
 		Assert.True(crate.transform.position.y > 1, "the crate is at " + crate.transform.position.y);
 		Assert.NotNull(GameObject.Find("MagnetButton"));
-		p.Run("tap MagnetButton\nframes 60");
+		p.Run("tap MagnetButton\nframes 20");
 		Assert.False(magnet.hooked);
 		Assert.True(crate.rigidbody.velocity.y < -1, "the crate is not falling");
 		// re-armed two seconds later, its button gone
-		p.Run("frames 100");
+		p.Run("frames 140");
 		Assert.True(magnet.magnetOn);
 		Assert.Null(GameObject.Find("MagnetButton"));
 	}

@@ -58,9 +58,10 @@ namespace Player
 			LandingStrip strip = runway.AddComponent<LandingStrip>();
 			strip.strip_name = "main_runway";
 			strip.runway = new RunwayInfo { brake_force = 5, score = 100 };
+			// the take-off spots lie on the runway, the first ahead of the helicopter pad
 			strip.start_pos = new Transform[]
 			{
-				Kit.Obj("StartPos_0", null, new Vector3(0, 1.2f, -120)).transform,
+				Kit.Obj("StartPos_0", null, new Vector3(0, 1.2f, -110)).transform,
 				Kit.Obj("StartPos_1", null, new Vector3(0, 1.2f, 500)).transform,
 			};
 			strip.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);

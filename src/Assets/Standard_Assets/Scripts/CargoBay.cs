@@ -67,6 +67,8 @@ public virtual void  Setup (){
 		button_root = sceneController.main_gui.right_stick.gameObject;
 		
 		cg_but = (GameObject) Instantiate (cargo_door_button_pref,transform.position,Quaternion.identity);
+		cg_but.transform.parent = button_root.transform;
+		cg_but.transform.localPosition = cargo_door_button_pos[sceneController.actual_device_res];
 		cargo_b_contr = (Button_univ) cg_but.GetComponent(typeof(Button_univ));
 		cargo_b_contr.Setup(gameObject,button_function_name_1);
 		
@@ -82,6 +84,8 @@ public virtual void  Setup (){
 public virtual void  SetupReleaseButton (){
 		button_root_release = sceneController.main_gui.left_stick.gameObject;
 		cgr_but = (GameObject) Instantiate (cargo_release_button_pref,transform.position,Quaternion.identity);
+		cgr_but.transform.parent = button_root_release.transform;
+		cgr_but.transform.localPosition = cargo_release_button_pos[sceneController.actual_device_res];
 		release_b_contr = (Button_univ) cgr_but.GetComponent(typeof(Button_univ));
 		release_b_contr.Setup(gameObject,button_function_name_release);
 	}
