@@ -140,7 +140,7 @@ namespace Player
 				vehicles = Warplanes,
 				tracks = new TrackEntry[]
 				{
-					new TrackEntry { title = "Runway raid", description = "A truck and a convoy down the runway.", board_id = 600, isTime = true, vehicles = Warplanes },
+					new TrackEntry { title = "Runway raid", description = "A truck, a convoy and a warehouse by the runway.", board_id = 600, isTime = true, vehicles = Warplanes },
 					new TrackEntry { title = "Strike and land", description = "A bunker, then the landing.", board_id = 601, isTime = true, unlock_level = 1, vehicles = Warplanes },
 				},
 			},

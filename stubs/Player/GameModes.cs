@@ -309,6 +309,9 @@ namespace Player
 
 				GameObject raid = Kit.Obj("RunwayRaid", root.transform);
 				GameObject truck = PlaneTarget(raid.transform, "Truck", new Vector3(0, 1, -95), 10, 100);
+				// killing the truck turns the music to its second mood
+				truck.GetComponent<Target_obj_2>().has_music_mood = true;
+				truck.GetComponent<Target_obj_2>().music_mood = 1;
 				GameObject convoy = Kit.Obj("Convoy", raid.transform);
 				PlaneCombatTargetGroup group = convoy.AddComponent<PlaneCombatTargetGroup>();
 				group.targets = new bool[2];
@@ -323,6 +326,7 @@ namespace Player
 					tank.group_root = convoy;
 					tank.id = i;
 				}
+				GameObject warehouse = Warehouse(raid.transform, new Vector3(15, 0, -70));
 				GameObject safe = Kit.Trigger("SafeArea", raid.transform, new Vector3(0, 3, -110), new Vector3(20, 10, 20));
 				safe.layer = 2; // Ignore Raycast: the turrets see through it
 				safe.AddComponent<CombatSafeArea>().coll_layer = 9;
@@ -334,10 +338,10 @@ namespace Player
 
 				c.tracks = new PlaneCombatTrack[]
 				{
-					new PlaneCombatTrack { track_name = "Runway raid", desc_title = "RUNWAY RAID", track_description = "The truck, then the convoy.",
-						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY RAID", content = "Shoot the truck, then the two tanks of the convoy, before the time runs out." } },
+					new PlaneCombatTrack { track_name = "Runway raid", desc_title = "RUNWAY RAID", track_description = "The truck, the convoy, then the warehouse.",
+						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY RAID", content = "Shoot the truck, then the two tanks of the convoy, then the warehouse beside the runway (tap it to lock it), before the time runs out." } },
 						track_start_airstrip = 0, track_start_runway_pos = 0, root_obj = raid, turret_objs = new GameObject[] { aa, sam },
-						targets = new GameObject[0], targets_real = new GameObject[] { truck, convoy }, start_time = 60, board_id = 600, achievements = new Achievement[0] },
+						targets = new GameObject[0], targets_real = new GameObject[] { truck, convoy, warehouse }, start_time = 60, board_id = 600, achievements = new Achievement[0] },
 					new PlaneCombatTrack { track_name = "Strike and land", desc_title = "STRIKE AND LAND", track_description = "Destroy the bunker, then land on the main runway.",
 						tips = new SimpleInfo[] { new SimpleInfo { title = "STRIKE AND LAND", content = "Destroy the bunker, then land on the main runway." } },
 						track_start_airstrip = 0, track_start_runway_pos = 0, root_obj = strike, turret_objs = new GameObject[0], requires_landing = true, landing_aristrip = 0, land_time_add = 10,
@@ -345,6 +349,33 @@ namespace Player
 						hasUnlockable_item = true, unlockable_item_pref = "strike_badge" },
 				};
 			});
+		}
+
+		// a warehouse made of parts: its two halves take the hits (Target_collider), the TargetController adds
+		// them up, then shows the ruins and throws the debris; each half is a lockable target on a body of
+		// its own (kinematic), as the turrets that aim at it and the rigid bullets that strike it need
+		static GameObject Warehouse(Transform parent, Vector3 pos)
+		{
+			GameObject root = Kit.Obj("Warehouse", parent, pos);
+			TargetController tc = root.AddComponent<TargetController>();
+			tc.max_damage = 40;
+			tc.time_to_add = 10;
+			tc.score = 150;
+			tc.simple_mesh = Kit.Obj("WarehouseIntact", root.transform);
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject half = Kit.Box("Warehouse_" + (i == 0 ? "Left" : "Right"), tc.simple_mesh.transform, new Vector3(-1.5f + 3 * i, 1.5f, 0), new Vector3(3, 3, 6));
+				Kit.Mesh(half, new Vector3(3, 3, 6));
+				half.tag = "LockableTarget";
+				half.AddComponent<Rigidbody>().isKinematic = true;
+				Target_collider part = half.AddComponent<Target_collider>();
+				part.points = 10;
+				part.targetController = tc;
+			}
+			tc.destroyed_mesh = Kit.Box("WarehouseRuins", root.transform, new Vector3(0, 0.5f, 0), new Vector3(6, 1, 6));
+			Kit.Mesh(tc.destroyed_mesh, new Vector3(6, 1, 6));
+			tc.parts = new GameObject[] { Kit.Box("WarehouseDebris_0", root.transform, new Vector3(-1, 2, 0), Vector3.one), Kit.Box("WarehouseDebris_1", root.transform, new Vector3(1, 2, 0), Vector3.one) };
+			return root;
 		}
 
 		static GameObject PlaneTarget(Transform parent, string name, Vector3 pos, int time_to_add, int score)
@@ -383,17 +414,7 @@ namespace Player
 			t.distanceFactor = 2.5f;
 			t.gunner_error = 0.05f;
 			t.life = 100;
-			t.bullet_prefab = EngineHost.Prefab("AABullet", b =>
-			{
-				b.layer = 20; // the weapons' layer: the planes take its hits as damage, not as crashes
-				b.AddComponent<SphereCollider>().radius = 0.1f;
-				Rigidbody brb = b.AddComponent<Rigidbody>();
-				brb.mass = 0.05f;
-				brb.useGravity = false;
-				BulletScript_rigid bs = b.AddComponent<BulletScript_rigid>();
-				bs.life_time = 3;
-				bs.damage = 2;
-			});
+			t.bullet_prefab = Weapons.RigidBullet("AABullet", 20, 2); // the weapons' layer: the planes take its hits as damage, not as crashes
 			gun.AddComponent<AudioSource>().playOnAwake = false;
 			return gun;
 		}

@@ -166,6 +166,8 @@ namespace Player
 				// set up by PlaneSmoother.WeaponSetup in the combat modes; the planes fire on the buttons only
 				if (vtol || name == "Spitfire" || name == "Seaplane")
 					Weapons.Add(smooth, rb, name == "Seaplane" ? Weapons.Water : Weapons.Gun).weapons[Weapons.Gun].autoFire = false;
+				// the jet's chin turret fires at the target the player locks
+				if (vtol) smooth.GetComponent<WeaponController>().turrets = new TurretController[] { Weapons.Turret(smooth, rb) };
 				if (drone) root.AddComponent<DroneChinaControls>();
 				if (vtol)
 				{

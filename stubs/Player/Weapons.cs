@@ -21,7 +21,8 @@ namespace Player
 			w.gun_holders = new Transform[] { w.main_origin, w.main_bomb_origin, w.main_bomb_origin };
 			w.bomb_holders = new Transform[] { w.main_bomb_origin };
 			w.turrets = new TurretController[0];
-			w.layerMask = ~(1 << Kit.GuiLayer);
+			w.debug = true; // the weapon switched on in the combat modes
+			w.layerMask = ~(1 << Kit.GuiLayer | 1 << 2); // what the guns hit: not the GUI, nor what ignores raycasts
 			w.pointer_fix_dist = 10;
 			w.pointer_smooth = 1;
 			w.touch_target_lock = true;
@@ -44,6 +45,55 @@ namespace Player
 					water_tank = 3, handleFireButtons = true, bullet_disp = BombPrefab(false) },
 			};
 			return w;
+		}
+
+		// a gun turret under the vehicle's view: the target the player locks is handed to it
+		// (WeaponController.UpdateTurrets); it turns (TurretX), elevates (TurretZ) and fires at it
+		public static TurretController Turret(GameObject smooth, Rigidbody body)
+		{
+			GameObject g = Kit.Obj("ChinTurret", smooth.transform, new Vector3(0, -0.35f, 0.6f));
+			g.AddComponent<AudioSource>().playOnAwake = false;
+			TurretController t = g.AddComponent<TurretController>();
+			t.turret_name = "chin turret";
+			t.main_rigidbody = body;
+			t.turret_x = Kit.Obj("TurretX", g.transform).transform;
+			t.turret_z = Kit.Obj("TurretZ", t.turret_x, new Vector3(0, 0, 0.3f)).transform;
+			t.raycaster = t.turret_z;
+			t.layerMask = ~(1 << Kit.GuiLayer | 1 << 2 | 1 << Kit.PlayerLayer | 1 << Kit.PlayerSmoothedLayer);
+			t.start_time = 1;
+			t.fire_rate = 0.3f;
+			t.attackRange = 150;
+			t.shootAngleDistance = 5;
+			t.speed_x = 5;
+			t.speed_y = 5;
+			t.shotSpeed = 150;
+			t.bullet_prefab = RigidBullet("TurretBullet", Kit.PlayerSmoothedLayer, 5); // on the view's layer: it passes its own plane
+			return t;
+		}
+
+		// a turret's shot: a rigid bullet that sends its damage to what it strikes and leaves its hit effect there
+		public static GameObject RigidBullet(string name, int layer, float damage)
+		{
+			return EngineHost.Prefab(name, b =>
+			{
+				b.layer = layer;
+				b.AddComponent<SphereCollider>().radius = 0.1f;
+				Rigidbody brb = b.AddComponent<Rigidbody>();
+				brb.mass = 0.05f;
+				brb.useGravity = false;
+				BulletScript_rigid bs = b.AddComponent<BulletScript_rigid>();
+				bs.life_time = 3;
+				bs.damage = damage;
+				bs.hit_sound_target = Kit.Clip("hit_target", 0.3f);
+				bs.hit_effect = EngineHost.Prefab("HitEffect", e =>
+				{
+					e.AddComponent<AudioSource>().playOnAwake = false;
+					HitEffect h = e.AddComponent<HitEffect>();
+					h.emitter = Kit.Obj("Sparks", e.transform).AddComponent<ParticleEmitter>();
+					h.emitter.emit = false;
+					h.life_time = 0.6f;
+				});
+			});
 		}
 
 		// a tracer that flies ahead of the gun and goes

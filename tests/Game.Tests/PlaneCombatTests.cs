@@ -21,8 +21,31 @@ public class PlaneCombatTests
 		Assert.Same(p.Find<SceneController_game>().planeScript.transform, Commands.Find("AAGun").GetComponent<TurretController>().target);
 		p.Run("hold FireButton_1 4\nframes 200");
 		Assert.Equal(300, mode.actual_score);
+		// the truck's fall turned the music to its second mood and track
+		Assert.Equal(1, mode.musicController.actual_mood);
+		Assert.Equal("flight_2", mode.musicController.audio_source.clip.name);
+		// the warehouse beside the runway: locked with a click, the jet's turret turns to it and its shots hit
+		p.Run("click Warehouse_Left\nframes 60");
+		Assert.Equal("Warehouse_Left", Commands.Find("ChinTurret").GetComponent<TurretController>().target.name);
+		Assert.NotNull(GameObject.Find("HitEffect(Clone)"));
+		p.Run("frames 400");
+		Assert.True(Commands.Find("Warehouse").GetComponent<TargetController>().destroyed);
+		Assert.Equal(450, mode.actual_score);
 		Assert.Contains("gameEnd_window/Title: \"TRACK COMPLETED\"", p.Out("hud"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Plane Combat_unlock"));
+	}
+
+	[Fact]
+	public void TheBunkerFallsToGunFireFromOutsideTheExplorerSpotAroundIt()
+	{
+		PlayerSession p = new PlayerSession();
+		PlayerPrefs.SetInt("Airfield_Plane Combat_unlock", 1);
+		p.StartGame(6, 1, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		// taxi to 19 m of the bunker, short of the spot's 6 m, and fire
+		p.Run("stick left 0 0.4\nframes 120\nstick left 0 -1\nframes 150\nhold FireButton_1 3\nframes 100");
+		Assert.True(p.Find<SceneController_game>().planeScript.transform.position.z < -72);
+		Assert.Equal(0, Commands.Find("Bunker").GetComponent<Target_obj_2>().life);
+		Assert.Equal(150, p.Find<CombatModeController_plane>().actual_score);
 	}
 
 	[Fact]

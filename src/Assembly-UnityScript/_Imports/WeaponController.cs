@@ -228,7 +228,7 @@ public class WeaponController : MonoBehaviour
 		other_audio = (AudioSource)((Component)this).gameObject.AddComponent(typeof(AudioSource));
 		other_audio.rolloffMode = AudioRolloffMode.Linear;
 		InputControllerSetup();
-		if (sceneController.combat_mode)
+		if (sceneController.combat_mode && debug)
 		{
 			EnableWeapon(debug_weapon);
 			Setup();
