@@ -43,6 +43,12 @@ public class MiniMap : MonoBehaviour {
 			SetPosition();
 	}
 	
+	// while it shows, the pointer follows the target
+	public void Update() {
+		if (miniMap_active && target)
+			SetPosition();
+	}
+	
 	public void SetPosition() {
 		
 		float z_pos = centerOfMap.y + ((target.position.z - (centerOfRealScenario.z * -1)) * (mapSize.y / realScenarioSide.y) * -1);	

@@ -120,6 +120,7 @@ namespace Player
 				tracks = new TrackEntry[]
 				{
 					new TrackEntry { title = "Deck landing", description = "Two coins over the lake, then the deck.", board_id = 500, isTime = true, vehicles = Planes },
+					new TrackEntry { title = "Deck and back", description = "The deck, then back to the runway.", board_id = 501, isTime = true, unlock_level = 1, vehicles = Planes },
 				},
 			},
 			// the training lessons, at the fixed id 5 that the menu's training button starts (SceneController_menu.StartTraining)
@@ -130,7 +131,7 @@ namespace Player
 				description_heli = "Learn to fly, one lesson at a time.",
 				vehicles = new int[] { 0 },
 				tracks = Array.ConvertAll(Lessons, l => new TrackEntry { title = l, description = "Lesson: " + l, board_id = 1100 + Array.IndexOf(Lessons, l),
-					unlock_level = Array.IndexOf(Lessons, l), vehicles = new int[] { 0 } }),
+					vehicles = new int[] { 0 } }),
 			},
 			new ModeEntry
 			{

@@ -103,16 +103,19 @@ namespace Player
 					new VtolTrackPlane { track_name = "Runway pads", desc_title = "RUNWAY PADS", track_descritpion = "Set down on both pads.", track_start_airstrip = 0, track_start_pos = 0,
 						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY PADS", content = "Set the jet down slowly on the pad the arrow points at, then on the next." } },
 						root_obj = track, start_time = 60, board_id = 1000,
-						destinations = new VtolDestination[] { Pad(track, 0, new Vector3(0, 1.5f, -104)), Pad(track, 1, new Vector3(0, 1.5f, -97)) } },
+						destinations = new VtolDestination[] { Pad(root, 0, new Vector3(0, 1.5f, -104)), Pad(root, 1, new Vector3(0, 1.5f, -97)) } },
 				};
 			});
 		}
 
-		static VtolDestination Pad(GameObject track, int i, Vector3 pos)
+		// a pad, off and outside the track's root (which the mode switches on whole): the mode switches on
+		// only the pad to set down on next
+		static VtolDestination Pad(GameObject root, int i, Vector3 pos)
 		{
-			GameObject pad = Kit.Trigger("Pad_" + i, track.transform, pos, new Vector3(6, 3, 6));
+			GameObject pad = Kit.Trigger("Pad_" + i, root.transform, pos, new Vector3(6, 3, 6));
 			Kit.Mesh(pad, new Vector3(6, 0.1f, 6));
 			pad.AddComponent<VTOLLandingArea>();
+			pad.SetActive(false);
 			return new VtolDestination { landingArea = pad, time_to_add = 20, score = 100 };
 		}
 
@@ -522,6 +525,9 @@ namespace Player
 						tips = new SimpleInfo[] { new SimpleInfo { title = "DECK LANDING", content = "Fly through the coins over the lake, then land on the carrier." } },
 						airstrip_list = new CarrierAirstripInfo[] { new CarrierAirstripInfo { id = 2, time_to_add = 0,
 							coins = new GameObject[] { CarrierCoin(root, "Coin_1", new Vector3(0, 43, 450)), CarrierCoin(root, "Coin_2", new Vector3(0, 43, 750)) } } } },
+					new CarrierModeTrack { track_name = "Deck and back", board_id = 501, start_airfield = 0, start_runway_pos = 0,
+						tips = new SimpleInfo[] { new SimpleInfo { title = "DECK AND BACK", content = "Land on the carrier, take off from its far end and land back on the runway." } },
+						airstrip_list = new CarrierAirstripInfo[] { new CarrierAirstripInfo { id = 2 }, new CarrierAirstripInfo { id = 0 } } },
 				};
 			});
 		}

@@ -21,6 +21,8 @@ public class HeliTests
 		Assert.False(sc.heliScript2.landed);
 		Assert.InRange(sc.playerInfo.battery, 95, 99.5f);
 		Assert.Equal(sc.playerInfo.battery / 100, sc.playerInfo.battery_normalized, 3);
+		// the gauge shows the battery: its needle turns from 90 degrees (empty) by 180 for a full one
+		Assert.Equal(90 - 180 * sc.playerInfo.battery_normalized, Mathf.DeltaAngle(0, GameObject.Find("Needle").transform.localEulerAngles.z), 0);
 	}
 
 	[Fact]

@@ -23,6 +23,20 @@ public class HudTests
 	}
 
 	[Fact]
+	public void MiniMapPointerMovesUpTheScreenAsThePlaneRunsNorth()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(0, 0, 0).Fly();
+		MiniMap map = p.Find<MiniMap>();
+		Transform plane = p.Find<SceneController_game>().smoothedTarget;
+		float z = plane.position.z, y = map.pointer.position.y;
+		p.Run("stick left 0 1\nframes 300");
+		Assert.True(plane.position.z > z + 50);
+		float expected = (plane.position.z - z) * map.mapSize.y / map.realScenarioSide.y;
+		Assert.InRange(map.pointer.position.y - y, expected * 0.95f, expected * 1.05f);
+	}
+
+	[Fact]
 	public void PauseOpensTheMapWhichPansAndZoomsAndClosesOnResume()
 	{
 		PlayerSession p = new PlayerSession();

@@ -8,6 +8,10 @@ public class LandingModeTests
 	const string ToTheCarrier = "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1971\n"
 		+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
 
+	// from the deck's far end, facing the airfield: take-off, cruise, glide and landing on the runway
+	const string BackToTheRunway = "tap Land_op_button\nframes 10\ntap Land_op_button\nframes 50\nstick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1560\n"
+		+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
+
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession Mode(int mode)
 	{
@@ -46,5 +50,20 @@ public class LandingModeTests
 		// a time high score: the name is asked for
 		p.Run("type Top\nframes 10");
 		Assert.Equal("Top", PlayerPrefs.GetString("500Name1"));
+	}
+
+	[Fact]
+	public void CarrierOpsSecondTrackLandsOnTheDeckThenBackOnTheRunway()
+	{
+		PlayerSession p = new PlayerSession();
+		PlayerPrefs.SetInt("Airfield_Carrier Ops_unlock", 1);
+		p.StartGame(4, 1, 0).Fly().Run("tap InGameInfoNext\nframes 260\n" + ToTheCarrier);
+		CarrierOpsController mode = p.Find<CarrierOpsController>();
+		Assert.Equal(1, mode.actual_track);
+		// the deck counted, the runway is next: not finished yet
+		Assert.Equal(1, mode.next_airstrip);
+		Assert.DoesNotContain("FLIGHT COMPLETED", p.Out("hud"));
+		p.Run(BackToTheRunway);
+		Assert.Contains("gameEnd_window/Title: \"FLIGHT COMPLETED\"", p.Out("hud"));
 	}
 }

@@ -24,4 +24,12 @@ public class TrainingTests
 		p.Run("tap EndNextButton\nframes 400");
 		Assert.Equal(1, p.Find<TrainingModeController>().chosen_track);
 	}
+
+	[Fact]
+	public void TheLastLessonCanBeChosenInTheMenu()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(5, 2, 0);
+		Assert.Equal(2, p.Find<TrainingModeController>().chosen_track);
+	}
 }

@@ -18,4 +18,16 @@ public class VtolTests
 		Assert.Contains("gameEnd_window/Title: \"ALL PADS DONE\"", p.Out("hud"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_VTOL Landing_unlock"));
 	}
+
+	[Fact]
+	public void SettingDownOnTheSecondPadFirstIsNotCredited()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(10, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		// a longer push: over the first pad and onto the second, which is still off
+		p.Run("stick left 0 -0.6\nframes 150\nstick left 0 -1\nframes 200");
+		Assert.True(p.Find<SceneController_game>().planeScript.transform.position.z > -100);
+		Assert.Equal(0, p.Find<VTOLModeController>().actual_destination);
+		Assert.False(Player.Commands.Find("Pad_1").activeSelf);
+	}
 }

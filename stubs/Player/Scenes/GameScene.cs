@@ -91,7 +91,9 @@ namespace Player
 			LandingStrip carrier = deck.AddComponent<LandingStrip>();
 			carrier.strip_name = "carrier";
 			carrier.runway = new RunwayInfo { brake_force = 10, score = 300 };
-			carrier.start_pos = new Transform[] { Kit.Obj("CarrierStartPos_0", null, new Vector3(0, 5.2f, 1050)).transform };
+			// its take-off spots: the deck's near end, and its far end facing the airfield
+			carrier.start_pos = new Transform[] { Kit.Obj("CarrierStartPos_0", null, new Vector3(0, 5.2f, 1050)).transform, Kit.Obj("CarrierStartPos_1", null, new Vector3(0, 5.2f, 1250)).transform };
+			carrier.start_pos[1].rotation = Quaternion.Euler(0, 180, 0);
 			sc.water_plane = water;
 			sc.actual_radio_holder = Kit.Obj("RadioHolder", null, new Vector3(20, 2, -120)).transform;
 			sc.takeOff_pos = new Transform[] { strip.start_pos[0] };

@@ -176,7 +176,10 @@ namespace Player
 			ri.blink_value = 0.25f;
 			ri.led_blink_time = 0.5f;
 			ri.led_tied_to_indicator = true;
-			main.round_indicator = new RoundIndicatorMain { on = true, indicator_type = 0, indicatorController = ri };
+			// the gauge shows the radio signal (type 0), or the battery in a helicopter's scene (type 1)
+			PersistanceController persis = (PersistanceController)UnityEngine.Object.FindObjectOfType(typeof(PersistanceController));
+			bool heli = persis != null && Array.Exists(Catalog.Helis, v => Catalog.Vehicles[v].resource == persis.vehicle_resource);
+			main.round_indicator = new RoundIndicatorMain { on = true, indicator_type = heli ? 1 : 0, indicatorController = ri };
 
 			// +/- boxes: 0 trim, 1-2 left stick sensitivity, 3-4 right stick sensitivity
 			main.plusMinusControllers = new PlusMinusController[5];
@@ -251,8 +254,10 @@ namespace Player
 			fps.AddComponent<FPS>();
 			fps.AddComponent<PlaceToNormalizedCameraValue>().normalizedPosition = new Vector3(0.05f, 0.95f, 0);
 
-			// the minimap among the controls: the player's pointer on the airfield's square, placed when it is enabled
+			// the minimap among the controls: the player's pointer on the airfield's square; turned half round,
+			// as the game's formula mirrors both axes, so that north is up
 			MiniMap mini = Kit.Obj("MiniMap", controls.transform, new Vector3(-0.9f, 0.3f, 0)).AddComponent<MiniMap>();
+			mini.transform.localRotation = Quaternion.Euler(0, 0, 180);
 			mini.sceneController = sc;
 			mini.map_display = Kit.Obj("MiniMapDisplay", mini.transform);
 			Kit.Mesh(mini.map_display, new Vector3(0.5f, 0.5f, 0.01f));
