@@ -313,8 +313,9 @@ namespace Player
 				GameObject raid = Kit.Obj("RunwayRaid", root.transform);
 				GameObject truck = PlaneTarget(raid.transform, "Truck", new Vector3(0, 1, -95), 10, 100);
 				// killing the truck turns the music to its second mood
-				truck.GetComponent<Target_obj_2>().has_music_mood = true;
-				truck.GetComponent<Target_obj_2>().music_mood = 1;
+				Target_obj_2 moodTarget = truck.GetComponent<Target_obj_2>();
+				moodTarget.has_music_mood = true;
+				moodTarget.music_mood = 1;
 				GameObject convoy = Kit.Obj("Convoy", raid.transform);
 				PlaneCombatTargetGroup group = convoy.AddComponent<PlaneCombatTargetGroup>();
 				group.targets = new bool[2];

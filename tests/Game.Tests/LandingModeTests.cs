@@ -4,13 +4,18 @@ using Xunit;
 // J8, J9: the airbus route and carrier ops, both ending on the carrier's deck at the lake's far end.
 public class LandingModeTests
 {
-	// climb-out, cruise over the coins and the lake, glide, flare on the deck, throttle off
-	const string ToTheCarrier = "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1971\n"
-		+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
+	// take-off run, climb-out, cruise for the given frames, glide, flare, throttle off
+	static string Flight(int cruise)
+	{
+		return "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes " + cruise + "\n"
+			+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
+	}
 
-	// from the deck's far end, facing the airfield: take-off, cruise, glide and landing on the runway
-	const string BackToTheRunway = "tap Land_op_button\nframes 10\ntap Land_op_button\nframes 50\nstick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1560\n"
-		+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
+	// over the coins and the lake to the carrier's deck
+	static readonly string ToTheCarrier = Flight(1971);
+
+	// from the deck's far end, facing the airfield, back to the runway
+	static readonly string BackToTheRunway = "tap Land_op_button\nframes 10\ntap Land_op_button\nframes 50\n" + Flight(1560);
 
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession Mode(int mode)

@@ -51,16 +51,13 @@ public class PlaneTests
 		p.StartGame(0, 0, 1).Fly();
 		PlaneController drone = p.Find<SceneController_game>().planeScript;
 		Vector3 home = drone.transform.position;
+		float fromHome() { Vector3 away = drone.transform.position - home; away.y = 0; return away.magnitude; }
 		Assert.True(drone.rigidbody.angularVelocity.magnitude < 0.1f, "at rest it spins at " + drone.rigidbody.angularVelocity);
 		p.Run("stick left 0 0.3\nframes 200\nstick left 1 0\nframes 100\nstick left 0 0");
 		Assert.InRange(drone.transform.eulerAngles.y, 10, 90);
 		p.Run("stick right 0 1\nframes 200\nstick right 0 0\nframes 50");
-		Vector3 away = drone.transform.position - home;
-		away.y = 0;
-		Assert.True(away.magnitude > 8, "full pitch took it " + away.magnitude + " m");
+		Assert.True(fromHome() > 8, "full pitch took it " + fromHome() + " m");
 		p.Run("send SceneController Drone_ToggleGoHome\nframes 1500");
-		away = drone.transform.position - home;
-		away.y = 0;
-		Assert.True(away.magnitude < 4, "it came home to " + away.magnitude + " m from its take-off spot");
+		Assert.True(fromHome() < 4, "it came home to " + fromHome() + " m from its take-off spot");
 	}
 }
