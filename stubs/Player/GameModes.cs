@@ -103,16 +103,16 @@ namespace Player
 					new VtolTrackPlane { track_name = "Runway pads", desc_title = "RUNWAY PADS", track_descritpion = "Set down on both pads.", track_start_airstrip = 0, track_start_pos = 0,
 						tips = new SimpleInfo[] { new SimpleInfo { title = "RUNWAY PADS", content = "Set the jet down slowly on the pad the arrow points at, then on the next." } },
 						root_obj = track, start_time = 60, board_id = 1000,
-						destinations = new VtolDestination[] { Pad(root, 0, new Vector3(0, 1.5f, -104)), Pad(root, 1, new Vector3(0, 1.5f, -97)) } },
+						destinations = new VtolDestination[] { Pad(root, 0, new Vector3(0, 0.4f, -104)), Pad(root, 1, new Vector3(0, 0.4f, -94)) } },
 				};
 			});
 		}
 
 		// a pad, off and outside the track's root (which the mode switches on whole): the mode switches on
-		// only the pad to set down on next
+		// only the pad to set down on next; its trigger is a thin box on the runway, up to the wings of a jet set down
 		static VtolDestination Pad(GameObject root, int i, Vector3 pos)
 		{
-			GameObject pad = Kit.Trigger("Pad_" + i, root.transform, pos, new Vector3(6, 3, 6));
+			GameObject pad = Kit.Trigger("Pad_" + i, root.transform, pos, new Vector3(6, 0.8f, 6));
 			Kit.Mesh(pad, new Vector3(6, 0.1f, 6));
 			pad.AddComponent<VTOLLandingArea>();
 			pad.SetActive(false);
@@ -338,7 +338,8 @@ namespace Player
 				GameObject sam = SamSite(raid.transform, new Vector3(-30, 0, -20));
 
 				GameObject strike = Kit.Obj("StrikeAndLand", root.transform);
-				GameObject bunker = PlaneTarget(strike.transform, "Bunker", new Vector3(0, 1, -60), 10, 150);
+				// the bunker ahead of the take-off spot, short of the explorer spot: its wreck is thrown on down the runway
+				GameObject bunker = PlaneTarget(strike.transform, "Bunker", new Vector3(0, 1, -92), 10, 150);
 
 				c.tracks = new PlaneCombatTrack[]
 				{
@@ -504,7 +505,7 @@ namespace Player
 						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 0 } } },
 					new AirbusModeTrack { track_name = "Round trip", board_id = 401, start_airfield = 0, start_runway_pos = 0, start_time = 120, score_per_landing = 100,
 						tips = new SimpleInfo[] { new SimpleInfo { title = "ROUND TRIP", content = "Land on the carrier, then back on the main runway." } },
-						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 0 }, new AirstripGameInfo { id = 0, time_to_add = 60 } } },
+						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 60 }, new AirstripGameInfo { id = 0, time_to_add = 0 } } },
 				};
 			});
 		}

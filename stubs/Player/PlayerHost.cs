@@ -34,6 +34,7 @@ namespace Player
 			EngineHost.RegisterResource("Prefabs/MusicController", LoaderScene.MusicPrefab());
 			foreach (string m in new string[] { "menu_theme", "pause_theme", "combat_pause_theme", "flight_1", "flight_2", "flight_3" })
 				EngineHost.RegisterResource("Music/" + m, Kit.Clip(m, 30));
+			EngineHost.RegisterResource("SoundFx/air_shot", Kit.Clip("air_shot", 0.5f));
 			Vehicles.Register();
 			GameModes.Register();
 			TwoPlayer.Register();

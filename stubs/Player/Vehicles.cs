@@ -260,7 +260,7 @@ namespace Player
 			bay.button_function_name_1 = "ActivateDoor";
 			bay.button_function_name_release = "ReleaseCargo";
 			bay.turbolence_active = true;
-			bay.turbolence_intensity = 2;
+			bay.turbolence_intensity = 0.05f;
 			bay.min_speed_for_turbolence = 10;
 			bay.cargo_release_force = new Vector3(0, -2, 0);
 			bay.debug_crate = Crate("CargoCrate");

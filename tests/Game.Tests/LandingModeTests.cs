@@ -47,6 +47,20 @@ public class LandingModeTests
 	}
 
 	[Fact]
+	public void RoundTripsCarrierLandingAddsTheSecondsItShows()
+	{
+		PlayerSession p = new PlayerSession();
+		PlayerPrefs.SetInt("Airfield_Airbus Route_unlock", 1);
+		p.StartGame(3, 1, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		MainGui gui = p.Find<MainGui>();
+		float endTime = gui.countdownTimer.endTime;
+		p.Run(ToTheCarrier);
+		Assert.Equal(1, p.Find<AirbusModeController>().next_airstrip);
+		Assert.Contains("+ 60 SECONDS", Player.Commands.Find("OnScreenMessage_0").GetComponent<TextMesh>().text);
+		Assert.Equal(endTime + 60, gui.countdownTimer.endTime);
+	}
+
+	[Fact]
 	public void CarrierOpsOpensTheDeckOnceTheCoinsAreTaken()
 	{
 		PlayerSession p = Mode(4).Run(ToTheCarrier);

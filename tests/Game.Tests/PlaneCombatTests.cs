@@ -21,6 +21,8 @@ public class PlaneCombatTests
 		Assert.Same(p.Find<SceneController_game>().planeScript.transform, Commands.Find("AAGun").GetComponent<TurretController>().target);
 		p.Run("hold FireButton_1 4\nframes 200");
 		Assert.Equal(300, mode.actual_score);
+		// the shots play the mode's own clip
+		Assert.NotNull(p.Find<WeaponController>().shotAudio.lastOneShot);
 		// the truck's fall turned the music to its second mood and track
 		Assert.Equal(1, mode.musicController.actual_mood);
 		Assert.Equal("flight_2", mode.musicController.audio_source.clip.name);
@@ -36,16 +38,16 @@ public class PlaneCombatTests
 	}
 
 	[Fact]
-	public void TheBunkerFallsToGunFireFromOutsideTheExplorerSpotAroundIt()
+	public void TheBunkerFallsToGunFireAndItsWreckLeavesTheExplorerSpotUnfound()
 	{
 		PlayerSession p = new PlayerSession();
 		PlayerPrefs.SetInt("Airfield_Plane Combat_unlock", 1);
 		p.StartGame(6, 1, 0).Fly().Run("tap InGameInfoNext\nframes 260");
-		// taxi to 19 m of the bunker, short of the spot's 6 m, and fire
-		p.Run("stick left 0 0.4\nframes 120\nstick left 0 -1\nframes 150\nhold FireButton_1 3\nframes 100");
-		Assert.True(p.Find<SceneController_game>().planeScript.transform.position.z < -72);
+		// fired from the take-off spot: the wreck is thrown ahead, toward the spot on the runway
+		p.Run("hold FireButton_1 3\nframes 200");
 		Assert.Equal(0, Commands.Find("Bunker").GetComponent<Target_obj_2>().life);
 		Assert.Equal(150, p.Find<CombatModeController_plane>().actual_score);
+		Assert.False(GameObject.Find("ExplorerSpot_Threshold").GetComponent<AchievementCollider>().triggered);
 	}
 
 	[Fact]

@@ -16,10 +16,14 @@ public class WorldTests
 		// the buttons above the sticks: the release does nothing while the door is shut
 		p.Run("tap CargoReleaseButton(Clone)\nframes 10");
 		Assert.NotNull(crate.transform.parent);
+		// in the air: the open door shakes the plane, but it stays upright hands off
+		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
 		p.Run("tap CargoDoorButton(Clone)\nframes 100");
 		Assert.True(plane.GetComponent<CargoBay>().opened);
 		Assert.True(plane.turbolence);
-		p.Run("tap CargoReleaseButton(Clone)\nframes 100");
+		p.Run("frames 100\ntap CargoReleaseButton(Clone)\nframes 100");
+		Assert.True(plane.transform.up.y > 0.5f, "the plane is turned over: " + plane.transform.eulerAngles);
+		p.Run("frames 100");
 		Assert.Null(crate.transform.parent);
 		Assert.False(crate.rigidbody.isKinematic);
 		Assert.InRange(crate.transform.position.y, 0, 0.4f);
