@@ -7,7 +7,7 @@ public class LandingModeTests
 	// take-off run, climb-out, cruise for the given frames, glide, flare, throttle off
 	static string Flight(int cruise)
 	{
-		return "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes " + cruise + "\n"
+		return PlayerSession.TakeOff + "frames " + cruise + "\n"
 			+ "stick left 0 -0.2\nframes 400\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 500";
 	}
 
@@ -37,7 +37,7 @@ public class LandingModeTests
 	public void LandingOnAnotherStripThanTheNextDoesNotCount()
 	{
 		PlayerSession p = Mode(3);
-		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+		p.Run(PlayerSession.TakeOff + "frames 100");
 		p.Run("stick left 0 -0.2\nframes 350\nstick right 0 -0.6\nframes 25\nstick left 0 -1\nframes 25\nstick right 0 0\nframes 300");
 		Assert.True(p.Find<SceneController_game>().planeScript.landed);
 		Assert.True(p.Logged("Wrong Airstrip"));

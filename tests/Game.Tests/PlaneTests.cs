@@ -8,7 +8,7 @@ public class PlaneTests
 	{
 		PlayerSession p = new PlayerSession();
 		p.StartGame(0, 0, 0).Fly();
-		return p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+		return p.Run(PlayerSession.TakeOff + "frames 100");
 	}
 
 	[Fact]

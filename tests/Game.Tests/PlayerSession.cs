@@ -53,6 +53,9 @@ public class PlayerSession
 		return Run("send HeliSelect MySelect\nframes 400");
 	}
 
+	// A plane's take-off: full throttle down the runway, the elevator pulled for the climb-out, then let go.
+	public const string TakeOff = "stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\n";
+
 	// The start button, the tips paged through, the countdown: the input is on.
 	public PlayerSession Fly()
 	{

@@ -16,7 +16,7 @@ public class RaceTests
 	{
 		PlayerSession p = OnTheRunwayDash();
 		// the take-off run goes through the first coin, the climb-out through the other two
-		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 500");
+		p.Run(PlayerSession.TakeOff + "frames 500");
 		Assert.Contains("gameEnd_window/Title: \"TRACK COMPLETED\"", p.Out("hud"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Race_unlock"));
 		// each coin added its 10 seconds to the 20 the track starts with

@@ -10,7 +10,7 @@ public class RoadRunnerTests
 		PlayerSession p = new PlayerSession();
 		p.StartGame(8, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 		// the take-off run and the climb-out, low, through the two time coins
-		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+		p.Run(PlayerSession.TakeOff + "frames 100");
 		string hud = p.Out("hud");
 		Assert.Contains("top_right_text_0: \"SCORE MOD : ", hud);
 		Assert.True(p.Find<RoadRunnerController>().actual_score > 0, hud);

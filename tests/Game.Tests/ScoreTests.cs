@@ -19,7 +19,7 @@ public class ScoreTests
 		SeedRunwayDash();
 		PlayerPrefs.SetString("LastName", "Ace");
 		p.StartGame(2, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
-		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 500");
+		p.Run(PlayerSession.TakeOff + "frames 500");
 		// the keyboard offers the last name; another is typed
 		Assert.True(p.Logged("[keyboard] open: \"Ace\""));
 		p.Run("type Bee\nframes 10");

@@ -17,7 +17,7 @@ public class WorldTests
 		p.Run("tap CargoReleaseButton(Clone)\nframes 10");
 		Assert.NotNull(crate.transform.parent);
 		// in the air: the open door shakes the plane, but it stays upright hands off
-		p.Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 100");
+		p.Run(PlayerSession.TakeOff + "frames 100");
 		p.Run("tap CargoDoorButton(Clone)\nframes 100");
 		Assert.True(plane.GetComponent<CargoBay>().opened);
 		Assert.True(plane.turbolence);
@@ -54,7 +54,7 @@ public class WorldTests
 	public void FlyingIntoTheLakeAreaSwitchesTheAreas()
 	{
 		PlayerSession p = new PlayerSession();
-		p.StartGame(0, 0, 0).Fly().Run("stick left 0 1\nframes 200\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 1500");
+		p.StartGame(0, 0, 0).Fly().Run(PlayerSession.TakeOff + "frames 1500");
 		SceneController_game sc = p.Find<SceneController_game>();
 		Assert.Equal(1, sc.areaController.actual_area);
 		Assert.False(Commands.Find("Windsock").activeSelf);
