@@ -41,7 +41,7 @@ public class MyFIreController : MonoBehaviour
 	{
 		resistance -= water;
 		UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("[FIRE CONTROLLER] WaterHit()    resistance = ", resistance));
-		if (resistance <= 0)
+		if (resistance <= 0 && resistance + water > 0)
 		{
 			gameController.FireOff(id);
 			UnityEngine.Debug.Log((object)"[FIRE CONTROLLER] FIRE OFF");

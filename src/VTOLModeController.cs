@@ -175,6 +175,7 @@ public class VTOLModeController : MonoBehaviour{
 		}
 		
 		public virtual void  SaveLevel (){
+			if(PlayerPrefs.GetInt(sceneController.persis.actual_levelUnlock_saveName) <= chosen_track)
 			PlayerPrefs.SetInt(sceneController.persis.actual_levelUnlock_saveName,chosen_track + 1);	
 		}
 		

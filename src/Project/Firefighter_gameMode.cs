@@ -124,7 +124,7 @@ public class Firefighter_gameMode : MonoBehaviour
 
 	public virtual void GuiSetup()
 	{
-		if (FindObjectsOfType(typeof(GameEndWindow)) != null)
+		if (FindObjectOfType(typeof(GameEndWindow)) != null)
 		{
 			gameEnd_window = (GameEndWindow)FindObjectOfType(typeof(GameEndWindow));
 			gameEnd_window.gameObject.SetActiveRecursively(false);
@@ -236,7 +236,7 @@ public class Firefighter_gameMode : MonoBehaviour
 			}
 			else if (level < survival_mode_level || fire_positions[fire_rd].instantiated != null)
 			{
-				while (fire_rd == actual_fire)
+				while (fire_rd == actual_fire || fire_positions[fire_rd].instantiated != null)
 				{
 					fire_rd = Random.Range(0, fire_positions.Length);
 					yield return (object)null;

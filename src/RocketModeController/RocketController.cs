@@ -46,13 +46,13 @@ public class RocketController : MonoBehaviour {
 
 	public void Reset(){
 		//used to reset the rocket before the next game start
-		this_rigidbody.isKinematic = true;
+		rigidbody.isKinematic = true;
+		beingIgnited = false;
 		if(fuelTanks != null){
-			fuelTanksStartPos = new Vector3[fuelTanks.Length];
 			for (int i = 0; i<fuelTanks.Length; i++){
 				fuelTanks[i].isKinematic = true;
 				fuelTanks[i].transform.parent = transform;
-				fuelTanksStartPos[i] = fuelTanks[i].transform.localPosition;
+				fuelTanks[i].transform.localPosition = fuelTanksStartPos[i];
 			}
 		}
 	}

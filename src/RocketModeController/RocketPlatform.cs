@@ -34,11 +34,11 @@ public class RocketPlatform : MonoBehaviour {
 		rotating = true;
 		while(rotating){
 			for (int i = 0; i < hoooks.Length; i++){
-				float myNewRotationX = Mathf.Lerp(hoooks[i].tr.localEulerAngles.x,hoooks[i].downRot,Time.deltaTime * 10);
+				float myNewRotationX = Mathf.LerpAngle(hoooks[i].tr.localEulerAngles.x,hoooks[i].downRot,Time.deltaTime * 10);
 				Vector3 myNewPosition = hoooks[i].tr.localEulerAngles;
 				myNewPosition.x = myNewRotationX;
 				hoooks[i].tr.localEulerAngles = myNewPosition;
-				if (hoooks[i].tr.localEulerAngles.x >= hoooks[i].downRot)	rotating = false;
+				if (Mathf.Abs(Mathf.DeltaAngle(hoooks[i].tr.localEulerAngles.x, hoooks[i].downRot)) < 0.1f)	rotating = false;
 			}
 			yield return null;
 		}

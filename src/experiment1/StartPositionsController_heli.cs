@@ -393,11 +393,11 @@ public class LodController : MonoBehaviour
     }
     public virtual void SetStartArea(int id)
     {
-        this.FindCloseLodAreas(id);
         if (!(this.allDisabled))
         {
             this.DisableAll();
         }
+        this.FindCloseLodAreas(id);
     }
     public virtual void SetupCollidersToControl()
     {
@@ -509,7 +509,7 @@ public class LodController : MonoBehaviour
                 {
                     UnityEngine.GameObject new_coll_go = null;
                     new_coll_go = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Component)(uac)).gameObject, ((UnityEngine.Component)(uac)).gameObject.transform.position, ((UnityEngine.Component)(uac)).gameObject.transform.rotation)));
-                    created_colliders.Add(new_coll_go);
+                    created_colliders.Add(new_coll_go.collider);
                     new_coll_go.transform.parent = ((UnityEngine.Component)(uac)).gameObject.transform;
                     ((UnityEngine.Object)(new_coll_go.gameObject)).name = (((UnityEngine.Object)(new_coll_go.gameObject)).name + "_newColl");
                     UnityEngine.Renderer renderer = ((UnityEngine.Renderer)(new_coll_go.gameObject.GetComponent(typeof(UnityEngine.Renderer))));

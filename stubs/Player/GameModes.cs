@@ -42,11 +42,13 @@ namespace Player
 				t.victory_txt = "LESSON COMPLETED";
 				t.gameOver_txt = "You crashed... try the lesson again.";
 				GameObject stick = EngineHost.Prefab("Picture_sticks", pic => Kit.Mesh(pic, new Vector3(0.4f, 0.3f, 0.01f)));
+				// a model of the sticks that a page puts in the scene beside its text
+				GameObject model = EngineHost.Prefab("Model_sticks", m => Kit.Mesh(m, new Vector3(0.4f, 0.1f, 0.3f)));
 				t.tracks = new TrainingTrack[]
 				{
 					Lesson(root, "Take off", "RightStickOff", false,
-						new InfoWindow2[] { Page("TAKE OFF", "Push the left stick all the way up: full throttle down the runway.", stick), Page("TAKE OFF", "Fly through the rings in order.", null) },
-						new TrainingTrigger2[] { Ring(root, "Take off", 0, new Vector3(0, 2, -60), "RightStickOn", Page("PULL UP", "Now pull the right stick gently back to lift off.", null)),
+						new InfoWindow2[] { Page("TAKE OFF", "Push the left stick all the way up: full throttle down the runway.", stick, model), Page("TAKE OFF", "Fly through the rings in order.", null) },
+						new TrainingTrigger2[] { Ring(root, "Take off", 0, new Vector3(0, 2, -60), "RightStickOn", Page("PULL UP", "Now pull the right stick gently back to lift off.", null, model)),
 							Ring(root, "Take off", 1, new Vector3(0, 16, 12), "", null) }),
 					Lesson(root, "Turns", "", false,
 						new InfoWindow2[] { Page("TURNS", "Roll with the right stick and pull to turn.", stick) },
@@ -66,10 +68,11 @@ namespace Player
 				start_time = 120, board_id = 1100, achievements = new Achievement[0] };
 		}
 
-		static InfoWindow2 Page(string title, string text, GameObject picture)
+		static InfoWindow2 Page(string title, string text, GameObject picture, GameObject model = null)
 		{
 			return new InfoWindow2 { title = title, content_txt = new string[] { text },
-				content_img = picture != null ? new ContentImage[] { new ContentImage { pos = 0, img = picture } } : new ContentImage[0], display_prefabs = new DisplayPrefab[0] };
+				content_img = picture != null ? new ContentImage[] { new ContentImage { pos = 0, img = picture } } : new ContentImage[0],
+				display_prefabs = model != null ? new DisplayPrefab[] { new DisplayPrefab { prefab_to_load = model } } : new DisplayPrefab[0] };
 		}
 
 		// a ring of a lesson, under the lesson's root
@@ -505,7 +508,7 @@ namespace Player
 						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 0 } } },
 					new AirbusModeTrack { track_name = "Round trip", board_id = 401, start_airfield = 0, start_runway_pos = 0, start_time = 120, score_per_landing = 100,
 						tips = new SimpleInfo[] { new SimpleInfo { title = "ROUND TRIP", content = "Land on the carrier, then back on the main runway." } },
-						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 60 }, new AirstripGameInfo { id = 0, time_to_add = 0 } } },
+						airstrip_list = new AirstripGameInfo[] { new AirstripGameInfo { id = 2, time_to_add = 60 }, new AirstripGameInfo { id = 0, time_to_add = 30 } } },
 				};
 			});
 		}

@@ -29,6 +29,19 @@ public class FirefighterTests
 	}
 
 	[Fact]
+	public void WaterOnAFireAlreadyPutOutCountsNothing()
+	{
+		PlayerSession p = SeaplaneOnTheLake();
+		// drift up to the fire, drop, and drop again once the tank is full, before the fire is taken away
+		p.Run("stick left 0 -0.5\nframes 100\nstick left 0 -1\nframes 220\ntap FireButton_1\nframes 150\ntap FireButton_1\nframes 20");
+		Firefighter_gameMode mode = p.Find<Firefighter_gameMode>();
+		Assert.Equal(2, p.Log.FindAll(l => l.Contains("WaterHit()")).Count);
+		Assert.Single(p.Log.FindAll(l => l.Contains("[FIRE CONTROLLER] FIRE OFF")));
+		Assert.Equal(1, mode.level);
+		Assert.InRange(mode.actual_score, 1, 200);
+	}
+
+	[Fact]
 	public void TheTimeRunningOutEndsTheSession()
 	{
 		PlayerSession p = SeaplaneOnTheLake();

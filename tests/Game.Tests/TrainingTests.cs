@@ -13,14 +13,22 @@ public class TrainingTests
 		Assert.Equal(0, lesson.chosen_track);
 		Assert.Contains("InfoWindow/Title: \"TAKE OFF\"", p.Out("hud"));
 		Assert.NotNull(GameObject.Find("Picture_sticks(Clone)"));
-		// the second page, then the take-off run with the right stick locked
-		p.Run("tap InfoWindowNext\nframes 60\ntap InfoWindowNext\nframes 260\nstick left 0 1\nframes 170");
+		Assert.NotNull(GameObject.Find("Model_sticks(Clone)"));
+		// the second page (the first one's model gone), then the take-off run with the right stick locked
+		p.Run("tap InfoWindowNext\nframes 60");
+		Assert.Null(GameObject.Find("Model_sticks(Clone)"));
+		p.Run("tap InfoWindowNext\nframes 260\nstick left 0 1\nframes 170");
 		Assert.Null(GameObject.Find("RightStick"));
 		// the first ring's page, then the right stick it opens
 		Assert.Contains("InfoWindow/Title: \"PULL UP\"", p.Out("hud"));
-		p.Run("tap InfoWindowNext\nframes 30\nstick right 0 -0.3\nframes 40\nstick right 0 0\nframes 300");
+		Assert.NotNull(GameObject.Find("Model_sticks(Clone)"));
+		p.Run("tap InfoWindowNext\nframes 30");
+		Assert.Null(GameObject.Find("Model_sticks(Clone)"));
+		p.Run("stick right 0 -0.3\nframes 40\nstick right 0 0\nframes 300");
 		Assert.Equal(2, lesson.actual_trigger);
 		Assert.Contains("gameEnd_window/Title: \"LESSON COMPLETED\"", p.Out("hud"));
+		// the completed lesson's unlock saved, under the unlock name the menu gave the lesson
+		Assert.Equal(1, PlayerPrefs.GetInt(p.Find<SceneController_game>().persis.actual_levelUnlock_saveName));
 		p.Run("tap EndNextButton\nframes 400");
 		Assert.Equal(1, p.Find<TrainingModeController>().chosen_track);
 	}

@@ -4,18 +4,30 @@ using Xunit;
 // J15: the VTOL jet set down slowly on each pad in turn.
 public class VtolTests
 {
+	// a short push on the nozzles' thrust, then none: the jet rolls onto the first pad and stops; a longer one to the second
+	const string FirstPad = "stick left 0 -0.6\nframes 100\nstick left 0 -1\nframes 150", SecondPad = "stick left 0 -0.6\nframes 120\nstick left 0 -1\nframes 300";
+
 	[Fact]
 	public void SettingDownOnBothPadsCompletesTheTrack()
 	{
 		PlayerSession p = new PlayerSession();
 		p.StartGame(10, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
-		// a short push on the nozzles' thrust, then none: the jet rolls onto the first pad and stops; a longer one to the second
-		p.Run("stick left 0 -0.6\nframes 100\nstick left 0 -1\nframes 150");
+		p.Run(FirstPad);
 		VTOLModeController mode = p.Find<VTOLModeController>();
 		Assert.Equal(1, mode.actual_destination);
-		p.Run("stick left 0 -0.6\nframes 120\nstick left 0 -1\nframes 300");
+		p.Run(SecondPad);
 		Assert.Contains("gameEnd_window/Title: \"ALL PADS DONE\"", p.Out("hud"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_VTOL Landing_unlock"));
+	}
+
+	[Fact]
+	public void CompletingTheFirstTrackAgainKeepsTheLaterTracksUnlocked()
+	{
+		PlayerSession p = new PlayerSession();
+		PlayerPrefs.SetInt("Airfield_VTOL Landing_unlock", 2);
+		p.StartGame(10, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260\n" + FirstPad + "\n" + SecondPad);
+		Assert.Contains("gameEnd_window/Title: \"ALL PADS DONE\"", p.Out("hud"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Airfield_VTOL Landing_unlock"));
 	}
 
 	[Fact]

@@ -149,7 +149,7 @@ public class AirbusModeController : MonoBehaviour
 	
 	public virtual void GuiSetup(){
 	
-		 if(GameEndWindow.FindObjectsOfType(typeof(GameEndWindow)) != null){
+		 if(GameEndWindow.FindObjectOfType(typeof(GameEndWindow)) != null){
 		 	gameEnd_window = (GameEndWindow) FindObjectOfType(typeof(GameEndWindow));
 		 	gameEnd_window.gameObject.SetActiveRecursively(false);
 		}
@@ -230,7 +230,6 @@ public class AirbusModeController : MonoBehaviour
 		
 		if( next_airstrip < tracks[actual_track].airstrip_list.Length ){
 		
-		AddTime(tracks[actual_track].airstrip_list[next_airstrip].time_to_add);
 		next_airstrip_id = tracks[actual_track].airstrip_list[next_airstrip].id;
 		
 		sceneController.main_gui.OnScreenMessageDisplay( "SUCCESSFULL LANDING !  \n NEW DESTINATION \n   + " + tracks[actual_track].airstrip_list[next_airstrip -1].time_to_add + " SECONDS", 0, true);

@@ -240,7 +240,7 @@ public class CombatModeController : MonoBehaviour
 			sceneController.guiController.PauseGame();
 			tmp_end_string = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(victory_txt, "\n"), " FINAL SCORE : "), actual_score);
 			gameEnd_window.UpdatePanel(tmp_end_string, string.Empty);
-			gameEnd_window.ButtonCheck(button_text_defeat);
+			gameEnd_window.ButtonCheck(button_text_victory);
 			if (isHighScore)
 			{
 				this.gameEnd_window.IsHighScore();

@@ -140,7 +140,8 @@ namespace Player
 			sc.fansHandler = scObj.AddComponent<FansHandler>();
 			sc.fansHandler.fans = new FanController[] { fc };
 
-			// the areas: the airfield (its windsock, the fan) and the lake (its buoys, a relay that carries the radio further)
+			// the areas: the airfield (its windsock, the fan) and the lake (its buoys and a missing entry, whose object was
+			// deleted from the scene; a relay that carries the radio further)
 			GameObject windsock = Kit.Box("Windsock", world, new Vector3(-15, 3, 0), new Vector3(0.3f, 6, 0.3f));
 			GameObject buoys = Kit.Obj("LakeBuoys", lake.transform, new Vector3(30, 0.5f, 1000));
 			Kit.Mesh(buoys, new Vector3(1, 1, 1));
@@ -149,7 +150,7 @@ namespace Player
 			areas.areas = new GameArea[]
 			{
 				new GameArea { name = "Airfield", stuff = new GameObject[] { windsock }, simple_disable = new GameObject[] { fan } },
-				new GameArea { name = "Lake", stuff = new GameObject[] { buoys }, simple_disable = new GameObject[0] },
+				new GameArea { name = "Lake", stuff = new GameObject[] { buoys, null }, simple_disable = new GameObject[0] },
 			};
 			sc.areaController = areas;
 			AreaCollider(world, "AreaAirfield", 0, 1, new Vector3(0, 150, -300), new Vector3(3000, 300, 1900), strip.fixedCameraPos);

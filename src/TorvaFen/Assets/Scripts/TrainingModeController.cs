@@ -208,6 +208,7 @@ public class TrainingModeController : MonoBehaviour
 	
 	public virtual void  SaveLevel ()
 	{
+		if(PlayerPrefs.GetInt(sceneController.persis.actual_levelUnlock_saveName) <= chosen_track)
 		PlayerPrefs.SetInt(sceneController.persis.actual_levelUnlock_saveName,chosen_track+1);
 	}
 	
@@ -312,6 +313,8 @@ public class TrainingModeController : MonoBehaviour
 			
 			CheckTrackAchievements();
 			
+			SaveLevel();
+			
 			yield return new WaitForSeconds( 2 );
 			
 			gameEnd_window.UpdatePanel(victory_txt,string.Empty);
@@ -364,6 +367,7 @@ public class TrainingModeController : MonoBehaviour
 				DisplayInfo(actual_info);
 			else
 			{
+				ClearInfoPrefabs();
 				infoWindow.gameObject.SetActiveRecursively(false);
 				infoStart = true;
 			}
@@ -376,6 +380,7 @@ public class TrainingModeController : MonoBehaviour
 				DisplayInfo(actual_trigger_info);
 			else
 			{
+				ClearInfoPrefabs();
 				infoWindow.gameObject.SetActiveRecursively(false);
 				trigger_info = false;
 				Time.timeScale = 1;
@@ -385,17 +390,18 @@ public class TrainingModeController : MonoBehaviour
 
 	public virtual void  ClearInfoPrefabs ()
 	{
-		for(i=0;i<tracks[chosen_track].triggers[actual_trigger].infoWindow.Length; i++)
+		InfoWindow2[] windows = trigger_info ? tracks[chosen_track].triggers[actual_trigger].infoWindow : tracks[chosen_track].infoWindows;
+		for(i=0;i<windows.Length; i++)
 		{
-			if(tracks[chosen_track].triggers[actual_trigger].infoWindow[i].display_prefabs!=null)
+			if(windows[i].display_prefabs!=null)
 			{
-				if(tracks[chosen_track].triggers[actual_trigger].infoWindow[i].display_prefabs.Length>0)
+				if(windows[i].display_prefabs.Length>0)
 				{
-					for(j=0; j<tracks[chosen_track].triggers[actual_trigger].infoWindow[i].display_prefabs.Length; j++)
+					for(j=0; j<windows[i].display_prefabs.Length; j++)
 					{
-						if(tracks[chosen_track].triggers[actual_trigger].infoWindow[i].display_prefabs[j].loaded_prefab)
+						if(windows[i].display_prefabs[j].loaded_prefab)
 						{
-							DestroyImmediate( tracks[chosen_track].triggers[actual_trigger].infoWindow[i].display_prefabs[j].loaded_prefab );
+							DestroyImmediate( windows[i].display_prefabs[j].loaded_prefab );
 						}
 					}
 				}

@@ -66,7 +66,10 @@ public class GameAreaController : MonoBehaviour
 		{
 			for (this.i = 0; this.i < this.areas[ar].stuff.Length; this.i++)
 			{
-				this.areas[ar].stuff[this.i].SetActiveRecursively(true);
+				if (this.areas[ar].stuff[this.i] != null)
+				{
+					this.areas[ar].stuff[this.i].SetActiveRecursively(true);
+				}
 			}
 		}
 		if (this.areas[ar].simple_disable != null)

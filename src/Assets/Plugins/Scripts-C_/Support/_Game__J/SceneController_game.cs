@@ -348,6 +348,7 @@ public class SceneController_game : MonoBehaviour
 		if (debug)
 		{
 			PlayerPrefs.SetInt(persis.gameMode_saveName, debug_game_mode);
+			chosen_game_mode = debug_game_mode;
 		}
 		if (!debug)
 		{

@@ -174,7 +174,7 @@ public virtual void GameStart(){
 public virtual void GuiSetup() {
 		
 	//Setup FlightEnd_window
-	if((GameEndWindow[])FindObjectsOfType(typeof(GameEndWindow)) != null){ 
+	if((GameEndWindow)FindObjectOfType(typeof(GameEndWindow)) != null){ 
 		 gameEnd_window = (GameEndWindow)FindObjectOfType(typeof(GameEndWindow));
 		 gameEnd_window.gameObject.SetActiveRecursively(false);
 		

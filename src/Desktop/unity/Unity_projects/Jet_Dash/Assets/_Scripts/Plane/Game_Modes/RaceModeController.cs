@@ -54,7 +54,7 @@ public class RaceModeController : MonoBehaviour
 			for (j = 0; j < UnityScript.Lang.Extensions.get_length((Array)tracks[i].coins); j++)
 			{
 				RaceCoinTrigger raceCoinTrigger = (RaceCoinTrigger)tracks[i].coins[j].gameObject.GetComponent("RaceCoinTrigger");
-				float extraTime = raceCoinTrigger.extra_time * sceneController.planeScript.timedModeMultiplier;
+				float extraTime = raceCoinTrigger.extra_time;
 				tracks[i].advanced_coin_info[j] = new CoinInfo((int)extraTime, 0, tracks[i].coins[j].transform.position, tracks[i].coins[j].transform.localScale);
 			}
 		}
