@@ -530,7 +530,7 @@ public class MainGui : MonoBehaviour
 	public void StopGameTimer ()
 	{
 		timer_active = false;
-		gameTime.intTime = gameTime.minutes * 60 * 100 + gameTime.seconds * 100 + gameTime.fraction;
+		gameTime.intTime = gameTime.minutes * 60 * 100 + gameTime.seconds * 100 + gameTime.fraction * 10;
 	}
 	
 	public void GameTimer()

@@ -279,7 +279,8 @@ public class MusicController : MonoBehaviour
 		else
 		{
 			next_mood = md;
-			StartCoroutine_Auto(DalayedMoodPlay(next_mood_change_time - UnityEngine.Time.time));
+			StopCoroutine("DalayedMoodPlay");
+			StartCoroutine("DalayedMoodPlay", next_mood_change_time - UnityEngine.Time.time);
 		}
 	}
 
@@ -452,6 +453,7 @@ public class MusicController : MonoBehaviour
 				next_song_change_time = UnityEngine.Time.time + next_track_wait_time;
 				audio_source.loop = false;
 				multiple_tracks_on = true;
+				CancelInvoke("CheckTrackChange");
 				InvokeRepeating("CheckTrackChange", (float)2, (float)1);
 			}
 		}

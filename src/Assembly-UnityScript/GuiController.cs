@@ -125,7 +125,7 @@ public class GuiController : MonoBehaviour
       if (close_window)
       {
         windows[close_window_id].fadeTime = 0;
-        windows[close_window_id].fadeStartTime = (int)Time.realtimeSinceStartup;
+        windows[close_window_id].fadeStartTime = Time.realtimeSinceStartup;
         windows[close_window_id].moving = true;
         while (windows[close_window_id].moving)
         {
@@ -137,7 +137,7 @@ public class GuiController : MonoBehaviour
       }
 
       yield return null;
-      windows[id].fadeStartTime = (int)Time.realtimeSinceStartup;
+      windows[id].fadeStartTime = Time.realtimeSinceStartup;
       if (windows[id].isActive && windows[id].obj.active)
       {
         windows[id].moving = true;
@@ -156,7 +156,8 @@ public class GuiController : MonoBehaviour
         float endPos = windows[id].end_pos;
         Vector3 localPosition = windows[id].obj.transform.localPosition;
         localPosition.y = endPos;
-        windows[id].obj.transform.localPosition = localPosition;
+        if (!windows[id].isSide)
+          windows[id].obj.transform.localPosition = localPosition;
         while (windows[id].moving)
         {
           DoMoveWindow(id, true);

@@ -21,6 +21,7 @@ public class MagnetButton : MonoBehaviour
 
   public void SetStatus(int id)
   {
+    actual_status = id;
     main_mesh.mesh = buttonStatus[actual_status];
   }
 

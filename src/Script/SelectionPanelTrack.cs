@@ -162,6 +162,8 @@ public class SelectionPanelTrack : MonoBehaviour
 			if (name_str2 == gameObject.name) {
 				check1 = true;
 				sceneController.back_array.RemoveAt (i);
+				if (i <= toCallBack_id)
+					toCallBack_id--;
 			}
 			i++;
 		}
@@ -364,7 +366,7 @@ public class SelectionPanelTrack : MonoBehaviour
 	public virtual void UpdatePanel ()
 	{
 		screenshot_displayer.ClearList (true);
-		for (i = selectableItems.Length - 1; i > 0; i--) {
+		for (i = selectableItems.Length - 1; i >= 0; i--) {
 			screenshot_displayer.CreateItem (selectableItems [i].display_prefab);
 		}
 	}

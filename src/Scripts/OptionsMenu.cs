@@ -41,7 +41,7 @@ public class OptionsMenu : MonoBehaviour {
 		}
 		else if (hidden && !sh_lock) {
 			sh_lock = true;
-			while (transform.localPosition.x != device_revealed_pos[actual_device])
+			while (transform.position.x != GetShowXPos())
 				transform.position = new Vector3( Mathf.SmoothStep(transform.position.x , GetShowXPos(), hs_time ), transform.position.y, transform.position.z);
 			hidden = false;
 			sh_lock = false;

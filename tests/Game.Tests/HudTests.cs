@@ -50,7 +50,10 @@ public class HudTests
 		p.Run("drag BlackScreen 100 50\nframes 5");
 		Assert.Equal(centred.x - 200, mapCam.transform.position.x, 1);
 		Assert.Equal(centred.z - 100, mapCam.transform.position.z, 1);
-		p.Run("pinch 200\nframes 5");
+		// a small pinch moves the camera a little from where it was centred
+		p.Run("pinch -20\nframes 5");
+		Assert.Equal(centred.y + 100, mapCam.transform.position.y, 1);
+		p.Run("pinch 800\nframes 5");
 		Assert.Equal(200, mapCam.transform.position.y, 1);
 		Assert.Equal(5, sign.localScale.x, 1);
 		p.Run("tap ResumeButton\nframes 50");

@@ -34,6 +34,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void BackPressedTwiceQuicklyFromTheGameModesReachesTheMainPanel()
+	{
+		PlayerSession p = new PlayerSession();
+		p.Run("frames 150\nsend PanelManager BringIn ScenarioSelect\nframes 20\nsend ScenarioSelect MySelect\nframes 20");
+		p.Run("key escape\nframes 2\nkey escape\nframes 20");
+		Assert.Equal("MainPanel", p.Find<UIPanelManager>().CurrentPanel.name);
+		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
 	public void TheStoreAnswersUnpaidAndTheItemStaysLocked()
 	{
 		PlayerSession p = new PlayerSession();

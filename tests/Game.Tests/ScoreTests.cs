@@ -23,6 +23,7 @@ public class ScoreTests
 		// the keyboard offers the last name; another is typed
 		Assert.True(p.Logged("[keyboard] open: \"Ace\""));
 		p.Run("type Bee\nframes 10");
+		Assert.False(GameObject.Find("HighScoreGUI"));
 		Assert.Equal(new[] { "Top", "Bee", "Slow" }, new[] { PlayerPrefs.GetString("300Name1"), PlayerPrefs.GetString("300Name2"), PlayerPrefs.GetString("300Name3") });
 		Assert.Equal(p.Find<MainGui>().gameTime.intTime.ToString(), PlayerPrefs.GetString("300Score2"));
 		Assert.Equal("false", PlayerPrefs.GetString("300Posted2"));

@@ -56,5 +56,10 @@ public class SettingsTests
 		Assert.True(plane.autoElevatorSystem);
 		Assert.Equal(1, PlayerPrefs.GetInt("Cessna_AUTO ELEVATOR"));
 		Assert.Contains("VehicleSettings/Option_0/Status: \"ON\"", p.Out("hud"));
+		// the next session: that option kept, the one never touched left at the plane's own value
+		p.Run("tap VehicleBack\nframes 50\ntap MenuButton\nframes 300").StartGame(0, 0, 0).Fly();
+		plane = p.Find<SceneController_game>().planeScript;
+		Assert.True(plane.autoElevatorSystem);
+		Assert.False(plane.advRudder);
 	}
 }

@@ -341,6 +341,9 @@ public class SceneController_menu : MonoBehaviour
 		// get stuff from PlayerPrefs
 		actual_scenario = PlayerPrefs.GetInt(scenario_panel.save_name);
 		
+		if (actual_scenario >= advanced_scenarios.Length)
+			actual_scenario = 0;
+		
 		actual_gameMode= PlayerPrefs.GetInt(gameMode_panel.save_name);
 		
 		main_game_mode_id= PlayerPrefs.GetInt(gameMode_panel.main_gameMode_save_name);
@@ -397,9 +400,6 @@ public class SceneController_menu : MonoBehaviour
 			}
 			else
 				gameMode_panel.selectableItems = gameModes;
-		
-		if (actual_scenario >= advanced_scenarios.Length)
-			actual_scenario = 0;
 		
 		if (real_gameMode >= advanced_scenarios[actual_scenario].gameModes.Length)
 			real_gameMode = 0;

@@ -129,7 +129,7 @@ public int hasSaved;
 		}
 		for (i = 0; i < setting.Length; i++) {
 			setting[i].save_name = ((v_name + "_") + setting[i].name);
-			if (PlayerPrefs.GetInt ((v_name + "_hasVehicleSetup1")) > 0) {
+			if (PlayerPrefs.GetInt ((v_name + "_hasVehicleSetup1")) > 0 && PlayerPrefs.HasKey (setting[i].save_name)) {
 				if (PlayerPrefs.GetInt (setting[i].save_name) > 0) {
 					setting[i].on = true;
 					setting[i].status_display.text = "ON";
@@ -173,7 +173,8 @@ public int hasSaved;
 	{
 		if (v_type == 1) {
 			for (i = 0; i < setting.Length; i++) {
-				setting[i].on = true;
+				SetupField (i, true);
+				PlayerPrefs.SetInt (setting[i].save_name, 1);
 				controlled_obj.SendMessage (setting[i].function_to_call, setting[i].on, SendMessageOptions.DontRequireReceiver);
 			}
 		}

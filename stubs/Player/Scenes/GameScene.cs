@@ -208,6 +208,7 @@ namespace Player
 
 			// ---- holders found by type ----
 			sc.scoreSubmit = Kit.Obj("SubmitLocalScore").AddComponent<SubmitLocalScore>();
+			sc.scoreSubmit.highScoreGUI = Kit.Obj("HighScoreGUI", sc.scoreSubmit.transform); // the name entry, hidden once the name is typed
 			AchievementManager ach = Kit.Obj("AchievementManager").AddComponent<AchievementManager>();
 			ach.general_achievements = new Achievement[]
 			{

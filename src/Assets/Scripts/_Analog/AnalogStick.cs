@@ -370,7 +370,7 @@ public 	void  Update (){
 	       }
 	        
 	    } 
-	    if( !dTap_lock && doubleTapFire && dTap_reset ) {
+	    if( !dTap_lock && doubleTapFire && dTap_reset && !doubleTapDown ) {
 	    	inputController.GetButtonInput( doubleTapInput, 0 ); 
 	    	dTap_reset = false;
 	    }

@@ -19,7 +19,7 @@ public class  MyWindow {
 	public float 		end_pos;
 	public bool 		isActive;
 	public float 		fadeSpeed = 1;
-	public int 			fadeStartTime;
+	public float 		fadeStartTime;
 	public float 		fadeTime;
 	public bool 		moving;
 	public bool 		check;

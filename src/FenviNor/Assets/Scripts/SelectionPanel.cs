@@ -262,8 +262,8 @@ public class SelectionPanel : MonoBehaviour
 			for(i = 0; i < show_hide_items.Length; i++)
 				if(show_hide_items[i].active)
 					show_hide_items[i].SetActiveRecursively(false);
-				else if(i == 1 && !disable_back_button)
-					show_hide_items[i].SetActiveRecursively(true);
+				else if(i == 1 && disable_back_button)
+					show_hide_items[i].SetActiveRecursively(false);
 				else
 					show_hide_items[i].SetActiveRecursively(true);
 			
@@ -372,6 +372,8 @@ public class SelectionPanel : MonoBehaviour
 				}
 			} else {
 				load_norm = PlayerPrefs.GetInt(save_name);
+				for(i = 0; i < selectableItems.Length; i++)
+					if(selectableItems[i].pro) proCount++; else regCount++;
 			}
 			
 			if(selectableItems.Length > load_norm)
@@ -473,6 +475,8 @@ public class SelectionPanel : MonoBehaviour
 				if(Debug.isDebugBuild)
 					Debug.Log("Selection Panel        removing element i =  "+ i);
 				sceneController.back_array.RemoveAt(i);
+				if(i <= toCallBack_id)
+					toCallBack_id--;
 				if(Debug.isDebugBuild)
 					Debug.Log("Selection Panel        element i removed,     sceneController.back_array.length = "+ sceneController.back_array.length +"      toCallBack_id  = "+ toCallBack_id);
 			}

@@ -100,7 +100,7 @@ public class ResolutionController : MonoBehaviour
 			{
 				if (relation < 1.5f || relation >= 1.6f)
 				{
-					if (relation > 1.6f)
+					if (relation >= 1.6f)
 					{
 						device = 6;
 					}

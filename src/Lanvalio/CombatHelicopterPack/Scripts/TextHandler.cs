@@ -68,7 +68,7 @@ public class TextHandler : MonoBehaviour
 				if (!splitAtSpace)
 				{
 					lines.Add(str.Substring(0, lineLength));
-					str = str.Substring(lineLength + 1);
+					str = str.Substring(lineLength);
 				}
 			}
 			result = null;

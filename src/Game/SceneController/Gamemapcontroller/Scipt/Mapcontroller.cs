@@ -106,11 +106,11 @@ public class GameMapController : MonoBehaviour
 		if (this.mapReferences != null)
 		{
 			this.map_gui = ((Component)this.mapReferences).gameObject;
+			this.player_sign = this.mapReferences.player_disp;
+			this.trgt_display = this.mapReferences.target_disp;
+			this.map_cam = this.mapReferences.map_cam;
+			this.scalable_objects = this.mapReferences.scalableObjects;
 		}
-		this.player_sign = this.mapReferences.player_disp;
-		this.trgt_display = this.mapReferences.target_disp;
-		this.map_cam = this.mapReferences.map_cam;
-		this.scalable_objects = this.mapReferences.scalableObjects;
 		this.tch = new UnityScript.Lang.Array();
 		this.map_gui.SetActive(false);
 	}
@@ -136,6 +136,7 @@ public class GameMapController : MonoBehaviour
 	public virtual void CenterMap(Transform tgt)
 	{
 		((Component)this.map_cam).gameObject.transform.position = tgt.position + new Vector3(0, this.standard_map_heigth, 0);
+		this.actualDist = ((Component)this.map_cam).gameObject.transform.position.y;
 	}
 
 	public virtual void Update()

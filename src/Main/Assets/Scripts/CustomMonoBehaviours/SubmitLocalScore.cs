@@ -111,12 +111,12 @@ public class SubmitLocalScore : MonoBehaviour
 			// wait until keyboard has finished
 			while (temp.done == false)
 			{
+				yield return null;
 				if (temp.done == true)
 				{
 					highScoreGUI.active = false;
 					break;
 				}
-				yield return null;
 			}
 			
 			name = temp.text;
