@@ -266,11 +266,11 @@ public class PlaneSmoother : MonoBehaviour
 			}
 			i++;
 		}
-		if (!RuntimeServices.EqualityOperator(plane.start_rot_aileron[0], null))
+		if (plane.ailerons.Length > 0 && plane.ailerons[0] != null)
 		{
 			plane.start_rot_aileron[0] = plane.ailerons[0].localRotation;
 		}
-		if (!RuntimeServices.EqualityOperator(plane.start_rot_aileron[1], null))
+		if (plane.ailerons.Length > 1 && plane.ailerons[1] != null)
 		{
 			plane.start_rot_aileron[1] = plane.ailerons[1].localRotation;
 		}
@@ -559,10 +559,16 @@ public class PlaneSmoother : MonoBehaviour
 			plane.elevator[i].localRotation = tmp_rot;
 			i++;
 		}
-		tmp_rot = plane.start_rot_aileron[0] * Quaternion.Euler(plane.planeController.rollInput * 50 * plane.aileronMultiplier, 0, 0);
-		plane.ailerons[0].localRotation = tmp_rot;
-		tmp_rot = plane.start_rot_aileron[1] * Quaternion.Euler(plane.planeController.rollInput * -50 * plane.aileronMultiplier, 0, 0);
-		plane.ailerons[1].localRotation = tmp_rot;
+		if (plane.ailerons.Length > 0 && plane.ailerons[0] != null)
+		{
+			tmp_rot = plane.start_rot_aileron[0] * Quaternion.Euler(plane.planeController.rollInput * 50 * plane.aileronMultiplier, 0, 0);
+			plane.ailerons[0].localRotation = tmp_rot;
+		}
+		if (plane.ailerons.Length > 1 && plane.ailerons[1] != null)
+		{
+			tmp_rot = plane.start_rot_aileron[1] * Quaternion.Euler(plane.planeController.rollInput * -50 * plane.aileronMultiplier, 0, 0);
+			plane.ailerons[1].localRotation = tmp_rot;
+		}
 		i = 0;
 		while (i < plane.rudder.Length)
 		{
@@ -684,7 +690,10 @@ public class PlaneSmoother : MonoBehaviour
 		i = 0;
 		while (i < trail_renderers.Length)
 		{
-			trail_renderers[i].time = 0.1f;
+			if (trail_renderers[i] != null)
+			{
+				trail_renderers[i].time = 0.1f;
+			}
 			i++;
 		}
 	}

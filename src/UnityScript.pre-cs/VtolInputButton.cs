@@ -67,6 +67,7 @@ public class VtolInputButton : MonoBehaviour
 		if (!mouseCheck)
 		{
 			FingerBegin(default(Touch));
+			mouseCheck = true;
 		}
 		else
 		{

@@ -63,7 +63,7 @@ public class VtolInputController : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		if (!hasStarted)
+		if (!hasStarted && (bool) sceneController)
 		{
 			StartCoroutine(Start());
 		}

@@ -214,7 +214,7 @@ namespace Player
 			VtolInputController vic = c.AddComponent<VtolInputController>();
 			vic.planeController = pc;
 			vic.gui_offset = new Vector3[] { new Vector3(0, 6, 0), new Vector3(0, 6, 0), new Vector3(0, 6, 0), new Vector3(0, 6, 0) };
-			vic.gui_scales = new Vector3[0];
+			vic.gui_scales = new Vector3[] { new Vector3(1.2f, 1.2f, 1.2f), new Vector3(1.2f, 1.2f, 1.2f), new Vector3(1.2f, 1.2f, 1.2f), new Vector3(1.2f, 1.2f, 1.2f) };
 			vic.text_display = Kit.Text("NozzleAngle", c.transform, new Vector3(0, 0.15f, 0), "");
 			vic.maxVal = 90;
 			vic.minVal = 0;
@@ -244,14 +244,18 @@ namespace Player
 			vb.press_mesh = new Mesh { name = name + "_down" };
 		}
 
-		// the seaplane's cargo bay: a door under the fuselage, a crate loaded in its holder (C opens and
+		// the seaplane's cargo bay: two doors under the fuselage (the rear one slower), a crate loaded in its holder (C opens and
 		// closes the door, Space drops the crate) and the two buttons the bay makes for the same
 		static void CargoHold(GameObject body, PlaneController pc)
 		{
 			CargoBay bay = body.AddComponent<CargoBay>();
 			bay.planeController = pc;
 			bay.cargo_holder = Kit.Obj("CargoHolder", body.transform, new Vector3(0, -0.2f, 0)).transform;
-			bay.cargoDoors = new CargoDoor[] { new CargoDoor { tr = Kit.Obj("CargoDoor", body.transform, new Vector3(0, -0.25f, 0)).transform, rotVector = new Vector3(0, 0, 1), open_pos = 80, closed_pos = 0, open_speed = 5 } };
+			bay.cargoDoors = new CargoDoor[]
+			{
+				new CargoDoor { tr = Kit.Obj("CargoDoor", body.transform, new Vector3(0, -0.25f, 0.2f)).transform, rotVector = new Vector3(0, 0, 1), open_pos = 80, closed_pos = 0, open_speed = 5 },
+				new CargoDoor { tr = Kit.Obj("CargoDoorRear", body.transform, new Vector3(0, -0.25f, -0.2f)).transform, rotVector = new Vector3(0, 0, 1), open_pos = 80, closed_pos = 0, open_speed = 4 },
+			};
 			bay.cargo_door_button_pref = Hud.ManagedButtonPrefab("CargoDoorButton");
 			bay.cargo_release_button_pref = Hud.ManagedButtonPrefab("CargoReleaseButton");
 			// the door button above the right stick, the release button above the left one, on every device

@@ -37,4 +37,16 @@ public class HeliTests
 		Assert.True(sc.heliScript2.landed);
 		Assert.True(sc.playerInfo.battery > drained + 4, "the pad recharged the battery from " + drained + " to " + sc.playerInfo.battery);
 	}
+
+	[Fact]
+	public void ThrustTooLowToLiftOffDrainsTheBatteryOnThePad()
+	{
+		PlayerSession p = HeliOnThePad();
+		SceneController_game sc = p.Find<SceneController_game>();
+		// a quarter thrust: the rotor turns (taken off), the heli stays on the pad, not landed again and recharged
+		p.Run("stick left 0 -0.5\nframes 100");
+		Assert.InRange(sc.heliScript2.transform.position.y, 0, 1);
+		Assert.False(sc.heliScript2.landed);
+		Assert.InRange(sc.playerInfo.battery, 99, 99.9f);
+	}
 }

@@ -47,6 +47,9 @@ public class VtolTests
 	{
 		PlayerSession p = new PlayerSession();
 		p.StartGame(10, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		// the nozzle control, set up once at its device's scale
+		Assert.Equal(1.2f, GameObject.Find("VtolInput").transform.localScale.x, 3);
+		Assert.Equal("0", GameObject.Find("NozzleAngle").GetComponent<TextMesh>().text);
 		// nozzles down, lift off and drift slowly over the first pad at 2 m
 		for (int i = 0; i < 9; i++) p.Run("tap NozzleDown\nframes 5");
 		p.Run("stick left 0 0.45\nstick right 0 0.3\nframes 135\nstick left 0 0.3\nframes 50");

@@ -30,6 +30,22 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void SeaplanesTwoCargoDoorsOpenAndCloseAllTheWay()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(0, 0, 2).Fly();
+		CargoBay bay = p.Find<SceneController_game>().planeScript.GetComponent<CargoBay>();
+		// the front door gets there first; the bay is open when the slower rear one is too
+		p.Run("tap CargoDoorButton(Clone)\nframes 150");
+		Assert.True(bay.opened);
+		foreach (CargoDoor door in bay.cargoDoors) Assert.Equal(80, door.tr.localEulerAngles.z, 0);
+		p.Run("tap CargoDoorButton(Clone)\nframes 150");
+		Assert.False(bay.opened);
+		foreach (CargoDoor door in bay.cargoDoors) Assert.Equal(0, Mathf.DeltaAngle(0, door.tr.localEulerAngles.z), 0);
+		Assert.False(bay.move);
+	}
+
+	[Fact]
 	public void QuadsMagnetPicksUpTheCrateAndLetsItGoOnTheButton()
 	{
 		PlayerSession p = new PlayerSession();
@@ -60,6 +76,15 @@ public class WorldTests
 		Assert.False(Commands.Find("Windsock").activeSelf);
 		Assert.Equal(1.5f, sc.radio_signal_modifier);
 		Assert.Equal("LakeCameraPos", sc.cameraController.fixedScript.holder.name);
+	}
+
+	[Fact]
+	public void TheFanSwitchedOffWithoutDustRaisesNoErrors()
+	{
+		PlayerSession p = new PlayerSession();
+		p.StartGame(0, 0, 0).Fly();
+		Assert.False(p.Find<FanController>().ms);
+		Assert.Equal(0, p.Errors);
 	}
 
 	[Fact]

@@ -665,7 +665,7 @@ public class WeaponController : MonoBehaviour
 	public virtual IEnumerator ShootBurst()
 	{
 		burst_shooted = 0;
-		j = 0;
+		int j = 0;
 		while (j < weapons[current_weapon].burst_shots + 1)
 		{
 			if (weapons[current_weapon].isRigid_bullet)

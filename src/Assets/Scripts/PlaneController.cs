@@ -419,7 +419,7 @@ public class PlaneController : MonoBehaviour {
 		}
 		if (grounded){
 			if (rigidbody.velocity.magnitude < 3){
-				if (wheels[0].GetGroundHit(out wheel_hit) && wheel_hit.collider.gameObject.CompareTag("LandingZone_plane")){
+				if (wheels.Length > 0 && wheels[0].GetGroundHit(out wheel_hit) && wheel_hit.collider.gameObject.CompareTag("LandingZone_plane")){
 					onRunway = true;
 					airstrip = (LandingStrip)wheel_hit.collider.gameObject.GetComponent(typeof(LandingStrip));
 				
@@ -1237,6 +1237,7 @@ public class PlaneController : MonoBehaviour {
 			droneGoHome = false;
 			droneGoHomeStatus = 2;
 			droneThrottle = 0;
+			Internal_DroneSetMode(droneGoHomeSavedMode);
 		}
 		else{
 			droneGoHome = !droneGoHome;
@@ -1675,7 +1676,7 @@ public class PlaneController : MonoBehaviour {
 	}
 	
 	public void TurbolenceValues() {
-		turbolence_values = new Vector3(Random.Range(-2,2) * actual_speed * turbolence_intensity, Random.Range(-4,4) * actual_speed * turbolence_intensity, Random.Range(-2,2) * actual_speed * turbolence_intensity); 
+		turbolence_values = new Vector3(Random.Range(-2,3) * actual_speed * turbolence_intensity, Random.Range(-4,5) * actual_speed * turbolence_intensity, Random.Range(-2,3) * actual_speed * turbolence_intensity); 
 		turb_val_change_timer = Time.time + 0.1f;
 	}
 	

@@ -39,7 +39,7 @@ public class FanController : MonoBehaviour
             }
         }
         else 
-            if ( this.particleObj.active )          this.particleObj.active = false;
+            if ( (bool) this.particleObj && this.particleObj.active )          this.particleObj.active = false;
     }
     public virtual void  Awake ( )  
     {

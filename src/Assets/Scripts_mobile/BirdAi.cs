@@ -413,7 +413,8 @@ public class BirdAi : MonoBehaviour
 		}
 		else
 		{
-			angle= Vector3.Angle(transform.forward,trgt.pos.position);
+			angle= Vector3.Angle(transform.forward,trgt.pos.position - transform.position);
+			if (Vector3.Cross(transform.forward,trgt.pos.position - transform.position).y < 0) angle= -angle;
 			if (angle < 3 && angle > -3)
 			{
 				ReactiveSetTarget(1);

@@ -41,7 +41,7 @@ public class BulletScript_rigid : MonoBehaviour
 				else
 				{
 					tmp_tr= other.gameObject.transform.parent;
-					tmp_obj= tmp_tr.gameObject;
+					tmp_obj= tmp_tr ? tmp_tr.gameObject : other.gameObject;
 				}
 			}
 			else

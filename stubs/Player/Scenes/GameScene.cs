@@ -118,13 +118,13 @@ namespace Player
 			heliStarts.sceneController = sc;
 			heliStarts.startPositions = new StartPosition[] { new StartPosition { startPos = padController.startPosition, isLand = true, gameArea = 0 } };
 
-			// the fan by the helipad: off unless a track switches it on (FanInfo), and only while its area is on
+			// the fan by the helipad: off unless a track switches it on (FanInfo), and only while its area is on;
+			// it raises no dust (no particle object)
 			GameObject fan = Kit.Obj("Fan", world, new Vector3(12, 1, -120));
 			fan.AddComponent<AudioSource>().playOnAwake = false;
 			FanController fc = fan.AddComponent<FanController>();
 			fc.topPart = Kit.Obj("FanHead", fan.transform, new Vector3(0, 1, 0)).transform;
 			fc.blades = Kit.Obj("FanBlades", fc.topPart).transform;
-			fc.particleObj = Kit.Obj("FanDust", fan.transform);
 			fc.bladesOn = true;
 			fc.rotationSpeed = 20;
 			fc.windPower = 20;

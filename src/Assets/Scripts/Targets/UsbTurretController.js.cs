@@ -196,7 +196,7 @@ public class UsbTurretController : MonoBehaviour
                 return;
         }
         this.lock_check = 0;
-        this.targetDir = this.targetPoint - this.turret_y.transform.position;
+        this.targetDir = this.target.position - this.turret_y.transform.position;
         this.targetDir.y = 0;
         this.targetRotation = Quaternion.LookRotation(this.targetDir, Vector3.up);
         this.targetDir.y = 0;

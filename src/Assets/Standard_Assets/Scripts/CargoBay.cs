@@ -108,6 +108,7 @@ public virtual void  ActivateDoor (){
 		if(!move){
 			move=true;
 			status=0;
+			rot_check = new bool[cargoDoors.Length];
 		}
 	}
 
@@ -118,7 +119,6 @@ public virtual void  MoveDoor (){
 		if (opened){
 			//CLOSING
 			if (cargoDoors != null && cargoDoors.Length > 0){
-				rot_check = new bool[cargoDoors.Length];
 				for ( i=0;i<cargoDoors.Length;i++){
 					 tmp_rot = cargoDoors[i].start_rot * Quaternion.Euler(cargoDoors[i].rotVector * cargoDoors[i].closed_pos);
 					cargoDoors[i].tr.localRotation = Quaternion.Slerp(cargoDoors[i].tr.localRotation, tmp_rot, Time.deltaTime * cargoDoors[i].open_speed);
@@ -140,7 +140,6 @@ public virtual void  MoveDoor (){
 		else{
 			//OPENING
 			if (cargoDoors != null && cargoDoors.Length > 0){
-				rot_check = new bool[cargoDoors.Length];
 				for ( i=0;i<cargoDoors.Length;i++){
 					 tmp_rot = cargoDoors[i].start_rot * Quaternion.Euler(cargoDoors[i].rotVector * cargoDoors[i].open_pos);
 					cargoDoors[i].tr.localRotation = Quaternion.Slerp(cargoDoors[i].tr.localRotation, tmp_rot, Time.deltaTime * cargoDoors[i].open_speed);

@@ -278,7 +278,7 @@ public class HeliController2 : MonoBehaviour
         else
         {
             if (turnInput > pro3Ch.turn_roll_start || turnInput < -pro3Ch.turn_roll_start){
-                rollInput = turnInput - (pro3Ch.turn_roll_start/3);
+                rollInput = turnInput - Mathf.Sign(turnInput) * (pro3Ch.turn_roll_start/3);
             }
             else rollInput = 0;
         }
@@ -677,7 +677,7 @@ public class HeliController2 : MonoBehaviour
     
     public virtual void  OnCollisionStay (Collision other){
         if(other.contacts.Length==0)return;
-        if(!landed && thrustInput < 0.35f){
+        if(!landed && thrustInput < 0.35f && thrustInput < minThrust_val){
             if(other.contacts[0].thisCollider){
             
             

@@ -94,7 +94,7 @@ public class PlaneMissile : MonoBehaviour {
 
 
 				if(!rigidbody.useGravity){
-					rigidbody.useGravity = false;
+					rigidbody.useGravity = true;
 				}
 			}
 			
@@ -102,7 +102,7 @@ public class PlaneMissile : MonoBehaviour {
 			
 			if(isHoming){
 								
-				wantedRotation = Quaternion.LookRotation(target.position - transform.position, Vector3.forward);
+				wantedRotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
 	            transform.rotation = Quaternion.Lerp(transform.rotation, wantedRotation, Time.deltaTime * (homing_speed));
 				
 				

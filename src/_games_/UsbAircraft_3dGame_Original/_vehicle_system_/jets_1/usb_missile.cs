@@ -78,13 +78,13 @@ public class UsbMissile : UnityEngine.MonoBehaviour
             else
                 if ((base.rigidbody.useGravity == false))
                 {
-                    base.rigidbody.useGravity = false;
+                    base.rigidbody.useGravity = true;
                     this.tail_particles.emit = false;
                 }
 
             if (this.isHoming)
             {
-                this.wantedRotation = UnityEngine.Quaternion.LookRotation(this.target.position - this.transform.position, UnityEngine.Vector3.forward);
+                this.wantedRotation = UnityEngine.Quaternion.LookRotation(this.target.position - this.transform.position, UnityEngine.Vector3.up);
                 this.transform.rotation = UnityEngine.Quaternion.Lerp(this.transform.rotation, this.wantedRotation, UnityEngine.Time.deltaTime * this.homing_speed);
             }
 
