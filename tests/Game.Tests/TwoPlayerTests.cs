@@ -6,15 +6,16 @@ using Xunit;
 public class TwoPlayerTests
 {
 	// From the menu's two-player button to a started duel in the Harrier: the local link, the peer's
-	// answers as its game sends them (the peer throws 10, so it orders the players: it is 0, we are 1).
-	static PlayerSession Duel()
+	// answers as its game sends them (the peer throws 10, so it orders the players: it is 0, we are 1,
+	// unless its order says otherwise), the peer in its Spitfire unless it names another plane.
+	static PlayerSession Duel(string order = "2002,1001", string plane = "Spitfire", int id = 0)
 	{
 		PlayerSession p = new PlayerSession();
 		p.Run("frames 150\nsend SceneController MultiplayerOn");
 		p.StartGame(0, 0, 0).Fly();
 		p.Run("tap FindMatchButton\nframes 10\ntap LocalButton\nframes 10\npeer connect 2002\nframes 30");
-		p.Run("peer say Connected#2002#0\nframes 30\npeer say DiceDecisionFromPlayer#2002#10\nframes 30\npeer say FinalPlayerOrder#2002,1001\nframes 30");
-		p.Run("peer say PlayerSetupData#0#2002#Spitfire#0\npeer say RemotePlayerReady1#0\nframes 200\npeer say GameReady#0\nframes 320");
+		p.Run("peer say Connected#2002#0\nframes 30\npeer say DiceDecisionFromPlayer#2002#10\nframes 30\npeer say FinalPlayerOrder#" + order + "\nframes 30");
+		p.Run("peer say PlayerSetupData#" + id + "#2002#" + plane + "#0\npeer say RemotePlayerReady1#" + id + "\nframes 200\npeer say GameReady#" + id + "\nframes 320");
 		Assert.True(MultiplayerModeController.multiplayerGameModeStarted);
 		return p;
 	}
@@ -79,6 +80,21 @@ public class TwoPlayerTests
 		p.Run("stick left off\nstick right off\nframes 300");
 		Assert.Contains("RespawnRemote#1", Sent());
 		Assert.True(p.Find<SceneController_game>().planeScript.transform.position.y < 1);
+		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
+	public void ADuelGoesOnPastAnEmptyPlayerSlotAndThePanelPastAMissingPlane()
+	{
+		// the peer's order names a third player, so the peer's id (2) has no slot in this two-player match
+		PlayerSession p = Duel("1001,3003,2002", "Spitfire", 2);
+		p.Run("peer say ReportDeath#0#1\nframes 20\npeer say ReportDeath#0#3\nframes 400");
+		Assert.Contains("DuelEndScreen/DuelResult: \"DEFEAT...\"", p.Out("hud"));
+		Assert.Equal(0, p.Errors);
+		// the peer flies a plane this game lacks: no remote plane, and the debug panel's damping passes it by
+		p = Duel(plane: "Harrier");
+		p.Run("send MultiplayerDebug Setup\nsend MultiplayerDebug IncreaseSendRate");
+		Assert.Equal("0.15", GameObject.Find("SendRate").GetComponent<TextMesh>().text);
 		Assert.Equal(0, p.Errors);
 	}
 }

@@ -100,7 +100,7 @@ public class Multiplayer_DebugController : MonoBehaviour
 		multiplayerController.send_rate=actual_sendRate;
 		
 		for(var i=0;i<multiplayerModeController.players.Length;i++)
-			if(!multiplayerModeController.players[i].isLocal){
+			if(!multiplayerModeController.players[i].isLocal && multiplayerModeController.players[i].remote_planeController){
 				multiplayerModeController.players[i].remote_planeController.damping=actual_pos_damp;
 				multiplayerModeController.players[i].remote_planeController.rotationDamping=actual_rot_damp;
 			}

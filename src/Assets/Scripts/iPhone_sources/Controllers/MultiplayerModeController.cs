@@ -308,7 +308,7 @@ public class MultiplayerModeController : MonoBehaviour
             this.tmp_dist = 0;
             for (int i = 0; i < this.players.Length; i++)
             {
-                if (!this.players[i].isLocal && (bool) this.players[i].root_obj)
+                if (this.players[i] != null && !this.players[i].isLocal && (bool) this.players[i].root_obj)
                 {
                     if ((Vector3.Distance(this.players[this.local_player_id].root_obj.transform.position,
                          this.players[i].root_obj.transform.position) < this.tmp_dist) || (this.tmp_dist == 0))
@@ -696,6 +696,7 @@ public class MultiplayerModeController : MonoBehaviour
             {
                 Debug.Log("MultiplayerModeController    CheckDuelVictoryConditions    ERROR !!!!        players[ " +
                           i + " ]     is null");
+                continue;
             }
 
             if (this.players[i].kills >= this.duel_win_kill)
@@ -738,7 +739,10 @@ public class MultiplayerModeController : MonoBehaviour
         this.tmp_pls = new MultiplayerPlayerInfo[this.players.Length];
         for (int i = 0; i < this.players.Length; i++)
         {
-            this.tmp_pls[i] = new MultiplayerPlayerInfo(this.players[i]);
+            if (this.players[i] != null)
+            {
+                this.tmp_pls[i] = new MultiplayerPlayerInfo(this.players[i]);
+            }
         }
     }
 
