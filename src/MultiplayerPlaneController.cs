@@ -481,13 +481,15 @@ public class MultiplayerPlaneController : MonoBehaviour {
     
     public virtual IEnumerator ShootBurst(){
     	//similar to the normal player controls script
-    	for(j=0;j<(weapons[current_weapon].burst_shots+1);j++){
+    	int cw=current_weapon;
+    	for(int j=0;j<(weapons[cw].burst_shots+1);j++){
+    		current_weapon=cw;
     		if(weapons[current_weapon].isRigid_bullet)
     			ShootRigidBullet();
     		else
     			ShootRaycast();
 
-    		yield return new WaitForSeconds(weapons[current_weapon].burst_ratio);
+    		yield return new WaitForSeconds(weapons[cw].burst_ratio);
     	}
     }//....End ShootBurst()....
     

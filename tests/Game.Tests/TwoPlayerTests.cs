@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -96,5 +97,21 @@ public class TwoPlayerTests
 		p.Run("send MultiplayerDebug Setup\nsend MultiplayerDebug IncreaseSendRate");
 		Assert.Equal("0.15", GameObject.Find("SendRate").GetComponent<TextMesh>().text);
 		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
+	public void PositionsGoBothWaysOnADeviceWithADecimalComma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			PlayerSession p = Duel();
+			p.Run("peer pos 0,0,0.3,490,0,0,0,1,0.5,0,0,0,0,0\nframes 50");
+			Assert.True(Vector3.Distance(new Vector3(0, 0.3f, 490), GameObject.Find("Spitfire_Multiplayer(Clone)").transform.position) < 0.01f);
+			Assert.Matches("\n1,[^\n]*,499\\.9", Sent());
+			Assert.Equal(0, p.Errors);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 }

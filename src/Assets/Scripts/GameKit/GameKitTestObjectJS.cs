@@ -23,6 +23,17 @@ public class GameKitTestObjectJS : MonoBehaviour {
 		GameKitManager.peerDisconnectedFromVoiceChat += onPeerDisconnectedFromVoiceChat;
 	}
 	
+	public virtual void OnDestroy () {
+		GameKitManager.peerConnected -= onPeerConnected;
+		GameKitManager.peerDisconnected -= onPeerDisconnect;
+		GameKitManager.peerPickerCancelled -= onPeerPickerCanceled;
+		GameKitManager.peerBecameAvailable -= peerBecameAvailable;
+		GameKitManager.peerBecameUnavailable -= peerBecameUnavailable;
+		GameKitManager.receivedConnectionRequestFromPeer -= receivedConnectionRequestFromPeer;
+		GameKitManager.peerConnectedForVoiceChat -= onPeerConnectedForVoiceChat;
+		GameKitManager.peerDisconnectedFromVoiceChat -= onPeerDisconnectedFromVoiceChat;
+	}
+	
 	public virtual void gameKitTestMethod( String param ) {
 		guiTextFieldTime.text = param;
 	}
@@ -77,7 +88,7 @@ public class GameKitTestObjectJS : MonoBehaviour {
 						Vector3 touchPoint = new Vector3(touch.position.x, touch.position.y, 10f);
 						Vector3 fixedTouch = Camera.main.ScreenToWorldPoint(touchPoint);
 						
-						String touchData = "" + fixedTouch.x + "," + fixedTouch.y;
+						String touchData = fixedTouch.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + fixedTouch.y.ToString(System.Globalization.CultureInfo.InvariantCulture);
 						
 						// let's synch everything!!
 						GameKitBinding.sendData("GameKitTestObject", "touchMovedToLocation", touchData, false);
@@ -97,8 +108,8 @@ public class GameKitTestObjectJS : MonoBehaviour {
 		subStrings = param.Split(splitChar);
 		
 		if (subStrings.Length == 2) {
-			float x = float.Parse(subStrings[0]);
-			float y = float.Parse(subStrings[1]);
+			float x = float.Parse(subStrings[0], System.Globalization.CultureInfo.InvariantCulture);
+			float y = float.Parse(subStrings[1], System.Globalization.CultureInfo.InvariantCulture);
 			
 			Vector3 newTouch = new Vector3(x, y, 0);
 			

@@ -78,13 +78,16 @@ public class MultiplayerMatchEndScreen : MonoBehaviour {
 		
 		if (remote_pls!=null && remote_pls.Length>0)
 		{
+			int j=0;
 			for (int i=1; i<player_stats.Length; i++)
 			{
-				for (int j=0; j<remote_pls.Length; j++)
+				for (; j<remote_pls.Length; j++)
 				{
 					if (local_pl == null || remote_pls[j].player_id != local_pl.player_id)
 					{
 						player_stats[i].UpdateStatsDisplay(remote_pls[j].player_name, remote_pls[j].global_score, remote_pls[j].global_rank);
+						j++;
+						break;
 					}
 				}
 			}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityScript.Lang;
 [System.Serializable]
@@ -182,7 +183,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		GameCenterMultiplayerManager.playerDisconnected += new System.Action<string>(this.GCplayerDisconnected);
 		GameCenterMultiplayerManager.friendRequestControllerFinished += new System.Action(this.FriendRequestControllerFinished);
 		GameCenterMultiplayerManager.inviteRequestWasReceived += new System.Action(this.inviteRequestWasReceived);
-		GameCenterMultiplayerManager.matchmakerFoundMatch += delegate { MatchmakerFoundMatch(); };
+		GameCenterMultiplayerManager.matchmakerFoundMatch += new System.Action(this.MatchmakerFoundMatch);
 		GameCenterManager.scoresForPlayerIdLoaded += new System.Action<System.Collections.Generic.List<GameCenterScore>>(this.GCscoresForPlayerIdLoaded);
 		GameKitManager.peerConnected += new GameKitManager.PeerChangeEventHandler(this.GKPeerConnected);
 		GameKitManager.peerDisconnected += new GameKitManager.PeerChangeEventHandler(this.onPeerDisconnect);
@@ -204,7 +205,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		GameCenterMultiplayerManager.friendRequestControllerFinished -= new System.Action(this.FriendRequestControllerFinished);
 		GameCenterMultiplayerManager.inviteRequestWasReceived -= new System.Action(this.inviteRequestWasReceived);
 		GameCenterManager.scoresForPlayerIdLoaded -= new System.Action<System.Collections.Generic.List<GameCenterScore>>(this.GCscoresForPlayerIdLoaded);
-		GameCenterMultiplayerManager.matchmakerFoundMatch -= delegate { MatchmakerFoundMatch(); };
+		GameCenterMultiplayerManager.matchmakerFoundMatch -= new System.Action(this.MatchmakerFoundMatch);
 		GameKitManager.peerConnected -= new GameKitManager.PeerChangeEventHandler(this.GKPeerConnected);
 		GameKitManager.peerDisconnected -= new GameKitManager.PeerChangeEventHandler(this.onPeerDisconnect);
 		GameKitManager.peerPickerCancelled -= new GameKitManager.PeerPickerCancelledEventHandler(this.onPeerPickerCanceled);
@@ -270,7 +271,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()   ------ score_array[i].playerId = " + score_array[index].playerId + " <<<<<<   >>>>>    GCscoresForPlayerIdLoaded()   ------  score_array[i].value = " + score_array[index].value + " <<<<<<<    >>>>>>>>   GCscoresForPlayerIdLoaded()   ------  score_array[i].rank= " + score_array[index].rank);
 			if ((bool) gameController && gameController.players.Length > index)
 			{
-				if (!object.ReferenceEquals(FindPlayerByGCStringId(score_array[index].playerId), null))
+				if (FindPlayerByGCStringId(score_array[index].playerId) != 999)
 				{
 					Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()   ------>>>>>>>>>>>>>>>  SETTNG UP PLAYER :  " + gameController.players[FindPlayerByGCStringId(score_array[index].playerId)].player_name + " <<<<<<<<<<<<<<<<<<<<<<<<<<< ");
 					gameController.players[FindPlayerByGCStringId(score_array[index].playerId)].global_score = (int) score_array[index].value;
@@ -282,7 +283,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			}
 			else
 			{
-				Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()  ------  ERROR -----      gameController.players.length = " + gameController.players.Length);
+				Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()  ------  ERROR -----      gameController.players.length = " + ((bool) gameController ? gameController.players.Length : 0));
 			}
 		}
 		Debug.Log("MultiplayerNetworkController    >>>>>>>>>>>>>>>>>>>>>>  GCscoresForPlayerIdLoaded()  <<<<<<<<<<<<<<<<<<<  END");
@@ -1037,7 +1038,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				Debug.Log("  MultiplayerNetworkController            SendPosition    >>>>>>>>>>>>>>>>> !myPlane  <<<<<<<<<<<<<<<<<<<<<  ");
 				yield break;
 			}
-			positionData = "" + myPlane_info.id + "," + myPlane.position.x + "," + myPlane.position.y + "," + myPlane.position.z + "," + myPlane.rotation.x + "," + myPlane.rotation.y + "," + myPlane.rotation.z + "," + myPlane.rotation.w + "," + myPlane.thrustInput + "," + myPlane.rollInput + "," + myPlane.pitchInput + "," + myPlane.turnInput + "," + myPlane.input1 + "," + myPlane.input2;
+			positionData = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13}", myPlane_info.id, myPlane.position.x, myPlane.position.y, myPlane.position.z, myPlane.rotation.x, myPlane.rotation.y, myPlane.rotation.z, myPlane.rotation.w, myPlane.thrustInput, myPlane.rollInput, myPlane.pitchInput, myPlane.turnInput, myPlane.input1, myPlane.input2);
 			switch(method)
 			{
 				case 1:
@@ -1066,7 +1067,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				Debug.Log("  MultiplayerNetworkController            SendPosition    >>>>>>>>>>>>>>>>> !myPlane  <<<<<<<<<<<<<<<<<<<<<  ");
 				yield break;
 			}
-			positionData = "" + myPlane_info.id + "," + myPlane.position.x + "," + myPlane.position.y + "," + myPlane.position.z + "," + myPlane.rotation.x + "," + myPlane.rotation.y + "," + myPlane.rotation.z + "," + myPlane.rotation.w + "," + myPlane.thrustInput + "," + myPlane.rollInput + "," + myPlane.pitchInput + "," + myPlane.turnInput + "," + myPlane.input1 + "," + myPlane.input2;
+			positionData = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13}", myPlane_info.id, myPlane.position.x, myPlane.position.y, myPlane.position.z, myPlane.rotation.x, myPlane.rotation.y, myPlane.rotation.z, myPlane.rotation.w, myPlane.thrustInput, myPlane.rollInput, myPlane.pitchInput, myPlane.turnInput, myPlane.input1, myPlane.input2);
 			switch(method)
 			{
 				case 1:
@@ -1114,19 +1115,19 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					return;
 				}
-				float px = float.Parse(parts[1]);
-				float py = float.Parse(parts[2]);
-				float pz = float.Parse(parts[3]);
-				float rx = float.Parse(parts[4]);
-				float ry = float.Parse(parts[5]);
-				float rz = float.Parse(parts[6]);
-				float rw = float.Parse(parts[7]);
-				float thrust = float.Parse(parts[8]);
-				float roll = float.Parse(parts[9]);
-				float pitch = float.Parse(parts[10]);
-				float turn = float.Parse(parts[11]);
-				float in1 = float.Parse(parts[12]);
-				float in2 = float.Parse(parts[13]);
+				float px = float.Parse(parts[1], CultureInfo.InvariantCulture);
+				float py = float.Parse(parts[2], CultureInfo.InvariantCulture);
+				float pz = float.Parse(parts[3], CultureInfo.InvariantCulture);
+				float rx = float.Parse(parts[4], CultureInfo.InvariantCulture);
+				float ry = float.Parse(parts[5], CultureInfo.InvariantCulture);
+				float rz = float.Parse(parts[6], CultureInfo.InvariantCulture);
+				float rw = float.Parse(parts[7], CultureInfo.InvariantCulture);
+				float thrust = float.Parse(parts[8], CultureInfo.InvariantCulture);
+				float roll = float.Parse(parts[9], CultureInfo.InvariantCulture);
+				float pitch = float.Parse(parts[10], CultureInfo.InvariantCulture);
+				float turn = float.Parse(parts[11], CultureInfo.InvariantCulture);
+				float in1 = float.Parse(parts[12], CultureInfo.InvariantCulture);
+				float in2 = float.Parse(parts[13], CultureInfo.InvariantCulture);
 				remotePlane[g].position = new Vector3(px, py, pz);
 				remotePlane[g].rotation = new Quaternion(rx, ry, rz, rw);
 				remotePlane[g].thrustInput = thrust;
