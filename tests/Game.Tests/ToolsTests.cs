@@ -60,6 +60,34 @@ public class ToolsTests
 	}
 
 	[Fact]
+	public void MeshToolsMakeAnOblongGridAndKeepVertexColors()
+	{
+		PlayerSession p = Tools();
+		// 3 vertices along x, 2 along z
+		Mesh grid = FrozenMeshTools2.CreateSimpleMesh(new Vector2(3, 2), new Vector3(2, 0, 1), false);
+		Assert.Equal(new[] { new Vector3(2, 0, 0), new Vector3(0, 0, 1), new Vector3(2, 0, 1) }, new[] { grid.vertices[2], grid.vertices[3], grid.vertices[5] });
+		Assert.Equal(12, grid.triangles.Length);
+		// red and blue corners: the new vertices take their blends
+		Color[] corners = { Color.red, Color.blue, Color.blue, Color.red, Color.red, Color.blue };
+		Mesh edges = FrozenMeshTools2.CopyMesh(grid);
+		edges.colors = corners;
+		edges = FrozenMeshTools2.Subdivide(edges, false);
+		Assert.Equal(new[] { Color.red, (Color.red + Color.blue) / 2 }, new[] { edges.colors[6], edges.colors[7] });
+		grid.colors = corners;
+		Mesh centers = FrozenMeshTools2.Subdivide(grid, true);
+		Assert.Equal(centers.vertexCount, centers.colors.Length);
+		Assert.Equal((Color.red + Color.red + Color.blue) / 3, centers.colors[6]);
+		// a tile without vertex colors takes the red edge of its neighbour
+		MeshFilter tile1 = GameObject.Find("Tile1").GetComponent<MeshFilter>(), tile2 = GameObject.Find("Tile2").GetComponent<MeshFilter>();
+		tile1.sharedMesh = FrozenMeshTools2.CreateSimpleMesh(new Vector2(3, 3), new Vector3(2, 0, 2), false);
+		tile2.sharedMesh = FrozenMeshTools2.CopyMesh(tile1.sharedMesh);
+		tile1.sharedMesh.colors = Enumerable.Repeat(Color.red, 9).ToArray();
+		FrozenMeshTools2.TransferVColor(tile1.gameObject, tile2.gameObject, NormalsBlendingMode2.Mesh1, 0.01f, MeshEffectType.Shared);
+		Assert.Equal(new[] { Color.red, Color.white }, new[] { tile2.sharedMesh.colors[0], tile2.sharedMesh.colors[1] });
+		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
 	public void GeneralToolsResizeThePictureProportionally()
 	{
 		PlayerSession p = Tools();
@@ -87,6 +115,26 @@ public class ToolsTests
 		p.Run("guitype tools_picture\nguiclick Print Associated Objects");
 		Assert.True(p.Logged("GameObjects who use texture tools_picture are:"));
 		Assert.Contains("GeneralTools", p.Log);
+		// who refers to the smoke material (the texture list's button); the string count
+		MemoryProfiler profiler = p.Find<MemoryProfiler>();
+		profiler.findReferencesResults = new Object[] { p.Find<SmokeResetter>().smoke_mat };
+		p.Run("guiclick Print infos #2\nguiclick MEga findRef\nguiclick Get String count");
+		Assert.Equal(new[] { "MemoryProfiler", "RefsFinder", "SmokeResetter" }, profiler.megaRefResults.Select(o => o.name).OrderBy(s => s).ToArray());
+		Assert.Equal(0, p.Errors);
+	}
+
+	[Fact]
+	public void CollReplacerAndEditorOpsHandleTheMeshColliders()
+	{
+		PlayerSession p = Tools();
+		MeshCollider rock = GameObject.Find("Rock_C").GetComponent<MeshCollider>();
+		p.Run("send CollReplacer ReplaceColliders");
+		Assert.Equal(new[] { "Rock_C_Coll", "Rock_C" }, new[] { rock.sharedMesh.name, rock.GetComponent<MeshFilter>().sharedMesh.name });
+		EditorOps.HandleMeshAllColliders(false);
+		Assert.True(rock.gameObject.activeSelf);
+		Assert.False(rock.enabled);
+		EditorOps.HandleMeshAllColliders(true);
+		Assert.True(rock.enabled);
 		Assert.Equal(0, p.Errors);
 	}
 }

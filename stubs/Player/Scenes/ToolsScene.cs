@@ -52,7 +52,7 @@ namespace Player
 			Kit.Obj("EditorOps").AddComponent<EditorOps>();
 			GameObject rock = Kit.Obj("Rock_C", null, new Vector3(-3, 0, 5));
 			Mesh rockMesh = new Mesh { name = "Rock_C" };
-			rock.AddComponent<MeshFilter>().mesh = rockMesh;
+			rock.AddComponent<MeshFilter>().sharedMesh = rockMesh;
 			rock.AddComponent<MeshCollider>().sharedMesh = rockMesh;
 			Kit.Obj("CollReplacer").AddComponent<CollReplacerTool>().wMeshes = new Mesh[] { new Mesh { name = "Rock_C_Coll" } };
 

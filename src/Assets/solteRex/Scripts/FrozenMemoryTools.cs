@@ -37,7 +37,8 @@ public static class FrozenMemoryTools
 	}
 
 	// The fields the scripts declare (the engine's own classes keep theirs on the native side, as in Unity),
-	// and with searchProps the readable public properties, the engine's included.
+	// and with searchProps the readable public properties, the engine's included, but for the getters that would
+	// give the object its own copy of its asset (renderer.material(s), meshFilter.mesh, collider.material).
 	static List<VariableInfo> GetVariables(Type t, bool searchProps)
 	{
 		List<VariableInfo> vars = new List<VariableInfo>();
@@ -46,7 +47,8 @@ public static class FrozenMemoryTools
 				vars.Add(new VariableInfo(f));
 		if (searchProps)
 			foreach (PropertyInfo p in t.GetProperties(BindingFlags.Instance | BindingFlags.Public))
-				if (p.CanRead && p.GetIndexParameters().Length == 0)
+				if (p.CanRead && p.GetIndexParameters().Length == 0 && !((p.Name == "material" || p.Name == "materials" || p.Name == "mesh")
+					&& (typeof(Renderer).IsAssignableFrom(t) || typeof(MeshFilter).IsAssignableFrom(t) || typeof(Collider).IsAssignableFrom(t))))
 					vars.Add(new VariableInfo(p));
 		return vars;
 	}

@@ -367,7 +367,7 @@ public class MemoryProfiler : MonoBehaviour {
             ReferenceMatScript();
         }
         if (GUILayout.Button("Un-Reference mat script")) {
-            ReferenceMatScript();
+            UnReferenceMatScript();
         }
         if (GUILayout.Button("Christopher Lambert")) {
             MegaUnload();
@@ -483,7 +483,7 @@ public class MemoryProfiler : MonoBehaviour {
            if (actualRes.length > 0) {
              Debug.Log("MemoryProfiler    FindReferencesToReferences   found stuff actualRes.length = " + actualRes.length);
            }
-           megaRes.Concat(actualRes);
+           foreach (ObjectWithRefs found in actualRes) megaRes.push(found.target);
        }
        this.megaRefResults = (Object[])(megaRes.ToBuiltin(typeof(Object)));
     }
@@ -680,7 +680,7 @@ public class MemoryProfiler : MonoBehaviour {
         this.strings_cnt = ((strings).Length);
     }
 
-    private string[] strings;
+    private string[] strings = new string[0];
     public virtual void GetStringCharInfos() {
         GetStringInfos();
         string_char_cnt = 0;

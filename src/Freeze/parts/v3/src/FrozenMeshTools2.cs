@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityScript.Lang;
+using System.Linq;
 
 [System.Serializable]
 public class FrozenMeshTools2 : MonoBehaviour {
@@ -18,9 +19,9 @@ public class FrozenMeshTools2 : MonoBehaviour {
 		Vector3 v1;
 		Vector3 v3;
 		i = 0;
-		while(i < dt_size.x) {
+		while(i < dt_size.y) {
 			j = 0;
-			while(j < dt_size.y) {
+			while(j < dt_size.x) {
 				Vector3 v2 = new Vector3(j, 0,i);
 				vertices[(int)((i * dt_size.x) + j)] = Vector3.Scale(divSizeFull, v2);
 				uvs[(int)((i * dt_size.x) + j)] = Vector2.Scale(new Vector2(j, i), divRes);
@@ -44,9 +45,9 @@ public class FrozenMeshTools2 : MonoBehaviour {
 		
 		i = 0;
 		
-		while(i < dt_size.x - 1) {
+		while(i < dt_size.y - 1) {
 			j = 0;
-			while(j < dt_size.y - 1) {
+			while(j < dt_size.x - 1) {
 				trigs[vid++] = (int)((i * dt_size.x) + j);
 				trigs[vid++] = (int)(((i + 1) * dt_size.x) + j);
 				trigs[vid++] = (int)((i * dt_size.x) + j + 1);
@@ -113,9 +114,9 @@ public class FrozenMeshTools2 : MonoBehaviour {
 					Color ca = colors[ai];
 					Color cb = colors[bi];
 					Color cc = colors[ci];
-					colorsA.push(ca);
-					colorsA.push(cb);
-					colorsA.push(cc);
+					colorsA.push((ca + cb) / 2.0f);
+					colorsA.push((cb + cc) / 2.0f);
+					colorsA.push((ca + cc) / 2.0f);
 				}
 			
 				int newIdA;
@@ -175,6 +176,7 @@ public class FrozenMeshTools2 : MonoBehaviour {
 				verticesA.push(middleVertex);
 				normalsA.push(middleVertexA2);
 				uvsA.push(middleVertexB2);
+				if(colors != null && colors.Length > 0) colorsA.push((colors[ai2] + colors[bi2] + colors[ci2]) / 3.0f);
 				trigsA[id0_2] = ai2;
 				trigsA[id1_2] = bi2;
 				trigsA[id2_2] = centerId;
@@ -442,6 +444,8 @@ public class FrozenMeshTools2 : MonoBehaviour {
 		Color[] colors2 = mesh2.colors;
 		Vector3[] vertices = mesh.vertices;
 		Vector3[] vertices2 = mesh2.vertices;
+		if(colors.Length == 0) mesh.colors = Enumerable.Repeat(Color.white, vertices.Length).ToArray();	//	a mesh without vertex colors shows them white
+		if(colors2.Length == 0) mesh2.colors = Enumerable.Repeat(Color.white, vertices2.Length).ToArray();
 		Color[] colors3 = null;
 		Color[] colors4 = null;
 		Matrix4x4 mat = obj1.transform.localToWorldMatrix;

@@ -4,7 +4,7 @@ using UnityEngine;
 public class EditorOps : MonoBehaviour {
 	public static void HandleMeshAllColliders(bool status){
 		foreach(MeshCollider obj in GameObject.FindObjectsOfType(typeof(MeshCollider))){
-			obj.active = status;
+			obj.enabled = status;
 		}
 	}
 	
@@ -18,10 +18,10 @@ public class CollReplacerTool : MonoBehaviour {
 	public void ReplaceColliders(){
 		MeshFilter[] filters = GameObject.FindObjectsOfType(typeof(MeshFilter)) as MeshFilter[];
 		for(int i=0;i<filters.Length;i++){
-			Mesh actual = filters[i].mesh;
+			Mesh actual = filters[i].sharedMesh;
 			string actualObjName = filters[i].name;
-			if(actual.name.EndsWith(regularObjSuffix)){
-				actualObjName.Replace(regularObjSuffix,"");
+			if(actual && actual.name.EndsWith(regularObjSuffix)){
+				actualObjName = actualObjName.Replace(regularObjSuffix,"");
 				Mesh wMesh = LookForColl(actualObjName);
 				if(wMesh){
 					MeshCollider actColl = filters[i].gameObject.GetComponent(typeof(MeshCollider)) as MeshCollider;
