@@ -27,8 +27,9 @@ public class TrainingTests
 		p.Run("stick right 0 -0.3\nframes 40\nstick right 0 0\nframes 300");
 		Assert.Equal(2, lesson.actual_trigger);
 		Assert.Contains("gameEnd_window/Title: \"LESSON COMPLETED\"", p.Out("hud"));
-		// the completed lesson's unlock saved, under the unlock name the menu gave the lesson
-		Assert.Equal(1, PlayerPrefs.GetInt(p.Find<SceneController_game>().persis.actual_levelUnlock_saveName));
+		// the completed lesson's unlock saved under the Training mode's name, not Free Flight's
+		Assert.Equal(1, PlayerPrefs.GetInt("Airfield_Training_unlock"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Airfield_Free Flight_unlock"));
 		p.Run("tap EndNextButton\nframes 400");
 		Assert.Equal(1, p.Find<TrainingModeController>().chosen_track);
 	}

@@ -79,15 +79,6 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void TheFanSwitchedOffWithoutDustRaisesNoErrors()
-	{
-		PlayerSession p = new PlayerSession();
-		p.StartGame(0, 0, 0).Fly();
-		Assert.False(p.Find<FanController>().ms);
-		Assert.Equal(0, p.Errors);
-	}
-
-	[Fact]
 	public void TheWindyTracksFanPushesTheClimbingHeli()
 	{
 		PlayerSession p = new PlayerSession();

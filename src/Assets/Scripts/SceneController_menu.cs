@@ -773,7 +773,7 @@ public class SceneController_menu : MonoBehaviour
 		
 		persis.vehicle_saveName = "training_heli";
 		
-		persis.actual_levelUnlock_saveName = gameSetup.advanced_scenarios[actual_scenario].gameModes[actual_gameMode].unlock_level_save_name;
+		persis.actual_levelUnlock_saveName = gameSetup.advanced_scenarios[actual_scenario].gameModes[fixed_game_mode].unlock_level_save_name;
 		
 		persis.game_sceneName = gameSetup.scenarios[actual_scenario].resource_name;
 		persis.actual_trackName = gameSetup.advanced_scenarios[actual_scenario].tutorial.lessons[actual_track].title;
