@@ -8,10 +8,6 @@ public class MessageTest : MonoBehaviour
 {
 	public string serverURL = "http://apps.studio.example/heli/message";
 
-	public MessageTest()
-	{
-	}
-
 	public virtual IEnumerator getMessage()
 	{
 		WWWForm form = new WWWForm();

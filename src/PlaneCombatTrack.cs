@@ -50,5 +50,4 @@ public class PlaneCombatTrack
 	public Achievement[] achievements;
 	public bool hasUnlockable_item;
 	public string unlockable_item_pref;
-	public PlaneCombatTrack() {}
 }

@@ -6,5 +6,4 @@ public class RunwayInfo
 	public int score;
 	public int landing_counter;
 	public int total_landing_counter;
-public RunwayInfo (){}
 }

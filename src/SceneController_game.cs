@@ -5,10 +5,6 @@ using UnityEngine;
 [Serializable]
 public class PlayerInfo
 {
-	public PlayerInfo()
-	{
-	}
-	
 	public float life;
 
 	public float maxLife;
@@ -31,10 +27,6 @@ public class PlayerInfo
 [Serializable]
 public class SignalInfo
 {
-	public SignalInfo()
-	{
-	}
-	
 	public bool hasBasicRoundRange;
 
 	public float radio_range;
@@ -671,10 +663,6 @@ public class SceneController_game : MonoBehaviour
 [Serializable]
 public class AchievementCollider : MonoBehaviour
 {
-	public AchievementCollider()
-	{
-	}
-	
 	public bool isMultiple_collider;
 
 	public int[] general_ach_id;

@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class SimpleDontDestroyOnLoad : MonoBehaviour
 {
-	public SimpleDontDestroyOnLoad()
-	{
-	}
-
 	public virtual void Start()
 	{
 		UnityEngine.Object.DontDestroyOnLoad(gameObject);

@@ -38,7 +38,6 @@ public class CombatModeController : MonoBehaviour
 	public string tmp_end_string;
 	public int actual_board;
 	private bool isHighScore;
-	public CombatModeController() {}
 	public virtual IEnumerator Start()
 	{
 		FirstSetup();
