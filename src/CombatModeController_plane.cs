@@ -273,7 +273,7 @@ public class CombatModeController_plane : MonoBehaviour
 			if (tracks[chosen_track].land_time_add > 0 && !waitForLanding && id == tracks[chosen_track].landing_aristrip)
 			{
 				sceneController.main_gui.OnScreenMessageDisplay("+ " + tracks[chosen_track].land_time_add + " SECONDS", 0, true);
-				sceneController.main_gui.CountdownTimerAdd((float)tracks[chosen_track].land_time_add);
+				sceneController.main_gui.CountdownTimerAdd(tracks[chosen_track].land_time_add);
 			}
 			if (waitForLanding && id == tracks[chosen_track].landing_aristrip)
 			{

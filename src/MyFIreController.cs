@@ -26,7 +26,7 @@ public class MyFIreController : MonoBehaviour
 	public virtual void ActivateFire()
 	{
 		i = 0;
-		for (; i < Extensions.get_length((System.Array)emitters); i++)
+		for (; i < Extensions.get_length(emitters); i++)
 		{
 			emitters[i].emit = true;
 		}
@@ -40,13 +40,13 @@ public class MyFIreController : MonoBehaviour
 	public virtual void WaterHit(int water)
 	{
 		resistance -= water;
-		UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("[FIRE CONTROLLER] WaterHit()    resistance = ", resistance));
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition("[FIRE CONTROLLER] WaterHit()    resistance = ", resistance));
 		if (resistance <= 0 && resistance + water > 0)
 		{
 			gameController.FireOff(id);
-			UnityEngine.Debug.Log((object)"[FIRE CONTROLLER] FIRE OFF");
+			UnityEngine.Debug.Log("[FIRE CONTROLLER] FIRE OFF");
 			i = 0;
-			for (; i < Extensions.get_length((System.Array)emitters); i++)
+			for (; i < Extensions.get_length(emitters); i++)
 			{
 				emitters[i].emit = false;
 			}

@@ -19,8 +19,8 @@ public class PlayerInfo
 
 	public virtual  void MyNormalize()
 	{
-		life_normalized = (float)(life/maxLife);
-		battery_normalized = (float)(battery/max_batt);
+		life_normalized = life/maxLife;
+		battery_normalized = battery/max_batt;
 	}
 }
 
@@ -254,14 +254,14 @@ public class SceneController_game : MonoBehaviour
 		{
 			yield return null;
 		}
-		Debug.Log((object)"SceneController_game   Start   after while for gameStart_hold");
+		Debug.Log("SceneController_game   Start   after while for gameStart_hold");
 		UnPauseGame();
 		Resources.UnloadUnusedAssets();
 		GC.Collect();
 		if (tipController)
 		{
 			tipController.Setup(main_gui);
-			Debug.Log((object)"SceneController_game   Start   just before tipController yelding");
+			Debug.Log("SceneController_game   Start   just before tipController yelding");
 			yield return StartCoroutine_Auto(tipController.CheckTips());
 		}
 		start1 = true;
@@ -278,7 +278,7 @@ public class SceneController_game : MonoBehaviour
 			if (special_device_settings[i].dev_id == dev)
 			{
 				QualitySettings.currentLevel = special_device_settings[i].graphics_quality;
-				Debug.Log((object)(" >>>>>>>>>>>>> HandleSpecialDeviceSettings(dev : int) " + special_device_settings[i].graphics_quality));
+				Debug.Log(" >>>>>>>>>>>>> HandleSpecialDeviceSettings(dev : int) " + special_device_settings[i].graphics_quality);
 			}
 		}
 	}
@@ -301,7 +301,7 @@ public class SceneController_game : MonoBehaviour
 		achievementManager.StartSetup();
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    FirstSetup()    --- start -----");
+			Debug.Log("SceneController    FirstSetup()    --- start -----");
 		}
 		if ((PersistanceController)UnityEngine.Object.FindObjectOfType(typeof(PersistanceController)))
 		{
@@ -309,13 +309,13 @@ public class SceneController_game : MonoBehaviour
 		}
 		else
 		{
-			tmp_obj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)debug_persis);
+			tmp_obj = (GameObject)UnityEngine.Object.Instantiate(debug_persis);
 			persis = (PersistanceController)tmp_obj.GetComponent(typeof(PersistanceController));
 		}
 		musicController = (MusicController)UnityEngine.Object.FindObjectOfType(typeof(MusicController));
 		if (!musicController)
 		{
-			musicController_prefab_obj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)musicController_prefab);
+			musicController_prefab_obj = (GameObject)UnityEngine.Object.Instantiate(musicController_prefab);
 			musicController = (MusicController)musicController_prefab_obj.GetComponent(typeof(MusicController));
 		}
 		if (!string.IsNullOrEmpty(device_save_name))
@@ -324,7 +324,7 @@ public class SceneController_game : MonoBehaviour
 			actual_device_real = PlayerPrefs.GetInt(device_save_name + "_real_");
 			HandleSpecialDeviceSettings(actual_device_real);
 		}
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		if (lodController && lodController.active)
 		{
 			StartCoroutine_Auto(lodController.Setup(actual_device_real));
@@ -334,7 +334,7 @@ public class SceneController_game : MonoBehaviour
 			cameraController.SetupCameraViewDist(actual_device_real);
 		}
 		chosen_game_mode = PlayerPrefs.GetInt(persis.gameMode_saveName);
-		AudioListener.volume = (float)1;
+		AudioListener.volume = 1;
 		StartCoroutine_Auto(inputController.SetupSticks());
 		inputController.enabled = false;
 		if (debug)
@@ -349,7 +349,7 @@ public class SceneController_game : MonoBehaviour
 		}
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    FirstSetup()    --- end -----");
+			Debug.Log("SceneController    FirstSetup()    --- end -----");
 		}
 	}
 
@@ -357,13 +357,13 @@ public class SceneController_game : MonoBehaviour
 	{
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    MainSetup()    --- start -----");
+			Debug.Log("SceneController    MainSetup()    --- start -----");
 		}
 		time_counter = PlayerPrefs.GetInt("time_counter");
 		time_counter += 1;
 		PlayerPrefs.SetInt("time_counter", time_counter);
 		gameStart_hold = true;
-		gameMode_obj = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)gameMode_prefab);
+		gameMode_obj = (GameObject)UnityEngine.Object.Instantiate(gameMode_prefab);
 		gameModeController = (GameModeController)gameMode_obj.GetComponent(typeof(GameModeController));
 		StartCoroutine_Auto(inputController.SetupResolution(actual_device_res));
 		guiController.SetupRes(actual_device_res);
@@ -377,27 +377,27 @@ public class SceneController_game : MonoBehaviour
 	public virtual IEnumerator FastRestart()
 	{
 		fastRestart_yield = true;
-		Debug.Log((object)"FastRestart() SceneController ---- step 1");
+		Debug.Log("FastRestart() SceneController ---- step 1");
 		if (v_instantiated)
 		{
-			UnityEngine.Object.DestroyImmediate((UnityEngine.Object)v_instantiated);
+			UnityEngine.Object.DestroyImmediate(v_instantiated);
 		}
 		if (!(Time.timeScale >= 1))
 		{
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 		}
 		Resources.UnloadUnusedAssets();
 		vehicle_ready = false;
-		Debug.Log((object)"FastRestart() SceneController ---- step 1.4");
+		Debug.Log("FastRestart() SceneController ---- step 1.4");
 		inputController.ResetAllInput();
 		StartCoroutine_Auto(VehicleSetup());
 		while (!vehicle_ready)
 		{
 			yield return null;
 		}
-		Debug.Log((object)"FastRestart() SceneController ---- step 1.8");
+		Debug.Log("FastRestart() SceneController ---- step 1.8");
 		cameraController.Setup();
-		Debug.Log((object)"FastRestart() SceneController ---- step 2");
+		Debug.Log("FastRestart() SceneController ---- step 2");
 		guiController.gameObject.BroadcastMessage("FastRestart", SendMessageOptions.DontRequireReceiver);
 		if (gui_setting_vehicle)
 		{
@@ -407,20 +407,20 @@ public class SceneController_game : MonoBehaviour
 		actual_gameMode_root.SendMessage("FastRestart", SendMessageOptions.DontRequireReceiver);
 		fastRestart_yield = false;
 		main_gui.loadingPanel.gameObject.SetActiveRecursively(false);
-		Debug.Log((object)"FastRestart() SceneController --- THE END");
+		Debug.Log("FastRestart() SceneController --- THE END");
 	}
 
 	public virtual  void GameModeLoad()
 	{
 		res_gameMode_prefab = (GameObject)Resources.Load("GameModes/" + persis.gameMode_resource);
-		actual_gameMode_root = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)res_gameMode_prefab);
+		actual_gameMode_root = (GameObject)UnityEngine.Object.Instantiate(res_gameMode_prefab);
 	}
 
 	public virtual IEnumerator VehicleSetup()
 	{
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    VehicleSetup()    --- start -----");
+			Debug.Log("SceneController    VehicleSetup()    --- start -----");
 		}
 		if (!string.IsNullOrEmpty(persis.track_saveName))
 		{
@@ -433,7 +433,7 @@ public class SceneController_game : MonoBehaviour
 		res_vehicle_prefab = (GameObject)Resources.Load("Vehicles/" + persis.vehicle_resource);
 		vehicle_ready = false;
 		Transform start_pos = airstripManager.GetStartPosition(0, 0);
-		v_instantiated = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)res_vehicle_prefab, start_pos.position, start_pos.rotation);
+		v_instantiated = (GameObject)UnityEngine.Object.Instantiate(res_vehicle_prefab, start_pos.position, start_pos.rotation);
 		HeliController2 heli = (HeliController2)v_instantiated.GetComponentInChildren(typeof(HeliController2));
 		if (heli)
 		{
@@ -458,7 +458,7 @@ public class SceneController_game : MonoBehaviour
 		{
 			if (planeScript.waterOnly || planeScript.canLandOnWater && water_start_selected)
 			{
-				Debug.Log((object)"SceneController_game Asking for water airstrip");
+				Debug.Log("SceneController_game Asking for water airstrip");
 				airstripManager.SetStartPosition(waterAirstrip, 0, planeScript.gameObject, true);
 			}
 			else
@@ -477,7 +477,7 @@ public class SceneController_game : MonoBehaviour
 		}
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    VehicleSetup()    --- end -----");
+			Debug.Log("SceneController    VehicleSetup()    --- end -----");
 		}
 	}
 
@@ -533,7 +533,7 @@ public class SceneController_game : MonoBehaviour
 	{
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)("SceneController    SetupGameMode(mode_ : int)     --- start-----  +   mode_ : " + mode_));
+			Debug.Log("SceneController    SetupGameMode(mode_ : int)     --- start-----  +   mode_ : " + mode_);
 		}
 		combat_mode = gameModeController.gameModes[mode_].combat_mode;
 		main_gui.SetupInfoPanel(actual_device_res, gameModeController.gameModes[mode_].info_panel_type);
@@ -555,7 +555,7 @@ public class SceneController_game : MonoBehaviour
 		}
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController    SetupGameMode(mode_ : int)     --- END----");
+			Debug.Log("SceneController    SetupGameMode(mode_ : int)     --- END----");
 		}
 	}
 
@@ -574,12 +574,12 @@ public class SceneController_game : MonoBehaviour
 		inputController.ResetAllInput();
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController_game.js    ----- StartCountdown() ------- start ! ");
+			Debug.Log("SceneController_game.js    ----- StartCountdown() ------- start ! ");
 		}
 		secs = s;
 		while (secs > 0)
 		{
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			mainAudio.PlayAudio(stuffHolder.beep_countdown);
 			secs -= 1;
 			main_gui.OnScreenMessageDisplay(secs.ToString(), 0, true);
@@ -589,7 +589,7 @@ public class SceneController_game : MonoBehaviour
 		start2 = true;
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)"SceneController_game.js    ----- StartCountdown() ------- STARTED ! ");
+			Debug.Log("SceneController_game.js    ----- StartCountdown() ------- STARTED ! ");
 		}
 	}
 
@@ -607,7 +607,7 @@ public class SceneController_game : MonoBehaviour
 		cameraController.ChangeFixedHolder(fixed_cam_holder);
 		if (Debug.isDebugBuild)
 		{
-			Debug.Log((object)("[SCENE CONTROLLER] player entered area : " + actual_area));
+			Debug.Log("[SCENE CONTROLLER] player entered area : " + actual_area);
 		}
 	}
 
@@ -629,7 +629,7 @@ public class SceneController_game : MonoBehaviour
 	public virtual  void AddScore(int score_, int player_id)
 	{
 		score += score_;
-		Debug.Log((object)("Score : " + score));
+		Debug.Log("Score : " + score);
 	}
 
 	public virtual  void FloorSetup(float h, int f)

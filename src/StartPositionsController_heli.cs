@@ -22,7 +22,7 @@ public class StartPositionsController_heli : MonoBehaviour
     private UnityEngine.Transform actual_start_pos;
     public virtual void SetupStartPosition(int id)
     {
-        if (Extensions.get_length(((System.Array)(this.startPositions))) > id)
+        if (Extensions.get_length(this.startPositions) > id)
         {
             this.actual_start_pos = this.startPositions[id].startPos;
             if ((this.areaController_active))
@@ -140,7 +140,7 @@ public class LodController : MonoBehaviour
         {
             return;
         }
-        if ((((System.Array)(this.lodInfos)).Length <= dv))
+        if ((this.lodInfos.Length <= dv))
         {
             return;
         }
@@ -149,24 +149,24 @@ public class LodController : MonoBehaviour
             return;
         }
         this.i = 0;
-        for (; (this.i < Extensions.get_length(((System.Array)(this.lodInfos[dv].special_objects)))); this.i = (this.i + 1))
+        for (; (this.i < Extensions.get_length(this.lodInfos[dv].special_objects)); this.i = (this.i + 1))
         {
-            if (((bool)(((UnityEngine.Object)(this.lodInfos[dv].special_objects[this.i]))))) {
+            if (this.lodInfos[dv].special_objects[this.i]) {
                 this.lodInfos[dv].special_objects[this.i].active = true;
             }
         }
     }
     public virtual void AssignDevSpecialObjects()
     {
-        for (this.i = 0; (this.i < Extensions.get_length(((System.Array)(this.lodInfos)))); this.i = (this.i + 1))
+        for (this.i = 0; (this.i < Extensions.get_length(this.lodInfos)); this.i = (this.i + 1))
         {
             UnityEngine.GameObject[] objs = ((UnityEngine.GameObject[])(UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.GameObject))));
             UnityScript.Lang.Array tmp_objs_j = new UnityScript.Lang.Array();
-            for (int j = 0; (j < Extensions.get_length(((System.Array)(objs)))); (j)++)
+            for (int j = 0; (j < Extensions.get_length(objs)); (j)++)
             {
-                for (int k = 0; (k < Extensions.get_length(((System.Array)(this.lodInfos[i].special_objects_names)))); (k)++)
+                for (int k = 0; (k < Extensions.get_length(this.lodInfos[i].special_objects_names)); (k)++)
                 {
-                    if ((((UnityEngine.Object)(objs[j])).name == this.lodInfos[i].special_objects_names[k]))
+                    if ((objs[j].name == this.lodInfos[i].special_objects_names[k]))
                     {
                         tmp_objs_j.Add(objs[j]);
                     }
@@ -181,7 +181,7 @@ public class LodController : MonoBehaviour
     public virtual void CreateLodGrid()
     {
         this.lx = 1;
-        if (((this.lodAreas_obj != null) && (Extensions.get_length(((System.Array)(this.lodAreas_obj))) > 0)))
+        if (((this.lodAreas_obj != null) && (Extensions.get_length(this.lodAreas_obj) > 0)))
         {
             this.DestroyOldLod();
         }
@@ -196,7 +196,7 @@ public class LodController : MonoBehaviour
         this.rounded_obj_num.y = UnityEngine.Mathf.Round(this.req_mes.y);
         this.rounded_obj_num.z = UnityEngine.Mathf.Round(this.req_mes.z);
         this.lodAreas_obj = new UnityEngine.GameObject[((int)((((this.rounded_obj_num.x * this.rounded_obj_num.z) * this.rounded_obj_num.y))))];
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             this.lodAreas_obj[i] = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.sampleArea.gameObject, this.transform.position, this.transform.rotation)));
             this.lodAreas_obj[i].transform.parent = this.loadAreasRoot.gameObject.transform;
@@ -225,7 +225,7 @@ public class LodController : MonoBehaviour
     }
     public virtual void FindFixedCameraPositions()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.fixed_pos_mask = this.fixed_camera_op_mask;
@@ -235,7 +235,7 @@ public class LodController : MonoBehaviour
     }
     public virtual void DisableFixedCameraObjects()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.HideFixedCameraObj();
@@ -243,7 +243,7 @@ public class LodController : MonoBehaviour
     }
     public virtual void EnableFixedCameraObjects()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.ShowFixedCameraObj();
@@ -255,9 +255,9 @@ public class LodController : MonoBehaviour
     }
     public virtual void DestroyOldLod()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
-            if (((bool)(((UnityEngine.Object)(this.lodAreas_obj[i]))))) {
+            if (this.lodAreas_obj[i]) {
                 UnityEngine.Object.DestroyImmediate(this.lodAreas_obj[i]);
             }
         }
@@ -270,7 +270,7 @@ public class LodController : MonoBehaviour
         this.lx = 1;
         this.f_x = (-this.actual_view_distance);
         this.side_counter = (this.actual_view_distance * -1);
-        for (this.i = 0; (this.i < Extensions.get_length(((System.Array)(this.tmp_next_areas)))); this.i = (this.i + 1))
+        for (this.i = 0; (this.i < Extensions.get_length(this.tmp_next_areas)); this.i = (this.i + 1))
         {
             if (!((this.i < this.square_side)))
             {
@@ -288,9 +288,9 @@ public class LodController : MonoBehaviour
         }
         UnityEngine.Debug.Log((((("LodController     FindCloseLodAreas()   id =  " + id) + "    started  = " + this.started))));
         this.next_lod_areas = ((int[])(this.CleanResults(this.tmp_next_areas)));
-        this.prev_lod_areas = new int[Extensions.get_length(((System.Array)(this.actual_lod_areas)))];
+        this.prev_lod_areas = new int[Extensions.get_length(this.actual_lod_areas)];
         this.prev_lod_areas = this.actual_lod_areas;
-        this.actual_lod_areas = new int[Extensions.get_length(((System.Array)(this.next_lod_areas)))];
+        this.actual_lod_areas = new int[Extensions.get_length(this.next_lod_areas)];
         this.actual_lod_areas = this.next_lod_areas;
         this.toClear_lod_areas = ((int[])(this.AreasToClear(this.prev_lod_areas, this.actual_lod_areas)));
         this.DeactivateAreas();
@@ -299,9 +299,9 @@ public class LodController : MonoBehaviour
     public virtual System.Array CleanResults(int[] r_a)
     {
         this.tmp_int_arr = new UnityScript.Lang.Array();
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(r_a)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(r_a)); (i)++)
         {
-            if (((((r_a[i] >= 0)) && ((r_a[i] < Extensions.get_length(((System.Array)(this.lodAreas_obj))))))))
+            if (((((r_a[i] >= 0)) && ((r_a[i] < Extensions.get_length(this.lodAreas_obj))))))
             {
                 this.tmp_int_arr.Add(r_a[i]);
             }
@@ -312,10 +312,10 @@ public class LodController : MonoBehaviour
     {
         bool toClear = default(bool);
         this.tmp_clear_areas = new UnityScript.Lang.Array();
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(pla)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(pla)); (i)++)
         {
             toClear = false;
-            for (int j = 0; (j < Extensions.get_length(((System.Array)(ala)))); (j)++)
+            for (int j = 0; (j < Extensions.get_length(ala)); (j)++)
             {
                 if ((pla[i] == ala[j]))
                 {
@@ -331,18 +331,18 @@ public class LodController : MonoBehaviour
     }
     public virtual void HighlightActiveLod()
     {
-        if ((((this.actual_lod_areas == null) || (Extensions.get_length(((System.Array)(this.actual_lod_areas))) < 1))))
+        if ((((this.actual_lod_areas == null) || (Extensions.get_length(this.actual_lod_areas) < 1))))
         {
             return;
         }
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.actual_lod_areas)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.actual_lod_areas)); (i)++)
         {
             UnityEngine.Debug.DrawRay(this.lodAreas_obj[this.actual_lod_areas[i]].transform.position, this.lodAreas_obj[this.actual_lod_areas[i]].transform.TransformDirection(0, 10000, 0), UnityEngine.Color.red);
         }
     }
     public virtual void AssignLodIds()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.id = i;
@@ -351,7 +351,7 @@ public class LodController : MonoBehaviour
     }
     public virtual void FindMeshToControl()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.FindObjects();
@@ -363,11 +363,11 @@ public class LodController : MonoBehaviour
     }
     public virtual void DeactivateAreas()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.toClear_lod_areas)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.toClear_lod_areas)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[this.toClear_lod_areas[i]].GetComponent(typeof(LodObj))));
-            this.tm_d = ((i / Extensions.get_length(((System.Array)(this.toClear_lod_areas)))) * 1);
-            if ((((UnityEngine.Component)(lodObj)).gameObject.active))
+            this.tm_d = ((i / Extensions.get_length(this.toClear_lod_areas)) * 1);
+            if ((lodObj.gameObject.active))
             {
                 this.StartCoroutine_Auto(lodObj.Deactivate(this.tm_d));
             }
@@ -375,17 +375,17 @@ public class LodController : MonoBehaviour
     }
     public virtual void ActivateAreas()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.actual_lod_areas)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.actual_lod_areas)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[this.actual_lod_areas[i]].GetComponent(typeof(LodObj))));
-            ((UnityEngine.Component)(lodObj)).gameObject.SetActiveRecursively(true);
-            this.tm_a = ((i / Extensions.get_length(((System.Array)(this.actual_lod_areas)))) * 1.5f);
+            lodObj.gameObject.SetActiveRecursively(true);
+            this.tm_a = ((i / Extensions.get_length(this.actual_lod_areas)) * 1.5f);
             lodObj.ActivateFast();
         }
     }
     public virtual void FindAndSetupAirstrips()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             LodObj lodObj = ((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))));
             lodObj.FindAirstrip();
@@ -409,29 +409,29 @@ public class LodController : MonoBehaviour
     }
     public virtual void UpdateLodAreasSettings()
     {
-        for (this.j = 0; (this.j < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); this.j = (this.j + 1))
+        for (this.j = 0; (this.j < Extensions.get_length(this.lodAreas_obj)); this.j = (this.j + 1))
         {
             this.tmp_cont_1 = ((LodObj)(this.lodAreas_obj[this.j].GetComponent(typeof(LodObj))));
             this.tmp_cont_1.go_ops = this.gameObject_operations;
             this.tmp_cont_1.main_cam = UnityEngine.Camera.main;
             this.tmp_cont_1.adv_layer_mask = this.adv_layer_mask;
-            if (((bool)(((UnityEngine.Object)(((UnityEngine.MeshFilter)(((UnityEngine.Component)(this.tmp_cont_1)).GetComponent(typeof(UnityEngine.MeshFilter))))))))) {
-                UnityEngine.Object.DestroyImmediate(((UnityEngine.MeshFilter)(((UnityEngine.Component)(this.tmp_cont_1)).GetComponent(typeof(UnityEngine.MeshFilter)))));
+            if (this.tmp_cont_1.GetComponent(typeof(UnityEngine.MeshFilter))) {
+                UnityEngine.Object.DestroyImmediate(this.tmp_cont_1.GetComponent(typeof(UnityEngine.MeshFilter)));
             }
-            if (((bool)(((UnityEngine.Object)(((UnityEngine.Renderer)(((UnityEngine.Component)(this.tmp_cont_1)).GetComponent(typeof(UnityEngine.Renderer))))))))) {
-                UnityEngine.Object.DestroyImmediate(((UnityEngine.Renderer)(((UnityEngine.Component)(this.tmp_cont_1)).GetComponent(typeof(UnityEngine.Renderer)))));
+            if (this.tmp_cont_1.GetComponent(typeof(UnityEngine.Renderer))) {
+                UnityEngine.Object.DestroyImmediate(this.tmp_cont_1.GetComponent(typeof(UnityEngine.Renderer)));
             }
         }
     }
     public virtual IEnumerator DisableAllSlow()
     {
         UnityEngine.Debug.Log((" LOD CONTROLLER     >>>>>>> Disable All   started <<<<<<<< "));
-        for (int j = 0; (j < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (j)++)
+        for (int j = 0; (j < Extensions.get_length(this.lodAreas_obj)); (j)++)
         {
             this.tmp_cont_1 = ((LodObj)(this.lodAreas_obj[j].GetComponent(typeof(LodObj))));
             this.tmp_cont_1.activated = true;
-            yield return (this.StartCoroutine_Auto(this.tmp_cont_1.Deactivate(((float)(0)))));
-            ((UnityEngine.Component)(this.tmp_cont_1)).gameObject.SetActiveRecursively(false);
+            yield return (this.StartCoroutine_Auto(this.tmp_cont_1.Deactivate(0)));
+            this.tmp_cont_1.gameObject.SetActiveRecursively(false);
         }
         this.allDisabled = true;
         UnityEngine.Debug.Log((" LOD CONTROLLER     >>>>>>> Disable All   completed <<<<<<<< "));
@@ -439,22 +439,22 @@ public class LodController : MonoBehaviour
     public virtual void DisableAll()
     {
         UnityEngine.Debug.Log((" LOD CONTROLLER     >>>>>>> Disable All   started <<<<<<<< "));
-        for (int j = 0; (j < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (j)++)
+        for (int j = 0; (j < Extensions.get_length(this.lodAreas_obj)); (j)++)
         {
             this.tmp_cont_1 = ((LodObj)(this.lodAreas_obj[j].GetComponent(typeof(LodObj))));
             this.tmp_cont_1.activated = true;
             this.tmp_cont_1.DeactivateFast();
-            ((UnityEngine.Component)(this.tmp_cont_1)).gameObject.SetActiveRecursively(false);
+            this.tmp_cont_1.gameObject.SetActiveRecursively(false);
         }
         this.allDisabled = true;
         UnityEngine.Debug.Log((" LOD CONTROLLER     >>>>>>> Disable All   completed <<<<<<<< "));
     }
     public virtual void EnableAll()
     {
-        for (int j = 0; (j < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (j)++)
+        for (int j = 0; (j < Extensions.get_length(this.lodAreas_obj)); (j)++)
         {
             this.tmp_cont_1 = ((LodObj)(this.lodAreas_obj[j].GetComponent(typeof(LodObj))));
-            ((UnityEngine.Component)(this.tmp_cont_1)).gameObject.SetActiveRecursively(true);
+            this.tmp_cont_1.gameObject.SetActiveRecursively(true);
             this.tmp_cont_1.ActivateFast();
         }
         this.allDisabled = false;
@@ -469,11 +469,11 @@ public class LodController : MonoBehaviour
         foreach (UnityEngine.Collider uac in colliders)
         {
             skip = false;
-            if (((((((bool)(((UnityEngine.Object)(uac))))) && ((bool)(((UnityEngine.Object)(((UnityEngine.Renderer)(((UnityEngine.Component)(uac)).GetComponent(typeof(UnityEngine.Renderer))))))))) && !(uac.isTrigger)) && !(((UnityEngine.Component)(uac)).gameObject.CompareTag("LandingZone_plane"))))
+            if ((((uac && uac.GetComponent(typeof(UnityEngine.Renderer))) && !(uac.isTrigger)) && !(uac.gameObject.CompareTag("LandingZone_plane"))))
             {
-                for (int i = 0; (i < Extensions.get_length(((System.Array)(this.colliders_to_control_mask)))); (i)++)
+                for (int i = 0; (i < Extensions.get_length(this.colliders_to_control_mask)); (i)++)
                 {
-                    if ((((UnityEngine.Component)(uac)).gameObject.layer == this.colliders_to_control_mask[i]))
+                    if ((uac.gameObject.layer == this.colliders_to_control_mask[i]))
                     {
                         skip = true;
                     }
@@ -482,7 +482,7 @@ public class LodController : MonoBehaviour
                 UnityEngine.Collider[] tmp_colliders = ((UnityEngine.Collider[])(UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.Collider))));
                 foreach (UnityEngine.Collider uad in tmp_colliders)
                 {
-                    if (((!((bool)(((UnityEngine.Object)(((UnityEngine.MeshRenderer)(((UnityEngine.Component)(uad)).gameObject.GetComponent(typeof(UnityEngine.MeshRenderer))))))))) && ((((UnityEngine.Object)(((UnityEngine.Component)(uad)).gameObject.transform.parent)) == ((UnityEngine.Object)(((UnityEngine.Component)(uac)).gameObject.transform))))))
+                    if (((!uad.gameObject.GetComponent(typeof(UnityEngine.MeshRenderer))) && (uad.gameObject.transform.parent == uac.gameObject.transform)))
                     {
                         skip_next = false;
                         IEnumerator created_enum = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(((object)(created_colliders)));
@@ -494,7 +494,7 @@ public class LodController : MonoBehaviour
                                 tmp_ccoll_o = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp_ccoll_o, typeof(UnityEngine.Collider));
                             }
                             UnityEngine.Collider tmp_ccoll = ((UnityEngine.Collider)(tmp_ccoll_o));
-                            if ((((UnityEngine.Object)(((UnityEngine.Component)(uad)).gameObject)).name == ((UnityEngine.Object)(((UnityEngine.Component)(tmp_ccoll)).gameObject)).name))
+                            if ((uad.gameObject.name == tmp_ccoll.gameObject.name))
                             {
                                 skip_next = true;
                             }
@@ -508,10 +508,10 @@ public class LodController : MonoBehaviour
                 if (!(skip))
                 {
                     UnityEngine.GameObject new_coll_go = null;
-                    new_coll_go = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(((UnityEngine.Component)(uac)).gameObject, ((UnityEngine.Component)(uac)).gameObject.transform.position, ((UnityEngine.Component)(uac)).gameObject.transform.rotation)));
+                    new_coll_go = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(uac.gameObject, uac.gameObject.transform.position, uac.gameObject.transform.rotation)));
                     created_colliders.Add(new_coll_go.collider);
-                    new_coll_go.transform.parent = ((UnityEngine.Component)(uac)).gameObject.transform;
-                    ((UnityEngine.Object)(new_coll_go.gameObject)).name = (((UnityEngine.Object)(new_coll_go.gameObject)).name + "_newColl");
+                    new_coll_go.transform.parent = uac.gameObject.transform;
+                    new_coll_go.gameObject.name = (new_coll_go.gameObject.name + "_newColl");
                     UnityEngine.Renderer renderer = ((UnityEngine.Renderer)(new_coll_go.gameObject.GetComponent(typeof(UnityEngine.Renderer))));
                     UnityEngine.MeshFilter mesh_filter = ((UnityEngine.MeshFilter)(new_coll_go.gameObject.GetComponent(typeof(UnityEngine.MeshFilter))));
                     UnityEngine.Object.DestroyImmediate(renderer);
@@ -526,8 +526,8 @@ public class LodController : MonoBehaviour
                             tmp_ulc_o = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp_ulc_o, typeof(UnityEngine.Collider));
                         }
                         UnityEngine.Collider tmp_ulc = ((UnityEngine.Collider)(tmp_ulc_o));
-                        if (((bool)(((UnityEngine.Object)(tmp_ulc))))) {
-                            UnityEngine.Object.DestroyImmediate(((UnityEngine.Component)(tmp_ulc)).gameObject);
+                        if (tmp_ulc) {
+                            UnityEngine.Object.DestroyImmediate(tmp_ulc.gameObject);
                         }
                     }
                 }
@@ -536,7 +536,7 @@ public class LodController : MonoBehaviour
     }
     public virtual void SetupDeviceInfos()
     {
-        for (int i = 0; (i < Extensions.get_length(((System.Array)(this.lodAreas_obj)))); (i)++)
+        for (int i = 0; (i < Extensions.get_length(this.lodAreas_obj)); (i)++)
         {
             (((LodObj)(this.lodAreas_obj[i].GetComponent(typeof(LodObj))))).SetupDeviceObjs();
         }

@@ -159,7 +159,7 @@ public class Firefighter_gameMode : MonoBehaviour
 		if (actual_info >= tracks[actual_track].tips.Length)
 		{
 			infoWindow.gameObject.SetActiveRecursively(false);
-			yield return (object)new WaitForSeconds(0.2f);
+			yield return new WaitForSeconds(0.2f);
 			info_check = false;
 		}
 		else
@@ -183,22 +183,22 @@ public class Firefighter_gameMode : MonoBehaviour
 		}
 		if (level < med_start)
 		{
-			score_to_add = (float)scores[0] * time_score_mult;
+			score_to_add = scores[0] * time_score_mult;
 			corrected_fire_time = standard_fire_time;
 		}
 		else if (level < hard_start)
 		{
-			score_to_add = (float)scores[1] * time_score_mult;
+			score_to_add = scores[1] * time_score_mult;
 			corrected_fire_time = standard_fire_time * 0.9f;
 		}
 		else if (level < survival_mode_level)
 		{
-			score_to_add = (float)scores[2] * time_score_mult;
+			score_to_add = scores[2] * time_score_mult;
 			corrected_fire_time = standard_fire_time * 0.7f;
 		}
 		else
 		{
-			score_to_add = (float)scores[3] * time_score_mult;
+			score_to_add = scores[3] * time_score_mult;
 		}
 		actual_score += Mathf.RoundToInt(score_to_add);
 		nextFire_lock = false;
@@ -221,7 +221,7 @@ public class Firefighter_gameMode : MonoBehaviour
 				while (fire_rd == actual_fire || fire_positions[fire_rd].instantiated != null)
 				{
 					fire_rd = Random.Range(0, med_id);
-					yield return (object)null;
+					yield return null;
 				}
 				InstantiateFire(fire_rd);
 			}
@@ -230,7 +230,7 @@ public class Firefighter_gameMode : MonoBehaviour
 				while (fire_rd == actual_fire || fire_positions[fire_rd].instantiated != null)
 				{
 					fire_rd = Random.Range(med_id, hard_id);
-					yield return (object)null;
+					yield return null;
 				}
 				InstantiateFire(fire_rd);
 			}
@@ -239,7 +239,7 @@ public class Firefighter_gameMode : MonoBehaviour
 				while (fire_rd == actual_fire || fire_positions[fire_rd].instantiated != null)
 				{
 					fire_rd = Random.Range(0, fire_positions.Length);
-					yield return (object)null;
+					yield return null;
 				}
 				InstantiateFire(fire_rd);
 			}
@@ -268,7 +268,7 @@ public class Firefighter_gameMode : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator TimeredDestroy(int id_)
 	{
-		yield return (object)new WaitForSeconds(fire_last_time);
+		yield return new WaitForSeconds(fire_last_time);
 		Object.Destroy(fire_positions[id_].instantiated);
 		fire_positions[id_].instantiated = null;
 	}
@@ -288,7 +288,7 @@ public class Firefighter_gameMode : MonoBehaviour
 			sceneController.mainAudio.PlayAudio(audioFiles[0]);
 			sceneController.inputController.control_mode = 3;
 			sceneController.main_gui.OnScreenMessageDisplay("Time Over !!!", 0, true);
-			yield return (object)new WaitForSeconds(2);
+			yield return new WaitForSeconds(2);
 			StartCoroutine_Auto(Finished());
 		}
 	}
@@ -299,7 +299,7 @@ public class Firefighter_gameMode : MonoBehaviour
 		{
 			finish_status++;
 			sceneController.inputController.control_mode = 3;
-			yield return (object)new WaitForSeconds(2);
+			yield return new WaitForSeconds(2);
 			sceneController.mainAudio.PlayAudio(audioFiles[0]);
 			StartCoroutine_Auto(Finished());
 		}
@@ -313,13 +313,13 @@ public class Firefighter_gameMode : MonoBehaviour
 			finished = true;
 			sceneController.inputController.control_mode = 3;
 			sceneController.main_gui.StopCountdownTimer();
-			yield return (object)new WaitForSeconds(0.3f);
+			yield return new WaitForSeconds(0.3f);
 			actual_board = sceneController.scoreSubmit.FindBoard(board_id);
 			if (sceneController.scoreSubmit.IsHighScore(actual_board, actual_score))
 			{
 				isHighScore = true;
 			}
-			yield return (object)new WaitForSeconds(2);
+			yield return new WaitForSeconds(2);
 			sceneController.guiController.PauseGame();
 			gameEnd_window.UpdatePanel("Session Completed, was it good ? ", string.Empty);
 			if (isHighScore)
@@ -328,7 +328,7 @@ public class Firefighter_gameMode : MonoBehaviour
 				gameEnd_window.IsHighScore();
 				if (!Application.isEditor)
 				{
-					yield return (object)StartCoroutine_Auto(sceneController.scoreSubmit.AddLocalScore(actual_board, actual_score));
+					yield return StartCoroutine_Auto(sceneController.scoreSubmit.AddLocalScore(actual_board, actual_score));
 				}
 			}
 			gameEnd_window.SetupButtons(0);

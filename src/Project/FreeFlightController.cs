@@ -73,7 +73,7 @@ public class FreeFlightController : MonoBehaviour
 	public virtual System.Collections.IEnumerator FastRestart()
 	{
 		musicController.RandomizeBuiltinArray(musicController.actual_inGame_playlist);
-		yield return (object)new WaitForSeconds(0.3f);
+		yield return new WaitForSeconds(0.3f);
 		musicController.StartMusic(0);
 	}
 
@@ -83,10 +83,10 @@ public class FreeFlightController : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Crash()
 	{
-		yield return (object)new WaitForSeconds(2);
+		yield return new WaitForSeconds(2);
 		sceneController.main_gui.gameEnd_window.UpdatePanel("You crashed your plane.... better luck next time :) ", string.Empty);
 		sceneController.main_gui.gameEnd_window.SetupButtons(0);
-		yield return (object)new WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		sceneController.guiController.PauseGame();
 	}
 

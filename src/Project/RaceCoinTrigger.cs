@@ -51,7 +51,7 @@ public class RaceCoinTrigger : MonoBehaviour
 			triggered = true;
 			renderer.enabled = false;
 			particle_effect.Emit(80);
-			yield return (object)new WaitForSeconds(1.5f);
+			yield return new WaitForSeconds(1.5f);
 			gameObject.SetActiveRecursively(false);
 		}
 	}

@@ -343,7 +343,7 @@ public class AirbusModeController : MonoBehaviour
 	
 	actual_board = sceneController.scoreSubmit.FindBoard(tracks[actual_track].board_id);
 		
-	if(sceneController.scoreSubmit.IsHighScore(actual_board,(int)sceneController.main_gui.gameTime.intTime))
+	if(sceneController.scoreSubmit.IsHighScore(actual_board,sceneController.main_gui.gameTime.intTime))
 	isHighScore = true;
 	
 	yield return new WaitForSeconds(2);
@@ -357,7 +357,7 @@ public class AirbusModeController : MonoBehaviour
 	gameEnd_window.IsHighScore();
 	gameEnd_window.IsHighScore();
 	
-	yield return StartCoroutine(sceneController.scoreSubmit.AddLocalScore(actual_board,(int)sceneController.main_gui.gameTime.intTime));
+	yield return StartCoroutine(sceneController.scoreSubmit.AddLocalScore(actual_board,sceneController.main_gui.gameTime.intTime));
 	
 	}
 	

@@ -89,7 +89,7 @@ public class CombatModeController : MonoBehaviour
 		{
 			sceneController.menuMusic = audioFiles[music_id];
 		}
-		chosen_track = PlayerPrefs.GetInt(((string)(sceneController.persis.track_saveName)));
+		chosen_track = PlayerPrefs.GetInt(sceneController.persis.track_saveName);
 		tracks[chosen_track].root_obj.SetActiveRecursively(true);
 		yield return null;
 		if (tracks[chosen_track].hasTurrets)
@@ -193,7 +193,7 @@ public class CombatModeController : MonoBehaviour
 	}
 	public virtual void SaveLevel()
 	{
-		PlayerPrefs.SetInt(((string)(sceneController.persis.actual_levelUnlock_saveName)), chosen_track + 1);
+		PlayerPrefs.SetInt(sceneController.persis.actual_levelUnlock_saveName, chosen_track + 1);
 	}
 	public virtual IEnumerator ObjectiveCompleted()
 	{
@@ -211,7 +211,7 @@ public class CombatModeController : MonoBehaviour
 	}
 	public virtual IEnumerator Landed()
 	{
-		if (!(!objective_completed) && !finished)
+		if (objective_completed && !finished)
 		{
 			isHighScore = false;
 			finished = true;
@@ -219,8 +219,8 @@ public class CombatModeController : MonoBehaviour
 			sceneController.main_gui.StopCountdownTimer();
 			time_left = ((int)sceneController.main_gui.countdownTimer.time_left);
 			actual_score = ((int)(actual_score + time_left * tracks[chosen_track].time_left_bonusMod));
-			PlayerPrefs.SetInt(((string)(saveName)), chosen_track);
-			if (PlayerPrefs.GetInt(((string)(sceneController.persis.actual_levelUnlock_saveName))) <= chosen_track)
+			PlayerPrefs.SetInt(saveName, chosen_track);
+			if (PlayerPrefs.GetInt(sceneController.persis.actual_levelUnlock_saveName) <= chosen_track)
 			{
 				SaveLevel();
 			}
@@ -264,7 +264,7 @@ public class CombatModeController : MonoBehaviour
 		sceneController.mainAudio.PlayAudio(audioFiles[0]);
 		sceneController.inputController.control_mode = 3;
 		sceneController.main_gui.OnScreenMessageDisplay("Time Over !!!", 0, true);
-		yield return new WaitForSeconds((float)(2));
+		yield return new WaitForSeconds(2);
 		gameEnd_window.UpdatePanel(gameOver_txt, string.Empty);
 		gameEnd_window.ButtonCheck(button_text_defeat);
 		this.gameEnd_window.SetupButtons(0);
@@ -275,7 +275,7 @@ public class CombatModeController : MonoBehaviour
 		if (Extensions.get_length(tracks) > chosen_track + 1)
 		{
 			sceneController.persis.actual_trackName = tracks[chosen_track + 1].track_name;
-			PlayerPrefs.SetInt(((string)(sceneController.persis.track_saveName)), chosen_track + 1);
+			PlayerPrefs.SetInt(sceneController.persis.track_saveName, chosen_track + 1);
 			this.gameEnd_window.gameObject.SetActiveRecursively(false);
 			StartCoroutine_Auto(sceneController.main_gui.Retry());
 		}

@@ -26,12 +26,12 @@ public class GameAreaCollider : MonoBehaviour
 			return;
 		}
 		this.sceneController.areaController.areas[this.area_n].fixed_cam_pos = this.fixed_camera_holder;
-		((Component)this.fixed_camera_holder).gameObject.renderer.enabled = false;
+		this.fixed_camera_holder.gameObject.renderer.enabled = false;
 	}
 
 	public virtual void OnTriggerEnter(Collider collision)
 	{
-		if ((UnityEngine.Object)collision == (UnityEngine.Object)this.sceneController.playerTrigger)
+		if (collision == this.sceneController.playerTrigger)
 		{
 			this.sceneController.areaController.Area(this.area_n, this.signal_modifier);
 		}

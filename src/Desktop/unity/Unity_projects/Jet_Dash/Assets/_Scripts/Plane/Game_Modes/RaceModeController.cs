@@ -47,24 +47,23 @@ public class RaceModeController : MonoBehaviour
 
 	public virtual void SetCoinInfoAndPosition()
 	{
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)tracks); i++)
+		for (i = 0; i < UnityScript.Lang.Extensions.get_length(tracks); i++)
 		{
-			tracks[i].coins_real = new GameObject[UnityScript.Lang.Extensions.get_length((Array)tracks[i].coins)];
-			tracks[i].advanced_coin_info = new CoinInfo[UnityScript.Lang.Extensions.get_length((Array)tracks[i].coins)];
-			for (j = 0; j < UnityScript.Lang.Extensions.get_length((Array)tracks[i].coins); j++)
+			tracks[i].coins_real = new GameObject[UnityScript.Lang.Extensions.get_length(tracks[i].coins)];
+			tracks[i].advanced_coin_info = new CoinInfo[UnityScript.Lang.Extensions.get_length(tracks[i].coins)];
+			for (j = 0; j < UnityScript.Lang.Extensions.get_length(tracks[i].coins); j++)
 			{
 				RaceCoinTrigger raceCoinTrigger = (RaceCoinTrigger)tracks[i].coins[j].gameObject.GetComponent("RaceCoinTrigger");
-				float extraTime = raceCoinTrigger.extra_time;
-				tracks[i].advanced_coin_info[j] = new CoinInfo((int)extraTime, 0, tracks[i].coins[j].transform.position, tracks[i].coins[j].transform.localScale);
+				tracks[i].advanced_coin_info[j] = new CoinInfo((int)raceCoinTrigger.extra_time, 0, tracks[i].coins[j].transform.position, tracks[i].coins[j].transform.localScale);
 			}
 		}
 	}
 
 	public virtual void DeleteEditorCoins()
 	{
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)tracks); i++)
+		for (i = 0; i < UnityScript.Lang.Extensions.get_length(tracks); i++)
 		{
-			for (j = 0; j < UnityScript.Lang.Extensions.get_length((Array)tracks[i].coins); j++)
+			for (j = 0; j < UnityScript.Lang.Extensions.get_length(tracks[i].coins); j++)
 			{
 				UnityEngine.Object.DestroyImmediate(tracks[i].coins[j]);
 			}
@@ -75,19 +74,19 @@ public class RaceModeController : MonoBehaviour
 	{
 		Setup();
 		SetupMusic();
-		yield return new WaitForSeconds((float)0.200000);
+		yield return new WaitForSeconds(0.2f);
 		chosen_track = PlayerPrefs.GetInt(sceneController.persis.track_saveName);
 		TrackSetup(chosen_track);
 		while (RuntimeServices.EqualityOperator(sceneController.start1, false))
 		{
 			yield return null;
 		}
-		if (UnityScript.Lang.Extensions.get_length((Array)tracks[chosen_track].tips) > 0)
+		if (UnityScript.Lang.Extensions.get_length(tracks[chosen_track].tips) > 0)
 		{
-			yield return new WaitForSeconds((float)0.100000);
-			infoWindow.control_obj = ((Component)this).gameObject;
+			yield return new WaitForSeconds(0.1f);
+			infoWindow.control_obj = gameObject;
 			TrackDescription(0);
-			yield return new WaitForSeconds((float)0.100000);
+			yield return new WaitForSeconds(0.1f);
 			while (RuntimeServices.EqualityOperator(info_check, true))
 			{
 				yield return null;
@@ -105,13 +104,13 @@ public class RaceModeController : MonoBehaviour
 
 	public virtual void Setup()
 	{
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)tracks); i++)
+		for (i = 0; i < UnityScript.Lang.Extensions.get_length(tracks); i++)
 		{
 			tracks[i].root_obj.SetActiveRecursively(false);
 		}
 		sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
 		gameEnd_window = (GameEndWindow)UnityEngine.GameObject.Find("gameEnd_window").GetComponent(typeof(GameEndWindow));
-		((Component)gameEnd_window).gameObject.SetActiveRecursively(false);
+		gameEnd_window.gameObject.SetActiveRecursively(false);
 		infoWindow = sceneController.main_gui.inGameInfo;
 		if (hasMenuMusic)
 		{
@@ -127,7 +126,7 @@ public class RaceModeController : MonoBehaviour
 	public virtual void TrackDescription(int id)
 	{
 		info_check = true;
-		((Component)infoWindow).gameObject.SetActiveRecursively(true);
+		infoWindow.gameObject.SetActiveRecursively(true);
 		infoWindow.ClearPanel();
 		actual_info = id;
 		infoWindow.UpdatePanel(tracks[chosen_track].tips[id].title, tracks[chosen_track].tips[id].content);
@@ -136,10 +135,10 @@ public class RaceModeController : MonoBehaviour
 	public virtual IEnumerator NextInfo()
 	{
 		actual_info++;
-		if (actual_info >= UnityScript.Lang.Extensions.get_length((Array)tracks[chosen_track].tips))
+		if (actual_info >= UnityScript.Lang.Extensions.get_length(tracks[chosen_track].tips))
 		{
-			((Component)infoWindow).gameObject.SetActiveRecursively(false);
-			yield return new WaitForSeconds((float)0.200000);
+			infoWindow.gameObject.SetActiveRecursively(false);
+			yield return new WaitForSeconds(0.2f);
 			info_check = false;
 		}
 		else
@@ -152,10 +151,10 @@ public class RaceModeController : MonoBehaviour
 	public virtual void TrackSetup(int id)
 	{
 		tracks[id].root_obj.SetActiveRecursively(true);
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)tracks[id].advanced_coin_info); i++)
+		for (i = 0; i < UnityScript.Lang.Extensions.get_length(tracks[id].advanced_coin_info); i++)
 		{
 			float extraTime = tracks[id].advanced_coin_info[i].extra_time * sceneController.planeScript.timedModeMultiplier;
-			if (i < UnityScript.Lang.Extensions.get_length((Array)tracks[id].advanced_coin_info) - 1)
+			if (i < UnityScript.Lang.Extensions.get_length(tracks[id].advanced_coin_info) - 1)
 			{
 				tracks[id].coins_real[i] = (GameObject)UnityEngine.Object.Instantiate(gold_coin_prefab, tracks[id].advanced_coin_info[i].pos, Quaternion.identity);
 			}
@@ -167,12 +166,12 @@ public class RaceModeController : MonoBehaviour
 			tracks[id].coins_real[i].transform.parent = tracks[id].root_obj.transform;
 			tracks[id].coins_real[i].transform.localScale = tracks[id].advanced_coin_info[i].local_scale;
 		}
-		for (i = 1; i < UnityScript.Lang.Extensions.get_length((Array)tracks[id].coins_real); i++)
+		for (i = 1; i < UnityScript.Lang.Extensions.get_length(tracks[id].coins_real); i++)
 		{
 			tracks[id].coins_real[i].active = false;
 		}
 		sceneController.achievementManager.StartSetup(tracks[id].achievements);
-		sceneController.airstripManager.SetStartPosition(tracks[id].track_start_airstrip, tracks[id].track_start_runway_pos, ((Component)sceneController.planeScript).gameObject, true);
+		sceneController.airstripManager.SetStartPosition(tracks[id].track_start_airstrip, tracks[id].track_start_runway_pos, sceneController.planeScript.gameObject, true);
 	}
 
 	public virtual void RaceStart()
@@ -190,7 +189,7 @@ public class RaceModeController : MonoBehaviour
 			return;
 		}
 		actual_coin++;
-		if (actual_coin < UnityScript.Lang.Extensions.get_length((Array)tracks[chosen_track].coins_real))
+		if (actual_coin < UnityScript.Lang.Extensions.get_length(tracks[chosen_track].coins_real))
 		{
 			sceneController.mainAudio.PlayAudio(audioFiles[0]);
 			tracks[chosen_track].coins_real[actual_coin].active = true;
@@ -228,10 +227,10 @@ public class RaceModeController : MonoBehaviour
 		{
 			finish_status++;
 			crashed = true;
-			yield return new WaitForSeconds((float)4);
+			yield return new WaitForSeconds(4);
 			sceneController.main_gui.gameEnd_window.UpdatePanel("You crashed your plane.... better luck next time :) ", string.Empty);
 			sceneController.main_gui.gameEnd_window.SetupButtons(0);
-			yield return new WaitForSeconds((float)0.100000);
+			yield return new WaitForSeconds(0.1f);
 			sceneController.guiController.PauseGame();
 		}
 		yield break;
@@ -249,7 +248,7 @@ public class RaceModeController : MonoBehaviour
 			{
 				SaveLevel();
 			}
-			yield return new WaitForSeconds((float)2);
+			yield return new WaitForSeconds(2);
 			CheckTrackAchievements();
 			sceneController.guiController.PauseGame();
 			gameEnd_window.UpdatePanel(victory_txt, string.Empty);
@@ -263,7 +262,7 @@ public class RaceModeController : MonoBehaviour
 					yield return StartCoroutine_Auto(sceneController.scoreSubmit.AddLocalScore(actual_board, sceneController.main_gui.gameTime.intTime));
 				}
 			}
-			if (UnityScript.Lang.Extensions.get_length((Array)tracks) > chosen_track + 1)
+			if (UnityScript.Lang.Extensions.get_length(tracks) > chosen_track + 1)
 			{
 				gameEnd_window.SetupButtons(1);
 			}
@@ -278,7 +277,7 @@ public class RaceModeController : MonoBehaviour
 	public virtual void CheckTrackAchievements()
 	{
 		sceneController.achievementManager.CheckLoginAndConnection();
-		for (i = 0; i < UnityScript.Lang.Extensions.get_length((Array)tracks[chosen_track].achievements); i++)
+		for (i = 0; i < UnityScript.Lang.Extensions.get_length(tracks[chosen_track].achievements); i++)
 		{
 			if (RuntimeServices.EqualityOperator(tracks[chosen_track].achievements[i].isTime, true))
 			{
@@ -297,16 +296,16 @@ public class RaceModeController : MonoBehaviour
 
 	public virtual void Next()
 	{
-		if (UnityScript.Lang.Extensions.get_length((Array)tracks) > chosen_track + 1)
+		if (UnityScript.Lang.Extensions.get_length(tracks) > chosen_track + 1)
 		{
 			sceneController.persis.actual_trackName = tracks[chosen_track + 1].track_name;
 			PlayerPrefs.SetInt(sceneController.persis.track_saveName, chosen_track + 1);
-			((Component)gameEnd_window).gameObject.SetActiveRecursively(false);
+			gameEnd_window.gameObject.SetActiveRecursively(false);
 			StartCoroutine_Auto(sceneController.main_gui.Retry());
 		}
 		else
 		{
-			((Component)gameEnd_window).gameObject.SetActiveRecursively(false);
+			gameEnd_window.gameObject.SetActiveRecursively(false);
 			StartCoroutine_Auto(sceneController.main_gui.LoadMenu());
 		}
 	}

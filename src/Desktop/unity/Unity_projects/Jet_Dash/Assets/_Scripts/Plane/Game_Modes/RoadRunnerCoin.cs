@@ -14,7 +14,7 @@ public class RoadRunnerCoin : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if (!(bool)roadRunnerController)
+		if (!roadRunnerController)
 		{
 			roadRunnerController = (RoadRunnerController)UnityEngine.Object.FindObjectOfType(typeof(RoadRunnerController));
 		}
@@ -34,10 +34,10 @@ public class RoadRunnerCoin : MonoBehaviour
 	{
 		if (on)
 		{
-			float newY = ((Component)this).transform.localEulerAngles.y + rot_speed * Time.deltaTime;
-			Vector3 angles = ((Component)this).transform.localEulerAngles;
+			float newY = transform.localEulerAngles.y + rot_speed * Time.deltaTime;
+			Vector3 angles = transform.localEulerAngles;
 			angles.y = newY;
-			((Component)this).transform.localEulerAngles = angles;
+			transform.localEulerAngles = angles;
 		}
 	}
 
@@ -55,10 +55,10 @@ public class RoadRunnerCoin : MonoBehaviour
 		if (!triggered)
 		{
 			triggered = true;
-			((Component)this).renderer.enabled = false;
+			renderer.enabled = false;
 			particle_effect.Emit(80);
-			yield return new WaitForSeconds((float)1.500000);
-			((Component)this).gameObject.SetActiveRecursively(false);
+			yield return new WaitForSeconds(1.5f);
+			gameObject.SetActiveRecursively(false);
 		}
 		yield break;
 	}
