@@ -39,7 +39,7 @@ public class LodObj : MonoBehaviour
 
 	private Bounds bound_1;
 
-	private bool dc;
+	private bool selected;
 
 	public int actual_device;
 
@@ -61,7 +61,7 @@ public class LodObj : MonoBehaviour
 
 	private int j;
 
-	private bool adv_en_d;
+	private bool adv_enabling;
 
 	public virtual void FindObjects()
 	{
@@ -69,11 +69,11 @@ public class LodObj : MonoBehaviour
 		bound_1 = collider.bounds;
 		tmp_objs = new UnityScript.Lang.Array();
 		tmp_sel = new UnityScript.Lang.Array();
-		GameObject[] array = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
-		tmp_objs = new UnityScript.Lang.Array(array);
+		GameObject[] all_objs = (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject));
+		tmp_objs = new UnityScript.Lang.Array(all_objs);
 		for (int i = 0; i < tmp_objs.length; i++)
 		{
-			dc = false;
+			selected = false;
 			tmp_object = tmp_objs[i] as GameObject;
 			if (bound_1.Contains(tmp_object.transform.position))
 			{
@@ -83,17 +83,17 @@ public class LodObj : MonoBehaviour
 					if (tmp_object.name == lodController.lod_obj_names[j])
 					{
 						tmp_sel.Add(tmp_objs[i]);
-						dc = true;
+						selected = true;
 					}
 				}
-				if (!dc)
+				if (!selected)
 				{
 					for (int k = 0; k < lodController.lod_obj_layers.Length; k++)
 					{
 						if (tmp_object.layer == lodController.lod_obj_layers[k])
 						{
 							tmp_sel.Add(tmp_objs[i]);
-							dc = true;
+							selected = true;
 						}
 					}
 				}
@@ -113,13 +113,13 @@ public class LodObj : MonoBehaviour
 	{
 		tmp_sel = new UnityScript.Lang.Array();
 		bound_1 = collider.bounds;
-		Collider[] array = (Collider[])UnityEngine.Object.FindObjectsOfType(typeof(Collider));
-		for (int i = 0; i < array.Length; i++)
+		Collider[] colliders = (Collider[])UnityEngine.Object.FindObjectsOfType(typeof(Collider));
+		for (int i = 0; i < colliders.Length; i++)
 		{
-			Collider coll = array[i];
+			Collider coll = colliders[i];
 			if (bound_1.Contains(coll.gameObject.transform.position) && !coll.isTrigger && CheckCollInclusion(coll.gameObject.layer, lm))
 			{
-				tmp_sel.Add(array[i]);
+				tmp_sel.Add(colliders[i]);
 			}
 		}
 		controlled_colliders = (Collider[])tmp_sel.ToBuiltin(typeof(Collider));
@@ -127,9 +127,9 @@ public class LodObj : MonoBehaviour
 
 	public virtual bool CheckCollInclusion(int coll_layer, int[] mask)
 	{
-		for (int num = 0; num < mask.Length; num++)
+		for (int i = 0; i < mask.Length; i++)
 		{
-			if (coll_layer == mask[num])
+			if (coll_layer == mask[i])
 			{
 				return false;
 			}
@@ -178,16 +178,16 @@ public class LodObj : MonoBehaviour
 	public virtual void FindAirstrip()
 	{
 		bound_1 = collider.bounds;
-		LandingStrip[] array = (LandingStrip[])UnityEngine.Object.FindObjectsOfType(typeof(LandingStrip));
-		for (int i = 0; i < array.Length; i++)
+		LandingStrip[] strips = (LandingStrip[])UnityEngine.Object.FindObjectsOfType(typeof(LandingStrip));
+		for (int i = 0; i < strips.Length; i++)
 		{
-			if (bound_1.Contains(array[i].gameObject.transform.position))
+			if (bound_1.Contains(strips[i].gameObject.transform.position))
 			{
-				if (array[i].fixedCameraPos != null)
+				if (strips[i].fixedCameraPos != null)
 				{
-					fixed_camera_holder.transform.position = array[i].fixedCameraPos.position;
+					fixed_camera_holder.transform.position = strips[i].fixedCameraPos.position;
 				}
-				array[i].SetupLodArea(id);
+				strips[i].SetupLodArea(id);
 			}
 		}
 	}
@@ -197,26 +197,26 @@ public class LodObj : MonoBehaviour
 		lodDeviceInfo = new LodObjDeviceInfo[lodController.lodInfos.Length];
 		for (i = 0; i < lodDeviceInfo.Length; i++)
 		{
-			UnityScript.Lang.Array array = new UnityScript.Lang.Array();
+			UnityScript.Lang.Array kept_objs = new UnityScript.Lang.Array();
 			for (j = 0; j < controlled_objs.Length; j++)
 			{
-				bool flag = false;
+				bool excluded = false;
 				for (k = 0; k < lodController.lodInfos[i].excludedObjects_names.Length; k++)
 				{
 					if (controlled_objs[j].name == lodController.lodInfos[i].excludedObjects_names[k])
 					{
 						controlled_objs[j].SetActive(false);
-						flag = true;
+						excluded = true;
 					}
 				}
-				if (!flag)
+				if (!excluded)
 				{
-					array.Add(controlled_objs[j]);
+					kept_objs.Add(controlled_objs[j]);
 				}
 			}
 			lodDeviceInfo[i] = new LodObjDeviceInfo();
-			lodDeviceInfo[i].controlled_objs = new GameObject[array.length];
-			lodDeviceInfo[i].controlled_objs = (GameObject[])array.ToBuiltin(typeof(GameObject));
+			lodDeviceInfo[i].controlled_objs = new GameObject[kept_objs.length];
+			lodDeviceInfo[i].controlled_objs = (GameObject[])kept_objs.ToBuiltin(typeof(GameObject));
 		}
 	}
 
@@ -348,11 +348,11 @@ public class LodObj : MonoBehaviour
 
 	public virtual IEnumerator AdvancedEnable()
 	{
-		if (adv_en_d)
+		if (adv_enabling)
 		{
 			yield break;
 		}
-		adv_en_d = true;
+		adv_enabling = true;
 		Debug.Log("LodObj : " + id + " ADVANCED ENABLE ");
 		for (j = 0; j < lodDeviceInfo[actual_device].controlled_objs.Length; j++)
 		{
@@ -370,7 +370,7 @@ public class LodObj : MonoBehaviour
 				yield return new WaitForSeconds(0.05f);
 			}
 		}
-		adv_en_d = false;
+		adv_enabling = false;
 	}
 
 	public virtual void DisableRenderersFast()

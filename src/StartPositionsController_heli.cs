@@ -296,35 +296,35 @@ public class LodController : MonoBehaviour
         this.DeactivateAreas();
         this.ActivateAreas();
     }
-    public virtual System.Array CleanResults(int[] r_a)
+    public virtual System.Array CleanResults(int[] areas)
     {
         this.tmp_int_arr = new UnityScript.Lang.Array();
-        for (int i = 0; (i < Extensions.get_length(r_a)); (i)++)
+        for (int i = 0; (i < Extensions.get_length(areas)); (i)++)
         {
-            if (((((r_a[i] >= 0)) && ((r_a[i] < Extensions.get_length(this.lodAreas_obj))))))
+            if (((((areas[i] >= 0)) && ((areas[i] < Extensions.get_length(this.lodAreas_obj))))))
             {
-                this.tmp_int_arr.Add(r_a[i]);
+                this.tmp_int_arr.Add(areas[i]);
             }
         }
         return this.tmp_int_arr.ToBuiltin(typeof(int));
     }
-    public virtual System.Array AreasToClear(int[] pla, int[] ala)
+    public virtual System.Array AreasToClear(int[] prev_areas, int[] actual_areas)
     {
         bool toClear = default(bool);
         this.tmp_clear_areas = new UnityScript.Lang.Array();
-        for (int i = 0; (i < Extensions.get_length(pla)); (i)++)
+        for (int i = 0; (i < Extensions.get_length(prev_areas)); (i)++)
         {
             toClear = false;
-            for (int j = 0; (j < Extensions.get_length(ala)); (j)++)
+            for (int j = 0; (j < Extensions.get_length(actual_areas)); (j)++)
             {
-                if ((pla[i] == ala[j]))
+                if ((prev_areas[i] == actual_areas[j]))
                 {
                     toClear = true;
                 }
             }
             if (!(toClear))
             {
-                this.tmp_clear_areas.Add(pla[i]);
+                this.tmp_clear_areas.Add(prev_areas[i]);
             }
         }
         return this.tmp_clear_areas.ToBuiltin(typeof(int));
@@ -401,9 +401,9 @@ public class LodController : MonoBehaviour
     }
     public virtual void SetupCollidersToControl()
     {
-        foreach (UnityEngine.GameObject uaa in lodAreas_obj)
+        foreach (UnityEngine.GameObject area_obj in lodAreas_obj)
         {
-            LodObj lodObj = ((LodObj)(uaa.GetComponent(typeof(LodObj))));
+            LodObj lodObj = ((LodObj)(area_obj.GetComponent(typeof(LodObj))));
             lodObj.FindCollidersToControl(this.colliders_to_control_mask);
         }
     }
@@ -466,23 +466,23 @@ public class LodController : MonoBehaviour
         bool skip = false;
         bool skip_next = false;
         UnityScript.Lang.Array created_colliders = new UnityScript.Lang.Array();
-        foreach (UnityEngine.Collider uac in colliders)
+        foreach (UnityEngine.Collider coll in colliders)
         {
             skip = false;
-            if ((((uac && uac.GetComponent(typeof(UnityEngine.Renderer))) && !(uac.isTrigger)) && !(uac.gameObject.CompareTag("LandingZone_plane"))))
+            if ((((coll && coll.GetComponent(typeof(UnityEngine.Renderer))) && !(coll.isTrigger)) && !(coll.gameObject.CompareTag("LandingZone_plane"))))
             {
                 for (int i = 0; (i < Extensions.get_length(this.colliders_to_control_mask)); (i)++)
                 {
-                    if ((uac.gameObject.layer == this.colliders_to_control_mask[i]))
+                    if ((coll.gameObject.layer == this.colliders_to_control_mask[i]))
                     {
                         skip = true;
                     }
                 }
                 UnityScript.Lang.Array tmp_child_colliders = new UnityScript.Lang.Array();
                 UnityEngine.Collider[] tmp_colliders = ((UnityEngine.Collider[])(UnityEngine.Object.FindObjectsOfType(typeof(UnityEngine.Collider))));
-                foreach (UnityEngine.Collider uad in tmp_colliders)
+                foreach (UnityEngine.Collider child_coll in tmp_colliders)
                 {
-                    if (((!uad.gameObject.GetComponent(typeof(UnityEngine.MeshRenderer))) && (uad.gameObject.transform.parent == uac.gameObject.transform)))
+                    if (((!child_coll.gameObject.GetComponent(typeof(UnityEngine.MeshRenderer))) && (child_coll.gameObject.transform.parent == coll.gameObject.transform)))
                     {
                         skip_next = false;
                         IEnumerator created_enum = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(((object)(created_colliders)));
@@ -494,40 +494,40 @@ public class LodController : MonoBehaviour
                                 tmp_ccoll_o = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp_ccoll_o, typeof(UnityEngine.Collider));
                             }
                             UnityEngine.Collider tmp_ccoll = ((UnityEngine.Collider)(tmp_ccoll_o));
-                            if ((uad.gameObject.name == tmp_ccoll.gameObject.name))
+                            if ((child_coll.gameObject.name == tmp_ccoll.gameObject.name))
                             {
                                 skip_next = true;
                             }
                         }
                         if (!(skip_next))
                         {
-                            tmp_child_colliders.Add(uad);
+                            tmp_child_colliders.Add(child_coll);
                         }
                     }
                 }
                 if (!(skip))
                 {
                     UnityEngine.GameObject new_coll_go = null;
-                    new_coll_go = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(uac.gameObject, uac.gameObject.transform.position, uac.gameObject.transform.rotation)));
+                    new_coll_go = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(coll.gameObject, coll.gameObject.transform.position, coll.gameObject.transform.rotation)));
                     created_colliders.Add(new_coll_go.collider);
-                    new_coll_go.transform.parent = uac.gameObject.transform;
+                    new_coll_go.transform.parent = coll.gameObject.transform;
                     new_coll_go.gameObject.name = (new_coll_go.gameObject.name + "_newColl");
                     UnityEngine.Renderer renderer = ((UnityEngine.Renderer)(new_coll_go.gameObject.GetComponent(typeof(UnityEngine.Renderer))));
                     UnityEngine.MeshFilter mesh_filter = ((UnityEngine.MeshFilter)(new_coll_go.gameObject.GetComponent(typeof(UnityEngine.MeshFilter))));
                     UnityEngine.Object.DestroyImmediate(renderer);
                     UnityEngine.Object.DestroyImmediate(mesh_filter);
-                    UnityEngine.Object.DestroyImmediate(uac);
+                    UnityEngine.Object.DestroyImmediate(coll);
                     IEnumerator child_enum = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(((object)(tmp_child_colliders)));
                     while (child_enum.MoveNext())
                     {
-                        object tmp_ulc_o = child_enum.Current;
-                        if (!((tmp_ulc_o is UnityEngine.Collider)))
+                        object tmp_child_o = child_enum.Current;
+                        if (!((tmp_child_o is UnityEngine.Collider)))
                         {
-                            tmp_ulc_o = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp_ulc_o, typeof(UnityEngine.Collider));
+                            tmp_child_o = Boo.Lang.Runtime.RuntimeServices.Coerce(tmp_child_o, typeof(UnityEngine.Collider));
                         }
-                        UnityEngine.Collider tmp_ulc = ((UnityEngine.Collider)(tmp_ulc_o));
-                        if (tmp_ulc) {
-                            UnityEngine.Object.DestroyImmediate(tmp_ulc.gameObject);
+                        UnityEngine.Collider tmp_child = ((UnityEngine.Collider)(tmp_child_o));
+                        if (tmp_child) {
+                            UnityEngine.Object.DestroyImmediate(tmp_child.gameObject);
                         }
                     }
                 }

@@ -35,9 +35,9 @@ public class RocketPlatform : MonoBehaviour {
 		while(rotating){
 			for (int i = 0; i < hoooks.Length; i++){
 				float myNewRotationX = Mathf.LerpAngle(hoooks[i].tr.localEulerAngles.x,hoooks[i].downRot,Time.deltaTime * 10);
-				Vector3 myNewPosition = hoooks[i].tr.localEulerAngles;
-				myNewPosition.x = myNewRotationX;
-				hoooks[i].tr.localEulerAngles = myNewPosition;
+				Vector3 hookAngles = hoooks[i].tr.localEulerAngles;
+				hookAngles.x = myNewRotationX;
+				hoooks[i].tr.localEulerAngles = hookAngles;
 				if (Mathf.Abs(Mathf.DeltaAngle(hoooks[i].tr.localEulerAngles.x, hoooks[i].downRot)) < 0.1f)	rotating = false;
 			}
 			yield return null;
