@@ -1,6 +1,6 @@
 /******************************************
 *
-*	GuiCache_Window.cs
+*	MyWindow.cs
 *	Special strucuture for manipulating gui objects.
 *
 *	C# script + class assign

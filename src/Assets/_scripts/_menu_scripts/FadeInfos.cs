@@ -1,6 +1,6 @@
 /******************************************
 *
-*	GuiCache_FadeInfos.cs
+*	FadeInfos.cs
 *	Fade timing data.
 *
 *	C# script + class assign

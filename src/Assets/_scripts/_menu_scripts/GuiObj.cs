@@ -1,6 +1,6 @@
 /******************************************
 *
-*	GuiCache_GameObjs.cs
+*	GuiObj.cs
 *	Special strucuture for manipulating gui objects.
 *
 *	C# script + class assign
