@@ -105,7 +105,7 @@ public class GameMapController : MonoBehaviour
 		this.mainCamera = (Camera)GameObject.Find("Main Camera").GetComponent(typeof(Camera));
 		if (this.mapReferences != null)
 		{
-			this.map_gui = ((Component)this.mapReferences).gameObject;
+			this.map_gui = this.mapReferences.gameObject;
 			this.player_sign = this.mapReferences.player_disp;
 			this.trgt_display = this.mapReferences.target_disp;
 			this.map_cam = this.mapReferences.map_cam;
@@ -118,25 +118,24 @@ public class GameMapController : MonoBehaviour
 	public virtual void UpdateMapPos()
 	{
 		this.player_sign.position = this.player_pos.position + this.player_pos.TransformDirection(0, this.player_pos_y_offset, 0);
-		float y = this.player_pos.eulerAngles.y;
 		Vector3 eulerAngles = this.player_sign.eulerAngles;
-		eulerAngles.y = y;
+		eulerAngles.y = this.player_pos.eulerAngles.y;
 		this.player_sign.eulerAngles = eulerAngles;
 		if (this.trgt != null)
 		{
-			((Component)this.trgt_display).gameObject.active = true;
+			this.trgt_display.gameObject.active = true;
 			this.trgt_display.position = this.trgt.position + this.trgt.TransformDirection(0, this.player_pos_y_offset, 0);
 		}
 		else
 		{
-			((Component)this.trgt_display).gameObject.active = false;
+			this.trgt_display.gameObject.active = false;
 		}
 	}
 
 	public virtual void CenterMap(Transform tgt)
 	{
-		((Component)this.map_cam).gameObject.transform.position = tgt.position + new Vector3(0, this.standard_map_heigth, 0);
-		this.actualDist = ((Component)this.map_cam).gameObject.transform.position.y;
+		this.map_cam.gameObject.transform.position = tgt.position + new Vector3(0, this.standard_map_heigth, 0);
+		this.actualDist = this.map_cam.gameObject.transform.position.y;
 	}
 
 	public virtual void Update()
@@ -151,10 +150,9 @@ public class GameMapController : MonoBehaviour
 				this.prevDist = this.touch.position - this.touch.deltaPosition - (this.touch2.position - this.touch2.deltaPosition);
 				this.delta = this.curDist.magnitude - this.prevDist.magnitude;
 				this.actualDist = Mathf.Clamp(this.actualDist + -this.delta * this.zoom_speed, this.minDist, this.maxDist);
-				float num = this.actualDist;
-				Vector3 position = ((Component)this.map_cam).gameObject.transform.position;
-				position.y = num;
-				((Component)this.map_cam).gameObject.transform.position = position;
+				Vector3 position = this.map_cam.gameObject.transform.position;
+				position.y = this.actualDist;
+				this.map_cam.gameObject.transform.position = position;
 			}
 		}
 		else if (Input.touchCount == 1)
@@ -163,7 +161,7 @@ public class GameMapController : MonoBehaviour
 			if (this.touch.phase == TouchPhase.Moved)
 			{
 				this.touchDeltaPosition = this.touch.deltaPosition;
-				((Component)this.map_cam).gameObject.transform.Translate(-this.touchDeltaPosition.x * this.mov_speed, -this.touchDeltaPosition.y * this.mov_speed, 0f);
+				this.map_cam.gameObject.transform.Translate(-this.touchDeltaPosition.x * this.mov_speed, -this.touchDeltaPosition.y * this.mov_speed, 0f);
 			}
 		}
 		if (this.camera_culling_masks != null && this.actualDist < this.maxLod_dist && this.actual_mask < 1)
@@ -178,33 +176,29 @@ public class GameMapController : MonoBehaviour
 		{
 			this.ScaleObjects();
 		}
-		if (((Component)this.map_cam).gameObject.transform.localPosition.x < this.x_limits.x)
+		if (this.map_cam.gameObject.transform.localPosition.x < this.x_limits.x)
 		{
-			float x = this.x_limits.x;
-			Vector3 localPosition = ((Component)this.map_cam).gameObject.transform.localPosition;
-			localPosition.x = x;
-			((Component)this.map_cam).gameObject.transform.localPosition = localPosition;
+			Vector3 localPosition = this.map_cam.gameObject.transform.localPosition;
+			localPosition.x = this.x_limits.x;
+			this.map_cam.gameObject.transform.localPosition = localPosition;
 		}
-		else if (((Component)this.map_cam).gameObject.transform.localPosition.x > this.x_limits.y)
+		else if (this.map_cam.gameObject.transform.localPosition.x > this.x_limits.y)
 		{
-			float y = this.x_limits.y;
-			Vector3 localPosition3 = ((Component)this.map_cam).gameObject.transform.localPosition;
-			localPosition3.x = y;
-			((Component)this.map_cam).gameObject.transform.localPosition = localPosition3;
+			Vector3 localPosition = this.map_cam.gameObject.transform.localPosition;
+			localPosition.x = this.x_limits.y;
+			this.map_cam.gameObject.transform.localPosition = localPosition;
 		}
-		if (((Component)this.map_cam).gameObject.transform.localPosition.z < this.z_limits.x)
+		if (this.map_cam.gameObject.transform.localPosition.z < this.z_limits.x)
 		{
-			float x4 = this.z_limits.x;
-			Vector3 localPosition5 = ((Component)this.map_cam).gameObject.transform.localPosition;
-			localPosition5.z = x4;
-			((Component)this.map_cam).gameObject.transform.localPosition = localPosition5;
+			Vector3 localPosition = this.map_cam.gameObject.transform.localPosition;
+			localPosition.z = this.z_limits.x;
+			this.map_cam.gameObject.transform.localPosition = localPosition;
 		}
-		else if (((Component)this.map_cam).gameObject.transform.localPosition.z > this.z_limits.y)
+		else if (this.map_cam.gameObject.transform.localPosition.z > this.z_limits.y)
 		{
-			float y2 = this.z_limits.y;
-			Vector3 localPosition7 = ((Component)this.map_cam).gameObject.transform.localPosition;
-			localPosition7.z = y2;
-			((Component)this.map_cam).gameObject.transform.localPosition = localPosition7;
+			Vector3 localPosition = this.map_cam.gameObject.transform.localPosition;
+			localPosition.z = this.z_limits.y;
+			this.map_cam.gameObject.transform.localPosition = localPosition;
 		}
 	}
 
@@ -217,7 +211,7 @@ public class GameMapController : MonoBehaviour
 	public virtual void ShowMap()
 	{
 		this.map_gui.SetActive(true);
-		((Component)this.map_cam).gameObject.SetActive(true);
+		this.map_cam.gameObject.SetActive(true);
 		this.UpdateMapPos();
 		this.CenterMap(this.player_pos);
 		if (this.mainCamera != null)
@@ -233,7 +227,7 @@ public class GameMapController : MonoBehaviour
 			this.mainCamera.enabled = true;
 		}
 		this.map_gui.SetActive(false);
-		((Component)this.map_cam).gameObject.SetActive(false);
+		this.map_cam.gameObject.SetActive(false);
 	}
 
 	public virtual void ScaleObjects()

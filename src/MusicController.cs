@@ -48,7 +48,7 @@ public class MusicController : MonoBehaviour
 
 	public SceneController_game sceneController_game;
 
-	public float next_song_wait = (float)5;
+	public float next_song_wait = 5;
 
 	[NonSerialized]
 	public static float time;
@@ -84,7 +84,7 @@ public class MusicController : MonoBehaviour
 
 	private int next_mood;
 
-	public float mood_time_lock = (float)15;
+	public float mood_time_lock = 15;
 
 	public int in_game_menu_music;
 
@@ -102,9 +102,9 @@ public class MusicController : MonoBehaviour
 
 	public virtual void RandomizeBuiltinArray(MusicTrack[] arr)
 	{
-		for (int k = ((System.Array)arr).Length - 1; k > 0; k--)
+		for (int k = arr.Length - 1; k > 0; k--)
 		{
-			int n = (int)UnityEngine.Random.Range(0, k + 1);
+			int n = UnityEngine.Random.Range(0, k + 1);
 			MusicTrack temp = arr[k];
 			arr[k] = arr[n];
 			arr[n] = temp;
@@ -123,12 +123,12 @@ public class MusicController : MonoBehaviour
 			{
 				if (game_music_tracks[j].resource_name == lst[i])
 				{
-					temp_lst.Add((object)game_music_tracks[j]);
+					temp_lst.Add(game_music_tracks[j]);
 				}
 			}
 			i++;
 		}
-		actual_inGame_playlist = (MusicTrack[])(object)temp_lst.ToBuiltin(typeof(MusicTrack));
+		actual_inGame_playlist = (MusicTrack[])temp_lst.ToBuiltin(typeof(MusicTrack));
 	}
 
 	public virtual void Start()
@@ -138,9 +138,9 @@ public class MusicController : MonoBehaviour
 
 	public virtual void OnLevelWasLoaded(int level)
 	{
-		sceneController_menu = (SceneController_menu)(UnityEngine.Object)UnityEngine.Object.FindObjectOfType(typeof(SceneController_menu));
-		sceneController_game = (SceneController_game)(UnityEngine.Object)UnityEngine.Object.FindObjectOfType(typeof(SceneController_game));
-		UnityEngine.Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController >>>>> OnLevelWasLoaded(level = ", level), ")"));
+		sceneController_menu = (SceneController_menu)UnityEngine.Object.FindObjectOfType(typeof(SceneController_menu));
+		sceneController_game = (SceneController_game)UnityEngine.Object.FindObjectOfType(typeof(SceneController_game));
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController >>>>> OnLevelWasLoaded(level = ", level), ")"));
 		StartCoroutine_Auto(Setup());
 	}
 
@@ -161,27 +161,27 @@ public class MusicController : MonoBehaviour
 
 	public virtual IEnumerator Setup()
 	{
-		if (!(bool)(UnityEngine.Object)audio_source)
+		if (!audio_source)
 		{
 			audio_source = gameObject.audio;
 		}
-		if ((bool)(UnityEngine.Object)sceneController_menu)
+		if (sceneController_menu)
 		{
-			music_volume = (float)1;
-			UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> menu scene detected !!!!! ");
+			music_volume = 1;
+			UnityEngine.Debug.Log("MusicController >>>>>>>>>>> menu scene detected !!!!! ");
 			if (audio_source.isPlaying)
 			{
-				yield return (object)StartCoroutine_Auto(FadeOutStop(0.3f));
+				yield return StartCoroutine_Auto(FadeOutStop(0.3f));
 			}
 			StartMenuMusic();
 		}
-		else if ((bool)(UnityEngine.Object)sceneController_game)
+		else if (sceneController_game)
 		{
 			music_volume = UnityEngine.PlayerPrefs.GetFloat(volume_save_name);
-			UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> game scene detected !!!!! ");
+			UnityEngine.Debug.Log("MusicController >>>>>>>>>>> game scene detected !!!!! ");
 			if (audio_source.isPlaying)
 			{
-				yield return (object)StartCoroutine_Auto(FadeOutStop(0.5f));
+				yield return StartCoroutine_Auto(FadeOutStop(0.5f));
 			}
 		}
 		audio_source.ignoreListenerVolume = true;
@@ -228,8 +228,8 @@ public class MusicController : MonoBehaviour
 	{
 		if (!(vl > 0.15f))
 		{
-			UnityEngine.Debug.Log((object)"Volume touched 0.15, rounded to 0");
-			vl = (float)0;
+			UnityEngine.Debug.Log("Volume touched 0.15, rounded to 0");
+			vl = 0;
 		}
 		music_volume = vl;
 		audio_source.volume = music_volume;
@@ -238,7 +238,7 @@ public class MusicController : MonoBehaviour
 
 	public virtual IEnumerator FadeOutStop(float sp)
 	{
-		UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> FadeOutStop()     ----- START ----- ");
+		UnityEngine.Debug.Log("MusicController >>>>>>>>>>> FadeOutStop()     ----- START ----- ");
 		fadeOutDone = false;
 		UnityEngine.PlayerPrefs.SetFloat(actual_track_save_name, audio_source.time);
 		act_vol = audio_source.volume;
@@ -249,7 +249,7 @@ public class MusicController : MonoBehaviour
 		}
 		audio_source.Stop();
 		fadeOutDone = true;
-		UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> FadeOutStop()     ----- END ----- ");
+		UnityEngine.Debug.Log("MusicController >>>>>>>>>>> FadeOutStop()     ----- END ----- ");
 	}
 
 	public virtual void StopAndPlay()
@@ -286,15 +286,15 @@ public class MusicController : MonoBehaviour
 
 	public virtual IEnumerator DalayedMoodPlay(float wt)
 	{
-		yield return (object)new WaitForSeconds(wt);
+		yield return new WaitForSeconds(wt);
 		next_mood_change_time = UnityEngine.Time.time + mood_time_lock;
-		StartCoroutine_Auto(ChangeMood(next_mood, (float)10));
+		StartCoroutine_Auto(ChangeMood(next_mood, 10));
 	}
 
 	public virtual IEnumerator ChangeMood(int md, float sp)
 	{
-		UnityEngine.Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController     ChangeMood(md = ", md), " , sp = "), sp), " ) "));
-		yield return (UnityEngine.Coroutine)StartCoroutine_Auto(FadeOutStop(sp));
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController     ChangeMood(md = ", md), " , sp = "), sp), " ) "));
+		yield return StartCoroutine_Auto(FadeOutStop(sp));
 		actual_mood = md;
 		StartMusic(md);
 	}
@@ -302,8 +302,8 @@ public class MusicController : MonoBehaviour
 	public virtual IEnumerator FadeInPlay(float tm, float sp)
 	{
 		fade_in_done = false;
-		UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> FadeInPlay()     ----- START ----- ");
-		audio_source.volume = (float)0;
+		UnityEngine.Debug.Log("MusicController >>>>>>>>>>> FadeInPlay()     ----- START ----- ");
+		audio_source.volume = 0;
 		audio_source.time = tm;
 		audio_source.Play();
 		while (audio_source.volume < music_volume)
@@ -312,7 +312,7 @@ public class MusicController : MonoBehaviour
 			yield return null;
 		}
 		fade_in_done = true;
-		UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> FadeInPlay()     ----- END ----- ");
+		UnityEngine.Debug.Log("MusicController >>>>>>>>>>> FadeInPlay()     ----- END ----- ");
 	}
 
 	public virtual void ChangeTrack()
@@ -327,7 +327,7 @@ public class MusicController : MonoBehaviour
 
 	public virtual void CheckTrackChange()
 	{
-		if (!isMenu && !trackChangeLock && !((double)UnityEngine.Time.time <= (double)next_song_change_time))
+		if (!isMenu && !trackChangeLock && !(UnityEngine.Time.time <= next_song_change_time))
 		{
 			ChangeTrack();
 		}
@@ -339,7 +339,7 @@ public class MusicController : MonoBehaviour
 		{
 			return;
 		}
-		UnityEngine.Debug.Log((object)"MusicController >>>>>>>>>>> FadeInPlay()     ----- END ----- ");
+		UnityEngine.Debug.Log("MusicController >>>>>>>>>>> FadeInPlay()     ----- END ----- ");
 		actual_track_adv = menu_music_tracks[0];
 		actual_track = LoadTrack(actual_track_adv);
 		audio_source.volume = music_volume;
@@ -364,12 +364,12 @@ public class MusicController : MonoBehaviour
 		}
 		if (audio_source.isPlaying)
 		{
-			yield return (object)StartCoroutine_Auto(FadeOutStop(0.6f));
+			yield return StartCoroutine_Auto(FadeOutStop(0.6f));
 		}
 		actual_track_adv = new MusicTrack(inGame_menu_music[in_game_menu_music]);
 		audio_source.loop = actual_track_adv.will_loop;
 		audio_source.clip = LoadTrack(actual_track_adv);
-		if ((double)actual_track_last_time > (double)1)
+		if (actual_track_last_time > 1)
 		{
 			StartCoroutine_Auto(FadeInPlay(actual_track_last_time, 0.3f));
 		}
@@ -389,20 +389,20 @@ public class MusicController : MonoBehaviour
 		}
 		if (audio_source.isPlaying)
 		{
-			yield return (object)StartCoroutine_Auto(FadeOutStop(0.6f));
+			yield return StartCoroutine_Auto(FadeOutStop(0.6f));
 		}
-		UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       last_music_track.resource_name = ", last_music_track.resource_name));
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       last_music_track.resource_name = ", last_music_track.resource_name));
 		actual_track_adv = new MusicTrack(last_music_track);
 		audio_source.loop = actual_track_adv.will_loop;
 		audio_source.clip = LoadTrack(actual_track_adv);
-		if ((double)actual_track_last_time > (double)1)
+		if (actual_track_last_time > 1)
 		{
-			UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       actual_track_last_time = ", actual_track_last_time));
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       actual_track_last_time = ", actual_track_last_time));
 			StartCoroutine_Auto(FadeInPlay(actual_track_last_time, 0.1f));
 		}
 		else
 		{
-			UnityEngine.Debug.Log((object)RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       actual_track_last_time < 1 = ", actual_track_last_time));
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition("MusicController   InGameMenuMusicOut       actual_track_last_time < 1 = ", actual_track_last_time));
 			audio_source.volume = music_volume;
 			audio_source.Play();
 		}
@@ -413,14 +413,14 @@ public class MusicController : MonoBehaviour
 	{
 		actual_track_name = trk.resource_name;
 		GenerateTrackSaveName();
-		actual_track = (AudioClip)(UnityEngine.Object)UnityEngine.Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(resources_root_folder, "/"), trk.resource_name), typeof(AudioClip));
+		actual_track = (AudioClip)UnityEngine.Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(resources_root_folder, "/"), trk.resource_name), typeof(AudioClip));
 		if (trk.advanced_start_time)
 		{
 			actual_track_last_time = UnityEngine.PlayerPrefs.GetFloat(actual_track_save_name);
 		}
 		else
 		{
-			actual_track_last_time = (float)0;
+			actual_track_last_time = 0;
 		}
 		return actual_track;
 	}
@@ -437,7 +437,7 @@ public class MusicController : MonoBehaviour
 			actual_track_adv = actual_inGame_playlist[trk];
 			audio_source.clip = LoadTrack(actual_track_adv);
 			audio_source.loop = actual_track_adv.will_loop;
-			if ((double)actual_track_last_time > (double)1 && !multiple_tracks_on)
+			if (actual_track_last_time > 1 && !multiple_tracks_on)
 			{
 				next_track_wait_time = audio_source.clip.length - actual_track_last_time + next_song_wait;
 				StartCoroutine_Auto(FadeInPlay(actual_track_last_time, 0.1f));
@@ -449,17 +449,17 @@ public class MusicController : MonoBehaviour
 			}
 			if (Extensions.get_length((System.Array)actual_inGame_playlist) > 1)
 			{
-				UnityEngine.Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController >>> StartMusic() <<<< Will invoke ChangeTrack in  : ", next_track_wait_time), " sec? "));
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("MusicController >>> StartMusic() <<<< Will invoke ChangeTrack in  : ", next_track_wait_time), " sec? "));
 				next_song_change_time = UnityEngine.Time.time + next_track_wait_time;
 				audio_source.loop = false;
 				multiple_tracks_on = true;
 				CancelInvoke("CheckTrackChange");
-				InvokeRepeating("CheckTrackChange", (float)2, (float)1);
+				InvokeRepeating("CheckTrackChange", 2, 1);
 			}
 		}
 		else
 		{
-			UnityEngine.Debug.Log((object)RuntimeServices.op_Addition(RuntimeServices.op_Addition(">>>>>>> MusicController <<<<<<<  StartMusic(", trk), "), request NOT VALID "));
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(">>>>>>> MusicController <<<<<<<  StartMusic(", trk), "), request NOT VALID "));
 		}
 	}
 
@@ -471,7 +471,7 @@ public class MusicController : MonoBehaviour
 			{
 				yield break;
 			}
-			yield return (UnityEngine.Coroutine)StartCoroutine_Auto(FadeOutStop((float)2));
+			yield return StartCoroutine_Auto(FadeOutStop(2));
 		}
 		StartMusic(id);
 	}
