@@ -65,9 +65,9 @@ public class MainGui : MonoBehaviour
 			plusMinusInterface_name_disp.gameObject.active = true;
 			plusMinusInterface_name_disp.text = plusMinusInterfaces[actual_plusMinus_interface].name;
 			
-			for (int j2 = 0; j2 < plusMinusInterfaces[actual_plusMinus_interface].connected_controllers.Length; j2++)
+			for (int j = 0; j < plusMinusInterfaces[actual_plusMinus_interface].connected_controllers.Length; j++)
 			{
-				ActivatePlusMinusController (plusMinusInterfaces[actual_plusMinus_interface].connected_controllers[j2]);
+				ActivatePlusMinusController (plusMinusInterfaces[actual_plusMinus_interface].connected_controllers[j]);
 			}
 		}
 		else
@@ -158,9 +158,8 @@ public class MainGui : MonoBehaviour
 	public void SetupInfoPanel (int device, int type_)
 	{
 		infoPanel_type = type_;
-		float calo_pos =  infoPanel_pos[device].infoPanel_pos[type_];
 		Vector3 infoPanel_localPos = infoPanel.transform.localPosition;
-		infoPanel_localPos.y			= calo_pos;
+		infoPanel_localPos.y			= infoPanel_pos[device].infoPanel_pos[type_];
 		infoPanel.transform.localPosition = infoPanel_localPos;
 	}
 	
@@ -169,14 +168,12 @@ public class MainGui : MonoBehaviour
 		scorePanel_active = true;
 		scorePanel_obj.SetActiveRecursively (true);
 		
-		float calo_pos =  -0.32f;
 		Vector3 pause_localPos = pause_button.transform.localPosition;
-		pause_localPos.y			= calo_pos;
+		pause_localPos.y			= -0.32f;
 		pause_button.transform.localPosition = pause_localPos;
 		
-		calo_pos =  -0.33f;
 		Vector3 camera_localPos = camera_button.transform.localPosition;
-		camera_localPos.y			= calo_pos;
+		camera_localPos.y			= -0.33f;
 		camera_button.transform.localPosition = camera_localPos;
 	}
 	
@@ -286,14 +283,12 @@ public class MainGui : MonoBehaviour
 	
 	public void RemoveScorePanel()
 	{
-		int calo_pos =  0;
 		Vector3 pause_localPos = pause_button.transform.localPosition;
-		pause_localPos.y			= calo_pos;
+		pause_localPos.y			= 0;
 		pause_button.transform.localPosition = pause_localPos;
 		
-		calo_pos =  0;
 		Vector3 camera_localPos = camera_button.transform.localPosition;
-		camera_localPos.y			= calo_pos;
+		camera_localPos.y			= 0;
 		camera_button.transform.localPosition = camera_localPos;
 	}
 	
@@ -414,9 +409,8 @@ public class MainGui : MonoBehaviour
 	
 	public void UpdateDamage (float actual, float maxD)
 	{
-		float calo_pos = actual * (damage_bar_obj.max_pos / maxD);
 		Vector3 bone_localPos = damage_bar_obj.bone.localPosition;
-		bone_localPos.z = calo_pos;
+		bone_localPos.z = actual * (damage_bar_obj.max_pos / maxD);
 		damage_bar_obj.bone.localPosition = bone_localPos;
 		
 		if (actual >= maxD/5)

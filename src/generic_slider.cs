@@ -87,14 +87,14 @@ public class generic_slider : MonoBehaviour
 		if (this.resolutionController.device != 3 && this.resolutionController.device != 4)
 		{
 			this.scale_calc1 = this.screen_iPhone.x + this.screen_iPhone.y * -1;
-			this.touch_area_min = (float)Screen.width / this.scale_calc1 * (this.indicator_start * -1 + this.screen_iPhone.x);
-			this.touch_area_max = (float)Screen.width / this.scale_calc1 * (this.indicator_end * -1 + this.screen_iPhone.x);
+			this.touch_area_min = Screen.width / this.scale_calc1 * (this.indicator_start * -1 + this.screen_iPhone.x);
+			this.touch_area_max = Screen.width / this.scale_calc1 * (this.indicator_end * -1 + this.screen_iPhone.x);
 		}
 		else
 		{
 			this.scale_calc1 = this.screen_iPad.x + this.screen_iPad.y * -1;
-			this.touch_area_min = (float)Screen.width / this.scale_calc1 * (this.indicator_start * -1 + this.screen_iPad.x);
-			this.touch_area_max = (float)Screen.width / this.scale_calc1 * (this.indicator_end * -1 + this.screen_iPad.x);
+			this.touch_area_min = Screen.width / this.scale_calc1 * (this.indicator_start * -1 + this.screen_iPad.x);
+			this.touch_area_max = Screen.width / this.scale_calc1 * (this.indicator_end * -1 + this.screen_iPad.x);
 		}
 		this.indicator_length = (this.indicator_end - this.indicator_start) * -1;
 		this.slider_bar_length = (this.slider_bar_end - this.slider_bar_start) * -1;
@@ -105,14 +105,12 @@ public class generic_slider : MonoBehaviour
 	public virtual void OverridedSaveNameLoad()
 	{
 		this.actual_level = PlayerPrefs.GetFloat(this.slider_save_name);
-		float num = this.indicator_start - this.indicator_length * this.actual_level;
 		Vector3 localPosition = this.slider_indicator.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x = this.indicator_start - this.indicator_length * this.actual_level;
 		this.slider_indicator.transform.localPosition = localPosition;
-		num = this.slider_bar_start - this.slider_bar_length * this.actual_level;
-		Vector3 vector2 = this.slider_bar.transform.localPosition;
-		vector2.z = num;
-		this.slider_bar.transform.localPosition = vector2;
+		Vector3 barPosition = this.slider_bar.transform.localPosition;
+		barPosition.z = this.slider_bar_start - this.slider_bar_length * this.actual_level;
+		this.slider_bar.transform.localPosition = barPosition;
 		this.TextDisplay();
 	}
 
@@ -125,14 +123,12 @@ public class generic_slider : MonoBehaviour
 		}
 		if (this.actual_level >= 0)
 		{
-			float num = this.indicator_start - this.indicator_length * this.actual_level;
 			Vector3 localPosition = this.slider_indicator.transform.localPosition;
-			localPosition.x = num;
+			localPosition.x = this.indicator_start - this.indicator_length * this.actual_level;
 			this.slider_indicator.transform.localPosition = localPosition;
-			num = this.slider_bar_start - this.slider_bar_length * this.actual_level;
-			Vector3 vector2 = this.slider_bar.transform.localPosition;
-			vector2.z = num;
-			this.slider_bar.transform.localPosition = vector2;
+			Vector3 barPosition = this.slider_bar.transform.localPosition;
+			barPosition.z = this.slider_bar_start - this.slider_bar_length * this.actual_level;
+			this.slider_bar.transform.localPosition = barPosition;
 		}
 		this.TextDisplay();
 		PlayerPrefs.SetFloat(this.slider_save_name, this.actual_level);
@@ -143,14 +139,12 @@ public class generic_slider : MonoBehaviour
 		if (touch.position.x > this.touch_area_min && touch.position.x < this.touch_area_max)
 		{
 			this.actual_level = (touch.position.x - this.touch_area_min) / this.touch_area_length;
-			float num = this.indicator_start - this.indicator_length * this.actual_level;
 			Vector3 localPosition = this.slider_indicator.transform.localPosition;
-			localPosition.x = num;
+			localPosition.x = this.indicator_start - this.indicator_length * this.actual_level;
 			this.slider_indicator.transform.localPosition = localPosition;
-			num = this.slider_bar_start - this.slider_bar_length * this.actual_level;
-			Vector3 vector2 = this.slider_bar.transform.localPosition;
-			vector2.z = num;
-			this.slider_bar.transform.localPosition = vector2;
+			Vector3 barPosition = this.slider_bar.transform.localPosition;
+			barPosition.z = this.slider_bar_start - this.slider_bar_length * this.actual_level;
+			this.slider_bar.transform.localPosition = barPosition;
 		}
 		this.TextDisplay();
 		PlayerPrefs.SetFloat(this.slider_save_name, this.actual_level);

@@ -153,9 +153,8 @@ public class GuiController : MonoBehaviour
       {
         windows[id].obj.SetActive(true);
         windows[id].moving = true;
-        float endPos = windows[id].end_pos;
         Vector3 localPosition = windows[id].obj.transform.localPosition;
-        localPosition.y = endPos;
+        localPosition.y = windows[id].end_pos;
         if (!windows[id].isSide)
           windows[id].obj.transform.localPosition = localPosition;
         while (windows[id].moving)
@@ -187,10 +186,9 @@ public class GuiController : MonoBehaviour
       {
         if (moveIn)
         {
-          float num = Mathf.Lerp(windows[id].start_pos, windows[id].end_pos, windows[id].fadeTime);
-          Vector3 vector = windows[id].obj.transform.localPosition;
-          vector.x = num;
-          windows[id].obj.transform.localPosition = vector;
+          Vector3 localPosition = windows[id].obj.transform.localPosition;
+          localPosition.x = Mathf.Lerp(windows[id].start_pos, windows[id].end_pos, windows[id].fadeTime);
+          windows[id].obj.transform.localPosition = localPosition;
           if (windows[id].obj.transform.localPosition.x == windows[id].end_pos)
           {
             windows[id].isActive = true;
@@ -200,10 +198,9 @@ public class GuiController : MonoBehaviour
         }
         else
         {
-          float num2 = Mathf.SmoothStep(windows[id].end_pos, windows[id].start_pos, windows[id].fadeTime);
-          Vector3 vector2 = windows[id].obj.transform.localPosition;
-          vector2.x = num2;
-          windows[id].obj.transform.localPosition = vector2;
+          Vector3 localPosition = windows[id].obj.transform.localPosition;
+          localPosition.x = Mathf.SmoothStep(windows[id].end_pos, windows[id].start_pos, windows[id].fadeTime);
+          windows[id].obj.transform.localPosition = localPosition;
           if (windows[id].obj.transform.localPosition.x == windows[id].start_pos)
           {
             windows[id].isActive = false;
@@ -214,10 +211,9 @@ public class GuiController : MonoBehaviour
       }
       else if (moveIn)
       {
-        float num3 = Mathf.Lerp(windows[id].start_pos, windows[id].end_pos, windows[id].fadeTime);
-        Vector3 vector3 = windows[id].obj.transform.localPosition;
-        vector3.y = num3;
-        windows[id].obj.transform.localPosition = vector3;
+        Vector3 localPosition = windows[id].obj.transform.localPosition;
+        localPosition.y = Mathf.Lerp(windows[id].start_pos, windows[id].end_pos, windows[id].fadeTime);
+        windows[id].obj.transform.localPosition = localPosition;
         if (windows[id].fadeTime == 1f)
         {
           if (Debug.isDebugBuild)
@@ -232,10 +228,9 @@ public class GuiController : MonoBehaviour
       }
       else
       {
-        float num4 = Mathf.SmoothStep(windows[id].end_pos, windows[id].start_pos, windows[id].fadeTime);
-        Vector3 vector4 = windows[id].obj.transform.localPosition;
-        vector4.y = num4;
-        windows[id].obj.transform.localPosition = vector4;
+        Vector3 localPosition = windows[id].obj.transform.localPosition;
+        localPosition.y = Mathf.SmoothStep(windows[id].end_pos, windows[id].start_pos, windows[id].fadeTime);
+        windows[id].obj.transform.localPosition = localPosition;
         if (windows[id].obj.transform.localPosition.y == windows[id].start_pos)
         {
           if (Debug.isDebugBuild)

@@ -62,10 +62,9 @@ public class InputController : MonoBehaviour
         this.analogStick_left_obj.transform.localPosition = this.stick_positions[device].stick_pos;
         this.analogStick_right_obj.transform.localScale = this.stick_positions[device].stick_scale;
         this.analogStick_right_obj.transform.localPosition = this.stick_positions[device].stick_pos;
-        float f = this.analogStick_right_obj.transform.localPosition.x * -1;
-        Vector3 v = this.analogStick_right_obj.transform.localPosition;
-        float f0 = v.x = f;
-        Vector3 vec_0 = ( this.analogStick_right_obj.transform.localPosition = v );
+        Vector3 localPosition = this.analogStick_right_obj.transform.localPosition;
+        localPosition.x = this.analogStick_right_obj.transform.localPosition.x * -1;
+        this.analogStick_right_obj.transform.localPosition = localPosition;
     }
     public virtual void  SetupControl ( )  
     {

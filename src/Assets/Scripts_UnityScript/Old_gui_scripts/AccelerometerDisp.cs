@@ -26,14 +26,12 @@ public class AccelerometerDisp : MonoBehaviour
     public virtual void  Update ( )  
     {
         if ( ! this.stop && this.display != null )          {
-            float f = this.center_pos.x - this.square_side * this.accelControl.ySmooth;
-            Vector3 v = this.display.localPosition;
-            float f0 = v.x = f;
-            Vector3 vec_0 = ( this.display.localPosition = v );
-            float f1 = this.center_pos.y - this.square_side * this.accelControl.zSmooth;
-            Vector3 v0 = this.display.localPosition;
-            float f2 = v0.y = f1;
-            Vector3 vec_1 = ( this.display.localPosition = v0 );
+            Vector3 localPosition = this.display.localPosition;
+            localPosition.x = this.center_pos.x - this.square_side * this.accelControl.ySmooth;
+            this.display.localPosition = localPosition;
+            localPosition = this.display.localPosition;
+            localPosition.y = this.center_pos.y - this.square_side * this.accelControl.zSmooth;
+            this.display.localPosition = localPosition;
         }
     }
     public virtual void  Main ( )  {

@@ -21,10 +21,9 @@ public class AchievementDisplay : MonoBehaviour
     public virtual void  Update ( )  
     {
         if ( ! ( Time.time <= this.startTime ) )          {
-            float f = this.transform.position.y + this.speed_v * Time.deltaTime;
-            Vector3 v = this.transform.position;
-            float f0 = v.y = f;
-            Vector3 vec_0 = ( this.transform.position = v );
+            Vector3 position = this.transform.position;
+            position.y = this.transform.position.y + this.speed_v * Time.deltaTime;
+            this.transform.position = position;
         }
     }
     public virtual void  OnBecameInvisible ( )  
