@@ -519,7 +519,7 @@ public class SelectionPanel : MonoBehaviour
 			
 			check1 = false;
 			
-			sceneController.back_array.Add( this.gameObject.name as string );
+			sceneController.back_array.Add( this.gameObject.name );
 			
 			sceneController.UpdateBackArrayDebug();
 			

@@ -285,7 +285,7 @@ public class SceneController_menu : MonoBehaviour
 				if (!cnt[i].off)
 				{
 					active_counter++;
-					tmp_array.Add(cnt[i] as SelectionContent);
+					tmp_array.Add(cnt[i]);
 				}
 			}
 				

@@ -91,7 +91,7 @@ public class MainGameSetup : MonoBehaviour
 					for (int j = 0; j < advanced_scenarios[i].gameModes[k].tracks.Length; j++)
 					{
 						tmp_board = new scoreBoard(advanced_scenarios[i].gameModes[k].tracks[j].title, advanced_scenarios[i].gameModes[k].tracks[j].board_id, advanced_scenarios[i].gameModes[k].tracks[j].gameCenter_id, advanced_scenarios[i].gameModes[k].tracks[j].isTime);
-						tmp_boards.Add(tmp_board as scoreBoard);
+						tmp_boards.Add(tmp_board);
 					}
 				}
 			}
