@@ -29,10 +29,6 @@ public class ResolutionController : MonoBehaviour
 
 	private bool found;
 
-	public ResolutionController()
-	{
-	}
-
 	public virtual int CheckResOld()
 	{
 		Debug.Log("CheckResOld !!!!!!!");

@@ -14,10 +14,6 @@ public class SwitchGraphicMode : MonoBehaviour
 
 	public SceneController_game sceneController;
 
-	public SwitchGraphicMode()
-	{
-	}
-
 	public virtual void Start()
 	{
 		sceneController = (SceneController_game)GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));

@@ -27,10 +27,6 @@ public class TextHandler : MonoBehaviour
 	[NonSerialized]
 	public static int space;
 
-	public TextHandler()
-	{
-	}
-
 	public static string Wrap(string str, int lineLength, int lineNumber)
 	{
 		if (Debug.isDebugBuild)
@@ -119,8 +115,7 @@ public class TextHandler : MonoBehaviour
 
 	public static int CountLines(string str)
 	{
-		string[] linesArr = str.Split("\n"[0]);
-		return linesArr.Length;
+		return str.Split("\n"[0]).Length;
 	}
 
 	public static string ShortenText(string str, int space)
