@@ -186,7 +186,7 @@ public class SelectionPanelTrack : MonoBehaviour
 					i++;
 				}
 				if (!check1)
-					sceneController.back_array.Add (gameObject.name as string);
+					sceneController.back_array.Add (gameObject.name);
 				sceneController.UpdateBackArrayDebug ();
 				Debug.Log ("sceneController.lastUsedBack = " + sceneController.lastUsedBack);
 			}
@@ -337,7 +337,7 @@ public class SelectionPanelTrack : MonoBehaviour
 			GetLocalScore ();
 			if (localScore != null) {
 				for (i = 0; i < localScore.Length; i++) {
-					tmp_scoreLine = (GameObject)scoreList.CreateItem (scoreLine_prefab).gameObject;
+					tmp_scoreLine = scoreList.CreateItem (scoreLine_prefab).gameObject;
 					tmp_scln_controller = (ScorelineController)tmp_scoreLine.GetComponent (typeof(ScorelineController));
 					tmp_scln_controller.Setup ("-" + i + "-", localScore [i].name, localScore [i].score, localScore [i].times, selectableItems [actual_id].isTime);
 				}
@@ -354,7 +354,7 @@ public class SelectionPanelTrack : MonoBehaviour
 		
 			if (globalScore != null) {
 				for (i = 0; i < globalScore.Length; i++) {
-					tmp_scoreLine = (GameObject)scoreList.CreateItem (scoreLine_prefab).gameObject;
+					tmp_scoreLine = scoreList.CreateItem (scoreLine_prefab).gameObject;
 					tmp_scln_controller = (ScorelineController)tmp_scoreLine.GetComponent (typeof(ScorelineController));
 					tmp_scln_controller.Setup ("-" + i + "-", globalScore [i].name, globalScore [i].score, globalScore [i].times, selectableItems [actual_id].isTime);
 				}

@@ -47,7 +47,7 @@ public int hasSaved;
 		message_displayer.gameObject.active = false;
 		if (v_type == 2) {
 			heliController = sceneController.heliScript2;
-			if (((heliController as UnityEngine.Object)) && heliController.canSetup) {
+			if (heliController && heliController.canSetup) {
 				HeliValueSetup ();
 			} else {
 				cantSetup = true;

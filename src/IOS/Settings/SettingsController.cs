@@ -153,7 +153,7 @@ public bool started = false;
 	
 	public virtual  void  SetMusicVol ()
 	{
-		if (((musicController as UnityEngine.Object))) {
+		if (musicController) {
 			musicController.SetVolume (music_volume_slider.actual_level);
 		}
 	}
