@@ -50,9 +50,9 @@ public class OptionsMenu : MonoBehaviour {
 	
 	public float GetShowXPos () {
 		
-		Camera cc = GameObject.Find("Camera_gui").camera;
-		Vector3 screenVector = ( Screen.width * Vector3.right) + cc.transform.forward;
-		return cc.ScreenToWorldPoint(screenVector).x;
+		Camera guiCamera = GameObject.Find("Camera_gui").camera;
+		Vector3 screenVector = ( Screen.width * Vector3.right) + guiCamera.transform.forward;
+		return guiCamera.ScreenToWorldPoint(screenVector).x;
 		
 	}
 	
@@ -79,8 +79,7 @@ public class OptionsMenu : MonoBehaviour {
 		
 		transform.position = new Vector3 (GetShowXPos(), transform.position.y, transform.position.z);
 		
-		int temp_z = 1;
-		transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, temp_z);
+		transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, 1);
 		
 	}
 	

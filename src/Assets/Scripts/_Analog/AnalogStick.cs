@@ -149,33 +149,27 @@ public	IEnumerator  MainSetup (){
     
 public	void  DebugSetup (){ 
 		 dcp = (Instantiate(center_point_debug) as GameObject); 
-		 float cpx = ((touchArea.width/2) + touchArea.x) /  Screen.width; 
 		 Vector3 pos = dcp.transform.position ; 
-		 pos.x = cpx; 
+		 pos.x = ((touchArea.width/2) + touchArea.x) /  Screen.width; 
 		 dcp.transform.position = pos ; 
-		 float cpy = ((touchArea.height/2) + touchArea.y) /  Screen.height; 
 		 pos = dcp.transform.position ; 
-		 pos.y = cpy; 
+		 pos.y = ((touchArea.height/2) + touchArea.y) /  Screen.height; 
 		 dcp.transform.position = pos ; 
 		 
 		 dcp2 = (Instantiate(center_point_debug) as GameObject);
-		 float cpx2 = touchArea.x /  Screen.width; 
 		 Vector3 pos2 = dcp2.transform.position ; 
-		 pos2.x = cpx2; 
+		 pos2.x = touchArea.x /  Screen.width; 
 		 dcp2.transform.position = pos2 ; 
-		 float cpy2 = touchArea.y /  Screen.height; 
 		 pos2 = dcp2.transform.position ; 
-		 pos2.y = cpy2; 
+		 pos2.y = touchArea.y /  Screen.height; 
 		 dcp2.transform.position = pos2 ; 
 		 
 		 dcp3 = (Instantiate(center_point_debug) as GameObject); 
-		 float cpx3 = (touchArea.x + touchArea.width) /  Screen.width; 
 		 Vector3 pos3 = dcp3.transform.position ; 
-		 pos3.x = cpx3; 
+		 pos3.x = (touchArea.x + touchArea.width) /  Screen.width; 
 		 dcp3.transform.position = pos3 ; 
-		 float cpy3 = (touchArea.y) /  Screen.height; 
 		 pos3 = dcp3.transform.position ; 
-		 pos3.y = cpy3; 
+		 pos3.y = (touchArea.y) /  Screen.height; 
 		 dcp3.transform.position = pos3 ; 
 	}  
 	
@@ -193,9 +187,8 @@ public 	void  SetBounds (){
 				+ stickBounds.x, stickBounds.height * 0.5f + stickBounds.y ); 
 		
 		if(!isMiddle){
-			float f1 = y_stick.max_rot;	
 			Vector3 euler = y_stick.stick.localEulerAngles ; 
-			euler.x = f1;
+			euler.x = y_stick.max_rot;
 			y_stick.stick.localEulerAngles = euler ; 
 		} 
 		
@@ -205,22 +198,22 @@ public 	void  SetBounds (){
 	}
 
 public	Rect  ResizeStickBounds ( Rect touchArea  ){
-			var hh = touchArea.height ; 
-			var tt = touchArea; 
+			var size = touchArea.height ; 
+			var bounds = touchArea; 
 
-			var circleThingy = GetComponent<MeshRenderer>(); 
+			var stickRenderer = GetComponent<MeshRenderer>(); 
 			Camera OrthoCam = null;
 			
-			var orthoCam = Camera.allCameras; 
-			for( int j = 0; j < orthoCam.Length; j++ ) if( orthoCam[j].isOrthoGraphic ){
-				    OrthoCam = orthoCam[j];
+			var cameras = Camera.allCameras; 
+			for( int j = 0; j < cameras.Length; j++ ) if( cameras[j].isOrthoGraphic ){
+				    OrthoCam = cameras[j];
 				    break;
 			} 
 			var halfScreen = new Vector3( OrthoCam.transform.position.x, 0,0 ); 
-			hh = OrthoCam.WorldToScreenPoint( circleThingy.bounds.size + halfScreen ).x *0.75f;  	 
+			size = OrthoCam.WorldToScreenPoint( stickRenderer.bounds.size + halfScreen ).x *0.75f;  	 
  	
-			tt.height = tt.width = hh; 
-			return tt; 
+			bounds.height = bounds.width = size; 
+			return bounds; 
 	}
 	
 public 	void  AdjustStickBoundsToStickGUI (){
@@ -399,19 +392,16 @@ public	bool  IsThumbInsideBounds ( Vector2 touchPosition , Rect analogBounds  ){
 
 public	void  KeyboardMove ( float x_in , float y_in    ){ 
 		
-		var angX = Mathf.Lerp( x_stick.stick.localEulerAngles.z, x_stick.max_rot * x_in, Time.time * lerp_speed ) ;  
 	    Vector3 xEuler = x_stick.stick.localEulerAngles ; 
-	   	xEuler.z = angX; 
+	   	xEuler.z = Mathf.Lerp( x_stick.stick.localEulerAngles.z, x_stick.max_rot * x_in, Time.time * lerp_speed ) ;  
 	    x_stick.stick.localEulerAngles = xEuler ; 
 	    if( isMiddle ){ 
-	    	var angY = Mathf.Lerp( y_stick.stick.localEulerAngles.x, y_stick.min_rot * y_in , Time.time * lerp_speed ) ;   
 	    	Vector3 yEuler = y_stick.stick.localEulerAngles ; 
-	      	yEuler.x = angY; 
+	      	yEuler.x = Mathf.Lerp( y_stick.stick.localEulerAngles.x, y_stick.min_rot * y_in , Time.time * lerp_speed ) ;   
 	    	y_stick.stick.localEulerAngles = yEuler ; 
 	   	} else { 
-	    	var angY1 = Mathf.Lerp( y_stick.stick.localEulerAngles.x, ( y_stick.max_rot - y_stick.max_rot * 2 * y_in) , Time.time * lerp_speed ) ;  
 			Vector3 yEuler = y_stick.stick.localEulerAngles ; 
-	 		yEuler.x = angY1;
+	 		yEuler.x = Mathf.Lerp( y_stick.stick.localEulerAngles.x, ( y_stick.max_rot - y_stick.max_rot * 2 * y_in) , Time.time * lerp_speed ) ;  
 			y_stick.stick.localEulerAngles = yEuler ; 
 	    }
 	} 

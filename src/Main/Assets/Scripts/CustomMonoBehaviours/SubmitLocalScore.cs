@@ -105,21 +105,21 @@ public class SubmitLocalScore : MonoBehaviour
 				lastName = PlayerPrefs.GetString("LastName");
 			
 			// Load up keyboard and get user name
-			iPhoneKeyboard temp = iPhoneKeyboard.Open(lastName, iPhoneKeyboardType.ASCIICapable);
+			iPhoneKeyboard keyboard = iPhoneKeyboard.Open(lastName, iPhoneKeyboardType.ASCIICapable);
 			
 		
 			// wait until keyboard has finished
-			while (temp.done == false)
+			while (keyboard.done == false)
 			{
 				yield return null;
-				if (temp.done == true)
+				if (keyboard.done == true)
 				{
 					highScoreGUI.active = false;
 					break;
 				}
 			}
 			
-			name = temp.text;
+			name = keyboard.text;
 			if (name == string.Empty) name = "Anonymous";
 			
 			PlayerPrefs.SetString("LastName", name);
