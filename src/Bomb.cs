@@ -28,10 +28,6 @@ public class Bomb : MonoBehaviour
 
 	private int i;
 
-	public Bomb()
-	{
-	}
-
 	public virtual void Setup(Rigidbody rigid)
 	{
 		Debug.Log("Bomb        Setup()");

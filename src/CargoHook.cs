@@ -17,10 +17,6 @@ public class CargoHook : MonoBehaviour
 
 	public GameObject hookedCrate;
 
-	public CargoHook()
-	{
-	}
-
 	public virtual void OnCollisionEnter(Collision collision)
 	{
 		if (collision.contacts.Length < 1)

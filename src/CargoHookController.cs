@@ -26,10 +26,6 @@ public class CargoHookController : MonoBehaviour
 
 	public int actual_status;
 
-	public CargoHookController()
-	{
-	}
-
 	public virtual void Setup(HeliController2 HC)
 	{
 		heliController = HC;

@@ -11,10 +11,6 @@ public class ExplosionEffect : MonoBehaviour
 
 	public float explosionPower;
 
-	public ExplosionEffect()
-	{
-	}
-
 	public virtual IEnumerator Explode()
 	{
 		fire_emitter.Emit((int)explosionPower);

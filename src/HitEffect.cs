@@ -11,10 +11,6 @@ public class HitEffect : MonoBehaviour
 
 	public float life_time;
 
-	public HitEffect()
-	{
-	}
-
 	public virtual IEnumerator Start()
 	{
 		if ((bool)sound_effect)

@@ -6,8 +6,4 @@ public class MissileHolder
     public UnityEngine.Transform holder;
     public bool loaded;
     public UnityEngine.GameObject obj;
-
-    public MissileHolder()
-    {
-    }
 }

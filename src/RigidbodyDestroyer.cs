@@ -8,10 +8,6 @@ public class RigidbodyDestroyer : MonoBehaviour
 {
 	public float wait_time;
 
-	public RigidbodyDestroyer()
-	{
-	}
-
 	public virtual void OnEnable()
 	{
 		StartCoroutine(MyStart());

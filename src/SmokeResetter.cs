@@ -6,10 +6,6 @@ public class SmokeResetter : MonoBehaviour
 {
 	public Material smoke_mat;
 
-	public SmokeResetter()
-	{
-	}
-
 	public virtual void findSmokeEmitters()
 	{
 		ParticleRenderer[] emitters = (ParticleRenderer[])UnityEngine.Object.FindObjectsOfType(typeof(ParticleRenderer));

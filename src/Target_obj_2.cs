@@ -19,10 +19,6 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
     public float dieTime;
     public int time_to_add;
 
-    public Target_obj_2()
-    {
-    }
-
     public virtual void Start()
     {
     }

@@ -53,10 +53,6 @@ public class TurretController : UnityEngine.MonoBehaviour
     private UnityEngine.GameObject actual_bullet;
     public bool dead;
 
-    public TurretController()
-    {
-    }
-
     public virtual void Start()
     {
         if ((this.sceneController ? false : true))

@@ -24,10 +24,6 @@ public class UsbMissile : UnityEngine.MonoBehaviour
     private int i;
     private Damage dmg_info;
 
-    public UsbMissile()
-    {
-    }
-
     public virtual void Start()
     {
         this.sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));

@@ -15,8 +15,4 @@ public class UsbTurretSetup
     public int ammo_type;
     public bool canReload;
     public float reloadTime;
-
-    public UsbTurretSetup()
-    {
-    }
 }

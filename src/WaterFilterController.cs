@@ -16,10 +16,6 @@ public class WaterFilterController : MonoBehaviour
 
 	private Vector2 actualOffset;
 
-	public WaterFilterController()
-	{
-	}
-
 	public virtual void Start()
 	{
 		if (!this_renderer)

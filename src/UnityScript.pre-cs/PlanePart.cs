@@ -8,10 +8,6 @@ using UnityScript.Lang;
 [Serializable]
 public class PlanePart : MonoBehaviour
 {
-	public PlanePart()
-	{
-	}
-
 	public virtual void Update()
 	{
 	}
