@@ -14,7 +14,7 @@ public class ExplosionEffect : MonoBehaviour
 	public virtual IEnumerator Explode()
 	{
 		fire_emitter.Emit((int)explosionPower);
-		if ((bool)audio)
+		if (audio)
 		{
 			audio.Play();
 		}

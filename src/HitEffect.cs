@@ -13,7 +13,7 @@ public class HitEffect : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		if ((bool)sound_effect)
+		if (sound_effect)
 		{
 			audio.PlayOneShot(sound_effect);
 		}

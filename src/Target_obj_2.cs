@@ -25,7 +25,7 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
 
     public virtual void OnEnable()
     {
-        if ((this.combatModeController ? false : true))
+        if (!this.combatModeController)
         {
             this.combatModeController = (CombatModeController_plane)UnityEngine.Object.FindObjectOfType(typeof(CombatModeController_plane));
         }
@@ -33,9 +33,9 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Hit(float dmg)
     {
-        if (this.dead ? false : true)
+        if (!this.dead)
         {
-            this.life = (int)(((float)this.life) - dmg);
+            this.life = (int)(this.life - dmg);
             if (this.life <= 0)
             {
                 this.dead = true;
@@ -43,10 +43,10 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
                 base.rigidbody.useGravity = true;
                 this.gameObject.rigidbody.AddForce(0, 10, 0);
                 this.gameObject.rigidbody.AddTorque(80, 60, 80);
-                if (this.explosionEffect ? true : false)
+                if (this.explosionEffect)
                 {
-                    ((UnityEngine.ParticleEmitter)this.explosionEffect).Emit(30);
-                    if (base.audio ? true : false) { base.audio.Play(); }
+                    this.explosionEffect.Emit(30);
+                    if (base.audio) { base.audio.Play(); }
                 }
 
                 if (this.is_group_member)
@@ -55,15 +55,15 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (this.has_music_mood) { StartCoroutine_Auto(this.combatModeController.musicController.ChangeMood(this.music_mood, (float)10)); }
-                    this.combatModeController.NextTarget((float)this.time_to_add, this.score);
+                    if (this.has_music_mood) { StartCoroutine_Auto(this.combatModeController.musicController.ChangeMood(this.music_mood, 10)); }
+                    this.combatModeController.NextTarget(this.time_to_add, this.score);
                 }
 
                 yield return new UnityEngine.WaitForSeconds(this.dieTime);
                 UnityEngine.Object.Destroy(this.gameObject);
             }
             else
-                if ((this.life <= (((float)this.max_life) * 0.75f)) && (this.smokeEffect ? true : false))
+                if ((this.life <= this.max_life * 0.75f) && this.smokeEffect)
                 {
                     this.smokeEffect.emit = true;
                 }
@@ -72,15 +72,15 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
 
     public virtual void Hit(Damage dmg_info)
     {
-        if (this.dead ? false : true)
+        if (!this.dead)
         {
-            this.life = (int)(((float)this.life) - dmg_info.damage);
+            this.life = (int)(this.life - dmg_info.damage);
             if (this.life <= 0)
             {
                 this.dead = true;
                 this.gameObject.AddComponent(typeof(UnityEngine.Rigidbody));
                 this.gameObject.rigidbody.mass = 0.2F;
-                this.gameObject.rigidbody.AddForceAtPosition(((UnityEngine.Vector3)(-dmg_info.hit_normal)) * 80, dmg_info.hit_point);
+                this.gameObject.rigidbody.AddForceAtPosition(-dmg_info.hit_normal * 80, dmg_info.hit_point);
                 this.gameObject.rigidbody.AddTorque(80, 60, 80);
                 if (this.is_group_member)
                 {
@@ -88,17 +88,17 @@ public class Target_obj_2 : UnityEngine.MonoBehaviour
                 }
                 else
                 {
-                    if (this.has_music_mood) { StartCoroutine_Auto(this.combatModeController.musicController.ChangeMood(this.music_mood, (float)10)); }
-                    this.combatModeController.NextTarget((float)this.time_to_add, this.score);
+                    if (this.has_music_mood) { StartCoroutine_Auto(this.combatModeController.musicController.ChangeMood(this.music_mood, 10)); }
+                    this.combatModeController.NextTarget(this.time_to_add, this.score);
                 }
             }
 
         }
         else
-            if (((this.gameObject.rigidbody ? true : false)))
+            if (this.gameObject.rigidbody)
             {
                 this.gameObject.rigidbody.mass = 0.2F;
-                this.gameObject.rigidbody.AddForceAtPosition(((UnityEngine.Vector3)(-dmg_info.hit_normal)) * 80, dmg_info.hit_point);
+                this.gameObject.rigidbody.AddForceAtPosition(-dmg_info.hit_normal * 80, dmg_info.hit_point);
                 this.gameObject.rigidbody.AddTorque(80, 60, 80);
             }
     }

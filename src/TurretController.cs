@@ -55,7 +55,7 @@ public class TurretController : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        if ((this.sceneController ? false : true))
+        if (!this.sceneController)
         {
             this.sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
         }
@@ -68,18 +68,18 @@ public class TurretController : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator MainSetup()
     {
-        if ((this.sceneController ? false : true))
+        if (!this.sceneController)
         {
             this.sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
         }
 
-        yield return new UnityEngine.WaitForSeconds((float)this.start_time);
+        yield return new UnityEngine.WaitForSeconds(this.start_time);
         this.started = true;
     }
 
     public virtual void GetTarget()
     {
-        if (((this.target == null) && (((bool)UnityEngine.GameObject.FindWithTag("PlayerS")))))
+        if ((this.target == null) && UnityEngine.GameObject.FindWithTag("PlayerS"))
         {
             this.target = UnityEngine.GameObject.FindWithTag("PlayerS").transform;
         }
@@ -94,7 +94,7 @@ public class TurretController : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator TurretOff()
     {
         UnityEngine.Debug.Log(RuntimeServices.op_Addition(this.turret_name, "     Turret OFF"));
-        yield return new UnityEngine.WaitForSeconds((float)2);
+        yield return new UnityEngine.WaitForSeconds(2);
         this.started = false;
     }
 
@@ -103,68 +103,68 @@ public class TurretController : UnityEngine.MonoBehaviour
         if ((!this.started) || this.dead) return;
         if (this.target == null) return;
         if ((!this.CanSeeTarget())) return;
-        this.targetPoint = InterceptPoint.FirstOrderIntercept(((UnityEngine.Component)this.turret_z).transform.position, this.main_rigidbody.velocity, this.shotSpeed / this.distanceFactor, this.target.position, ((UnityEngine.Component)this.target).rigidbody.velocity);
+        this.targetPoint = InterceptPoint.FirstOrderIntercept(this.turret_z.position, this.main_rigidbody.velocity, this.shotSpeed / this.distanceFactor, this.target.position, this.target.rigidbody.velocity);
         this.lock_check = 0;
         this.targetPoint = this.AbilityAdjust(this.targetPoint);
-        this.targetDir = this.targetPoint - ((UnityEngine.Component)this.turret_x).transform.position;
-        this.original_rot_x = ((UnityEngine.Component)this.turret_x).transform.localRotation;
-        this.targetRotation = UnityEngine.Quaternion.LookRotation(this.targetDir, ((UnityEngine.Component)this.turret_x).transform.up);
-        ((UnityEngine.Component)this.turret_x).transform.rotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)this.turret_x).transform.rotation, this.targetRotation, UnityEngine.Time.deltaTime * this.speed_x);
+        this.targetDir = this.targetPoint - this.turret_x.position;
+        this.original_rot_x = this.turret_x.localRotation;
+        this.targetRotation = UnityEngine.Quaternion.LookRotation(this.targetDir, this.turret_x.up);
+        this.turret_x.rotation = UnityEngine.Quaternion.Slerp(this.turret_x.rotation, this.targetRotation, UnityEngine.Time.deltaTime * this.speed_x);
         if (this.x_limit)
         {
-            if ((!(((UnityEngine.Component)this.turret_x).transform.localEulerAngles.x >= this.x_limits.x)))
+            if ((!(this.turret_x.localEulerAngles.x >= this.x_limits.x)))
             {
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_x).transform.localEulerAngles;
+                UnityEngine.Vector3 eulerAngles = this.turret_x.localEulerAngles;
                 eulerAngles.x = this.x_limits.x;
-                ((UnityEngine.Component)this.turret_x).transform.localEulerAngles = eulerAngles;
+                this.turret_x.localEulerAngles = eulerAngles;
             }
 
-            if ((!(((UnityEngine.Component)this.turret_x).transform.localEulerAngles.x <= this.x_limits.y)))
+            if ((!(this.turret_x.localEulerAngles.x <= this.x_limits.y)))
             {
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_x).transform.localEulerAngles;
+                UnityEngine.Vector3 eulerAngles = this.turret_x.localEulerAngles;
                 eulerAngles.x = this.x_limits.y;
-                ((UnityEngine.Component)this.turret_x).transform.localEulerAngles = eulerAngles;
+                this.turret_x.localEulerAngles = eulerAngles;
             }
 
-            if ((!(((UnityEngine.Component)this.turret_x).transform.localEulerAngles.z >= this.x_limits.x)))
+            if ((!(this.turret_x.localEulerAngles.z >= this.x_limits.x)))
             {
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_x).transform.localEulerAngles;
+                UnityEngine.Vector3 eulerAngles = this.turret_x.localEulerAngles;
                 eulerAngles.z = this.x_limits.x;
-                ((UnityEngine.Component)this.turret_x).transform.localEulerAngles = eulerAngles;
+                this.turret_x.localEulerAngles = eulerAngles;
             }
 
-            if ((!(((UnityEngine.Component)this.turret_x).transform.localEulerAngles.z <= this.x_limits.y)))
+            if ((!(this.turret_x.localEulerAngles.z <= this.x_limits.y)))
             {
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_x).transform.localEulerAngles;
+                UnityEngine.Vector3 eulerAngles = this.turret_x.localEulerAngles;
                 eulerAngles.z = this.x_limits.y;
-                ((UnityEngine.Component)this.turret_x).transform.localEulerAngles = eulerAngles;
+                this.turret_x.localEulerAngles = eulerAngles;
             }
         }
 
-        this.forward = ((UnityEngine.Component)this.turret_x).transform.TransformDirection(UnityEngine.Vector3.forward);
-        this.targetDir = this.targetPoint - ((UnityEngine.Component)this.turret_z).transform.position;
-        this.targetRotation = UnityEngine.Quaternion.LookRotation(this.targetDir, ((UnityEngine.Component)this.turret_z).transform.up);
-        ((UnityEngine.Component)this.turret_z).transform.rotation = UnityEngine.Quaternion.Slerp(((UnityEngine.Component)this.turret_z).transform.rotation, this.targetRotation, UnityEngine.Time.deltaTime * this.speed_y);
+        this.forward = this.turret_x.TransformDirection(UnityEngine.Vector3.forward);
+        this.targetDir = this.targetPoint - this.turret_z.position;
+        this.targetRotation = UnityEngine.Quaternion.LookRotation(this.targetDir, this.turret_z.up);
+        this.turret_z.rotation = UnityEngine.Quaternion.Slerp(this.turret_z.rotation, this.targetRotation, UnityEngine.Time.deltaTime * this.speed_y);
         if (this.z_limit)
         {
-            if ((!(((UnityEngine.Component)this.turret_z).transform.localEulerAngles.x >= this.z_limits.x)))
+            if ((!(this.turret_z.localEulerAngles.x >= this.z_limits.x)))
             {
-                this.angle = UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)this.turret_z).transform.localEulerAngles.x, this.z_limits.x, 1.0F);
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_z).transform.localEulerAngles;
+                this.angle = UnityEngine.Mathf.MoveTowardsAngle(this.turret_z.localEulerAngles.x, this.z_limits.x, 1.0F);
+                UnityEngine.Vector3 eulerAngles = this.turret_z.localEulerAngles;
                 eulerAngles.x = this.angle;
-                ((UnityEngine.Component)this.turret_z).transform.localEulerAngles = eulerAngles;
+                this.turret_z.localEulerAngles = eulerAngles;
             }
 
-            if ((!(((UnityEngine.Component)this.turret_z).transform.localEulerAngles.x <= this.z_limits.y)))
+            if ((!(this.turret_z.localEulerAngles.x <= this.z_limits.y)))
             {
-                this.angle = UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)this.turret_z).transform.localEulerAngles.x, this.z_limits.y, 1.0F);
-                UnityEngine.Vector3 eulerAngles = ((UnityEngine.Component)this.turret_z).transform.localEulerAngles;
+                this.angle = UnityEngine.Mathf.MoveTowardsAngle(this.turret_z.localEulerAngles.x, this.z_limits.y, 1.0F);
+                UnityEngine.Vector3 eulerAngles = this.turret_z.localEulerAngles;
                 eulerAngles.x = this.angle;
-                ((UnityEngine.Component)this.turret_z).transform.localEulerAngles = eulerAngles;
+                this.turret_z.localEulerAngles = eulerAngles;
             }
         }
 
-        this.forward = ((UnityEngine.Component)this.turret_z).transform.TransformDirection(UnityEngine.Vector3.forward);
+        this.forward = this.turret_z.TransformDirection(UnityEngine.Vector3.forward);
         if ((!(UnityEngine.Vector3.Angle(this.forward, this.targetDir) >= this.shootAngleDistance)))
         {
             StartCoroutine_Auto(this.Fire());
@@ -182,23 +182,23 @@ public class TurretController : UnityEngine.MonoBehaviour
 
     public virtual bool CanSeeTarget()
     {
-        return (((UnityEngine.Vector3.Distance(((UnityEngine.Component)this.raycaster).transform.position, this.target.position) <= this.attackRange ? UnityEngine.Physics.Linecast(((UnityEngine.Component)this.raycaster).transform.position, this.target.position, out this.hit, this.layerMask) && (this.hit.transform == this.target) : false)));
+        return (((UnityEngine.Vector3.Distance(this.raycaster.position, this.target.position) <= this.attackRange ? UnityEngine.Physics.Linecast(this.raycaster.position, this.target.position, out this.hit, this.layerMask) && (this.hit.transform == this.target) : false)));
     }
 
     public virtual System.Collections.IEnumerator Fire()
     {
-        if ((this.fire_check ? false : true) && this.dead == false)
+        if (!this.fire_check && this.dead == false)
         {
             this.fire_check = true;
-            this.actual_bullet = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.bullet_prefab, ((UnityEngine.Component)this.turret_z).transform.position, ((UnityEngine.Component)this.turret_z).transform.rotation);
+            this.actual_bullet = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.bullet_prefab, this.turret_z.position, this.turret_z.rotation);
             this.actual_bullet.rigidbody.AddRelativeForce(0, 0, this.shotSpeed);
-            if (this.audio ? true : false)
+            if (this.audio)
             {
                 this.audio.Stop();
                 this.audio.PlayOneShot(this.sceneController.stuffHolder.air_shot);
             }
 
-            yield return new UnityEngine.WaitForSeconds((float)this.fire_rate);
+            yield return new UnityEngine.WaitForSeconds(this.fire_rate);
             this.fire_check = false;
         }
     }
@@ -223,7 +223,7 @@ public class TurretController : UnityEngine.MonoBehaviour
             this.targetController.AddScore(this.isImportant, this.score);
             this.gameObject.AddComponent(typeof(UnityEngine.Rigidbody));
             this.gameObject.rigidbody.mass = 0.2F;
-            this.gameObject.rigidbody.AddForceAtPosition(((UnityEngine.Vector3)(-dmg_info.hit_normal)) * 60, dmg_info.hit_point);
+            this.gameObject.rigidbody.AddForceAtPosition(-dmg_info.hit_normal * 60, dmg_info.hit_point);
             this.gameObject.rigidbody.AddTorque(80, 30, 40);
         }
     }

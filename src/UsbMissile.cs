@@ -31,7 +31,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
 
     public virtual void OnEnable()
     {
-        if ((this.sceneController ? false : true))
+        if (!this.sceneController)
         {
             this.sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
         }
@@ -39,7 +39,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator Fire(UnityEngine.Transform tgt)
     {
-        if ((this.sceneController ? false : true))
+        if (!this.sceneController)
         {
             this.sceneController = (SceneController_game)UnityEngine.GameObject.Find("SceneController").GetComponent(typeof(SceneController_game));
         }
@@ -52,7 +52,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
         base.rigidbody.useGravity = false;
         base.rigidbody.AddRelativeForce(0, 0, this.thrust_power * 2);
         this.tail_particles.emit = true;
-        StartCoroutine_Auto(this.sceneController.main_gui.OnScreenMessageRedDisplay("Missile Warning !! ", (float)2));
+        StartCoroutine_Auto(this.sceneController.main_gui.OnScreenMessageRedDisplay("Missile Warning !! ", 2));
         this.audio.volume = 3;
         this.audio.PlayOneShot(this.sceneController.stuffHolder.missile_start);
         yield return new UnityEngine.WaitForSeconds(0.1F);
@@ -65,7 +65,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        if ((this.armed ? !this.exploded : false))
+        if (this.armed && !this.exploded)
         {
             if ((UnityEngine.Time.time < this.thrust_endTime))
             {
@@ -94,7 +94,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter()
     {
-        if (this.armed ? !this.exploded : false)
+        if (this.armed && !this.exploded)
         {
             StartCoroutine_Auto(this.Detonate());
         }
@@ -124,7 +124,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
                     continue;
                 }
 
-                if ((((this.colliders[this.i]).rigidbody ? true : false)))
+                if (this.colliders[this.i].rigidbody)
                 {
                     this.dmg_info = new Damage(this.power);
                     this.colliders[this.i].rigidbody.AddExplosionForce(this.power_2, this.transform.position, this.explosion_range, 3.0F);
@@ -135,7 +135,7 @@ public class UsbMissile : UnityEngine.MonoBehaviour
             UnityEngine.Debug.Log("Missile DETONATE !!!!  ALL DONE ");
             UnityEngine.Object.Destroy(base.rigidbody);
             UnityEngine.Object.Destroy(base.collider);
-            yield return new UnityEngine.WaitForSeconds((float)2);
+            yield return new UnityEngine.WaitForSeconds(2);
             UnityEngine.Object.Destroy(this.gameObject);
         }
     }

@@ -152,7 +152,7 @@ public class WeaponController : MonoBehaviour
 
 	public Vector3 local_speed;
 
-	private float lc;
+	private float pointer_scale;
 
 	public float grav_mult;
 
@@ -225,7 +225,7 @@ public class WeaponController : MonoBehaviour
 		{
 			yield return null;
 		}
-		other_audio = (AudioSource)((Component)this).gameObject.AddComponent(typeof(AudioSource));
+		other_audio = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		other_audio.rolloffMode = AudioRolloffMode.Linear;
 		InputControllerSetup();
 		if (sceneController.combat_mode && debug)
@@ -245,7 +245,7 @@ public class WeaponController : MonoBehaviour
 	public virtual void InputControllerSetup()
 	{
 		InputController inputController = (InputController)UnityEngine.Object.FindObjectOfType(typeof(InputController));
-		if ((bool)inputController)
+		if (inputController)
 		{
 			inputController.WeaponSetup(this);
 		}
@@ -285,15 +285,15 @@ public class WeaponController : MonoBehaviour
 		if (weapons[current_weapon].autoFire)
 		{
 			autoFire_button = (AutoFireButton)GameObject.Find("AutoFireButton_1").GetComponent(typeof(AutoFireButton));
-			autoFire_button.Setup((WeaponController)((Component)this).gameObject.GetComponent(typeof(WeaponController)));
+			autoFire_button.Setup((WeaponController)gameObject.GetComponent(typeof(WeaponController)));
 		}
-		fire_button_1.Setup((WeaponController)((Component)this).gameObject.GetComponent(typeof(WeaponController)));
-		fire_button_2.Setup((WeaponController)((Component)this).gameObject.GetComponent(typeof(WeaponController)));
+		fire_button_1.Setup((WeaponController)gameObject.GetComponent(typeof(WeaponController)));
+		fire_button_2.Setup((WeaponController)gameObject.GetComponent(typeof(WeaponController)));
 	}
 
 	public virtual void EnableWeapon(int weapon)
 	{
-		if ((bool)active_pointer)
+		if (active_pointer)
 		{
 			UnityEngine.Object.DestroyImmediate(active_pointer);
 		}
@@ -305,17 +305,16 @@ public class WeaponController : MonoBehaviour
 		active_pointer = (GameObject)UnityEngine.Object.Instantiate(pointer_prefab);
 		pointerInfo = (PointerInfo)active_pointer.GetComponent(typeof(PointerInfo));
 		PointerHandle(0);
-		int num = 180;
 		Vector3 localEulerAngles = active_pointer.transform.localEulerAngles;
-		localEulerAngles.y = num;
+		localEulerAngles.y = 180;
 		active_pointer.transform.localEulerAngles = localEulerAngles;
 		active_pointer.transform.localScale = new Vector3(5f, 5f, 5f);
 		if (weapons[current_weapon].isBomb)
 		{
-			((Component)this).gameObject.SendMessage("SetFollowCam", 1, SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage("SetFollowCam", 1, SendMessageOptions.DontRequireReceiver);
 			if (!cloned_bomb_pos)
 			{
-				cloned_bomb_pos = (GameObject)UnityEngine.Object.Instantiate(((Component)main_bomb_origin).gameObject, main_bomb_origin.position, main_bomb_origin.rotation);
+				cloned_bomb_pos = (GameObject)UnityEngine.Object.Instantiate(main_bomb_origin.gameObject, main_bomb_origin.position, main_bomb_origin.rotation);
 			}
 			if (weapons[current_weapon].isWater)
 			{
@@ -422,10 +421,10 @@ public class WeaponController : MonoBehaviour
 			Debug.DrawRay(ray.origin, ray.direction * 600f, Color.yellow);
 			if (Physics.Raycast(ray, out hit4, 1000f, layerMask))
 			{
-				Debug.Log(RuntimeServices.op_Addition("WeaponController       TouchTargetCheck()       if (Physics.Raycast(ray, hit4, 600,layerMask))  hit name =    ", ((UnityEngine.Object)((Component)hit4.transform).gameObject).name));
-				if (((Component)hit4.transform).gameObject.CompareTag("LockableTarget"))
+				Debug.Log(RuntimeServices.op_Addition("WeaponController       TouchTargetCheck()       if (Physics.Raycast(ray, hit4, 600,layerMask))  hit name =    ", hit4.transform.gameObject.name));
+				if (hit4.transform.gameObject.CompareTag("LockableTarget"))
 				{
-					if ((bool)lock_sound && (bool)other_audio)
+					if (lock_sound && other_audio)
 					{
 						other_audio.PlayOneShot(lock_sound);
 					}
@@ -443,10 +442,10 @@ public class WeaponController : MonoBehaviour
 				continue;
 			}
 			ray = mainCamera.ScreenPointToRay(touches[i].position);
-			if (Physics.Raycast(ray, out hit4, 600f, layerMask) && ((Component)hit4.transform).gameObject.CompareTag("LockableTarget"))
+			if (Physics.Raycast(ray, out hit4, 600f, layerMask) && hit4.transform.gameObject.CompareTag("LockableTarget"))
 			{
 				actual_touch_target = hit4.transform;
-				if ((bool)lock_sound)
+				if (lock_sound)
 				{
 					other_audio.PlayOneShot(lock_sound);
 				}
@@ -461,7 +460,7 @@ public class WeaponController : MonoBehaviour
 		if (tr == actual_touch_target)
 		{
 			prev_touch_target = tr;
-			if ((bool)target_lock_obj)
+			if (target_lock_obj)
 			{
 				UnityEngine.Object.Destroy(target_lock_obj);
 			}
@@ -474,14 +473,14 @@ public class WeaponController : MonoBehaviour
 		if (trgt != prev_touch_target)
 		{
 			prev_touch_target = trgt;
-			if ((bool)target_lock_obj)
+			if (target_lock_obj)
 			{
 				UnityEngine.Object.Destroy(target_lock_obj);
 			}
 			target_lock_obj = (GameObject)UnityEngine.Object.Instantiate(target_lock_prefab, trgt.position, Quaternion.identity);
 			target_lock_obj.transform.parent = trgt;
 			target_lock_controller = (TargetLockG)target_lock_obj.GetComponent(typeof(TargetLockG));
-			target_lock_controller.Setup(((Component)mainCamera).transform, trgt);
+			target_lock_controller.Setup(mainCamera.transform, trgt);
 		}
 	}
 
@@ -529,7 +528,7 @@ public class WeaponController : MonoBehaviour
 
 	public virtual void FixedPointerHit(RaycastHit hit2)
 	{
-		if (hit2.distance < pointer_fix_dist && (((Component)hit2.collider).gameObject.CompareTag("Scenario") || ((Component)hit2.collider).gameObject.CompareTag("Target")))
+		if (hit2.distance < pointer_fix_dist && (hit2.collider.gameObject.CompareTag("Scenario") || hit2.collider.gameObject.CompareTag("Target")))
 		{
 			wanted_point_pos = main_origin.TransformPoint(0f, 0f, hit2.distance);
 			active_pointer.transform.position = Vector3.SmoothDamp(active_pointer.transform.position, wanted_point_pos, ref velocity, Time.deltaTime * pointer_smooth);
@@ -549,7 +548,7 @@ public class WeaponController : MonoBehaviour
 		dist_log = hit2.distance;
 		active_pointer.transform.position = Vector3.SmoothDamp(active_pointer.transform.position, wanted_point_pos, ref velocity, Time.deltaTime * pointer_smooth);
 		active_pointer.transform.rotation = Quaternion.Slerp(active_pointer.transform.rotation, main_origin.rotation, Time.deltaTime * pointer_smooth * 12f);
-		if (((Component)hit2.collider).gameObject.tag == trgt_tag)
+		if (hit2.collider.gameObject.tag == trgt_tag)
 		{
 			if (Debug.isDebugBuild)
 			{
@@ -575,9 +574,8 @@ public class WeaponController : MonoBehaviour
 			return;
 		}
 		cloned_bomb_pos.transform.position = main_bomb_origin.position;
-		float num = main_bomb_origin.eulerAngles.y;
 		Vector3 eulerAngles = cloned_bomb_pos.transform.eulerAngles;
-		eulerAngles.y = num;
+		eulerAngles.y = main_bomb_origin.eulerAngles.y;
 		cloned_bomb_pos.transform.eulerAngles = eulerAngles;
 		if (!advancedBombPointer)
 		{
@@ -589,7 +587,7 @@ public class WeaponController : MonoBehaviour
 			active_pointer.transform.position = Vector3.SmoothDamp(active_pointer.transform.position, wanted_point_pos, ref velocity, Time.deltaTime * pointer_smooth);
 			active_pointer.transform.rotation = Quaternion.Slerp(active_pointer.transform.rotation, main_bomb_origin.rotation, Time.deltaTime * pointer_smooth * 12f);
 		}
-		else if (Physics.Raycast(main_bomb_origin.position, -((Component)this).transform.up, out hit3, weapons[current_weapon].range, layerMask))
+		else if (Physics.Raycast(main_bomb_origin.position, -transform.up, out hit3, weapons[current_weapon].range, layerMask))
 		{
 			vd = hit3.distance;
 			sp1 = Mathf.Sqrt(2f * vd * (9.81f * grav_mult));
@@ -608,13 +606,13 @@ public class WeaponController : MonoBehaviour
 			}
 			if (vd >= max_vd)
 			{
-				lc = max_pointer_size;
-				active_pointer.transform.localScale = new Vector3(lc, lc, lc);
+				pointer_scale = max_pointer_size;
+				active_pointer.transform.localScale = new Vector3(pointer_scale, pointer_scale, pointer_scale);
 			}
 			else
 			{
-				lc = max_pointer_size * (vd / max_vd);
-				active_pointer.transform.localScale = new Vector3(lc, lc, lc);
+				pointer_scale = max_pointer_size * (vd / max_vd);
+				active_pointer.transform.localScale = new Vector3(pointer_scale, pointer_scale, pointer_scale);
 			}
 			active_pointer.transform.position = Vector3.SmoothDamp(active_pointer.transform.position, wanted_point_pos_work, ref velocity, Time.deltaTime * pointer_smooth);
 			active_pointer.transform.rotation = Quaternion.Slerp(active_pointer.transform.rotation, main_bomb_origin.rotation, Time.deltaTime * pointer_smooth * 12f);
@@ -683,13 +681,13 @@ public class WeaponController : MonoBehaviour
 
 	public virtual void ShootRigidBullet()
 	{
-		if ((bool)weapons[current_weapon].bullet_disp)
+		if (weapons[current_weapon].bullet_disp)
 		{
 			actual_bullet = (GameObject)UnityEngine.Object.Instantiate(weapons[current_weapon].bullet_disp, gun_holders[current_weapon].position, gun_holders[current_weapon].rotation);
 		}
 		weapons[current_weapon].bullets--;
 		actual_bullet.rigidbody.AddRelativeForce(0f, 0f, weapons[current_weapon].shoot_force);
-		if ((bool)shotAudio)
+		if (shotAudio)
 		{
 			shotAudio.Stop();
 			shotAudio.PlayOneShot(sceneController.stuffHolder.air_shot);
@@ -698,19 +696,19 @@ public class WeaponController : MonoBehaviour
 
 	public virtual IEnumerator ShootRaycast()
 	{
-		if ((bool)weapons[current_weapon].bullet_disp)
+		if (weapons[current_weapon].bullet_disp)
 		{
 			actual_bullet = (GameObject)UnityEngine.Object.Instantiate(weapons[current_weapon].bullet_disp, gun_holders[current_weapon].position, gun_holders[current_weapon].rotation);
 		}
 		weapons[current_weapon].bullets--;
 		Physics.Raycast(main_origin.position, main_origin.TransformDirection(Vector3.forward), out hit2, weapons[current_weapon].range, layerMask);
 		yield return new WaitForSeconds(0.1f);
-		if ((bool)hit2.collider)
+		if (hit2.collider)
 		{
 			tmp_dmg = new Damage(player_index, weapons[current_weapon].damage, hit2.normal, hit2.point);
-			((Component)hit2.collider).gameObject.SendMessage("Hit", tmp_dmg, SendMessageOptions.DontRequireReceiver);
+			hit2.collider.gameObject.SendMessage("Hit", tmp_dmg, SendMessageOptions.DontRequireReceiver);
 		}
-		if ((bool)shotAudio)
+		if (shotAudio)
 		{
 			shotAudio.Stop();
 			shotAudio.PlayOneShot(sceneController.stuffHolder.air_shot);
@@ -772,7 +770,7 @@ public class WeaponController : MonoBehaviour
 			}
 			weapons[current_weapon].active_bullet = (GameObject)UnityEngine.Object.Instantiate(weapons[current_weapon].bullet_disp, main_bomb_origin.position, main_bomb_origin.rotation);
 			weapons[current_weapon].active_bullet.SendMessage("Setup", main_rigidbody, SendMessageOptions.DontRequireReceiver);
-			weapons[current_weapon].active_bullet.transform.parent = ((Component)this).transform;
+			weapons[current_weapon].active_bullet.transform.parent = transform;
 			sceneController.main_gui.FireButtonsOn();
 		}
 	}
@@ -788,7 +786,7 @@ public class WeaponController : MonoBehaviour
 				weapons[current_weapon].bullets++;
 				weapons[current_weapon].active_bullet = (GameObject)UnityEngine.Object.Instantiate(weapons[current_weapon].bullet_disp, main_bomb_origin.position, main_bomb_origin.rotation);
 				weapons[current_weapon].active_bullet.SendMessage("Setup", main_rigidbody, SendMessageOptions.DontRequireReceiver);
-				weapons[current_weapon].active_bullet.transform.parent = ((Component)this).transform;
+				weapons[current_weapon].active_bullet.transform.parent = transform;
 				sceneController.main_gui.FireButtonsOn();
 			}
 		}
@@ -796,7 +794,7 @@ public class WeaponController : MonoBehaviour
 
 	public virtual void UpdateGui()
 	{
-		if (!isRemote && !crashed && (bool)sceneController)
+		if (!isRemote && !crashed && sceneController)
 		{
 			if (canChangeWeapon)
 			{
@@ -847,7 +845,7 @@ public class WeaponController : MonoBehaviour
 
 	public virtual void OnDestroy()
 	{
-		if ((bool)active_pointer)
+		if (active_pointer)
 		{
 			UnityEngine.Object.DestroyImmediate(active_pointer, false);
 		}

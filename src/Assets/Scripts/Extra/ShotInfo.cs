@@ -31,11 +31,9 @@ public class ShotInfo
 
     public virtual IEnumerator Shot()
     {
-        var layerMask2 = 1024;
-        layerMask2 = ~layerMask2;
         yield return new WaitForSeconds(this.dist * 0.01f);
-        Physics.Raycast(this.pos, this.dir, out this.hit, this.wpRange, layerMask2);
-        if ((bool)this.hit.collider)
+        Physics.Raycast(this.pos, this.dir, out this.hit, this.wpRange, ~1024);
+        if (this.hit.collider)
         {
             this.tmp_dmg = new Damage(this.pl_id, this.wpRange, this.hit.normal, this.hit.point);
             this.hit.collider.gameObject.SendMessage("Hit", this.tmp_dmg, SendMessageOptions.DontRequireReceiver);

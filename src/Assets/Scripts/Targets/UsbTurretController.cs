@@ -221,7 +221,7 @@ public class UsbTurretController : MonoBehaviour
     {
         if (Vector3.Distance(this.raycaster.transform.position, this.target.position) > this.attackRange)
             return false;
-        if (Physics.Linecast(this.raycaster.transform.position, this.target.position, out hit, (int)this.layerMask))
+        if (Physics.Linecast(this.raycaster.transform.position, this.target.position, out hit, this.layerMask))
             if (this.hit.transform == this.target)
                 return true;
         return false;
