@@ -51,10 +51,10 @@ public class CargoHook : MonoBehaviour
 	{
 		if (hooked && magnetOn)
 		{
-			if ((bool)obj_joint)
+			if (obj_joint)
 			{
 				Destroy(obj_joint);
-				if ((bool)hookedCrate)
+				if (hookedCrate)
 				{
 					hookedCrate.SendMessage("ReleaseCrate");
 				}

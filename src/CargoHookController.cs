@@ -32,11 +32,8 @@ public class CargoHookController : MonoBehaviour
 		sceneController = heliController.sceneController;
 		gameObject.transform.parent = heliController.gameObject.transform;
 		bone1.transform.position = heliController.hook_holder.position;
-		Vector3 tmp_localpos;
-		float tmp_y;
-		tmp_y = bone1.transform.localPosition.z - 0.9f;
-		tmp_localpos = bone1.transform.localPosition;
-		tmp_localpos.z = tmp_y;
+		Vector3 tmp_localpos = bone1.transform.localPosition;
+		tmp_localpos.z = bone1.transform.localPosition.z - 0.9f;
 		bone1.transform.localPosition = tmp_localpos;
 		firstJoint = (CharacterJoint)bone1.GetComponent(typeof(CharacterJoint));
 		firstJoint.connectedBody = heliController.rigidbody;

@@ -42,7 +42,7 @@ public class HeliSmoother : MonoBehaviour
     private int i;
     public virtual void Explode()
     {
-        this.mainMaterial.mainTexture = ((UnityEngine.Texture)(this.burnedTexture));
+        this.mainMaterial.mainTexture = this.burnedTexture;
     }
     public virtual void SetFollowCam(int set_)
     {
@@ -63,7 +63,7 @@ public class HeliSmoother : MonoBehaviour
         this.originalRotDamp = this.rotationDamping;
         this.transform.position = this.realThing.position;
         this.SetCameraTarget();
-        if (((bool)(((UnityEngine.Object)(this.main_body_mesh))))) {
+        if (this.main_body_mesh) {
             this.sceneController.body_mesh = this.main_body_mesh;
         }
         this.SetFollowCam(0);

@@ -184,8 +184,6 @@ public class HeliController : MonoBehaviour
     public void Update ()
     {
 
-    bool ach=true;
-
     turnInput = inputController.turn_input;
     thrustInput = inputController.thrust_input;
     pitchInput = inputController.elevator_input;
@@ -205,47 +203,40 @@ public class HeliController : MonoBehaviour
 	        
 	    if(main_rotors.Length > 1)
 	    {
-		    float temp_pos = main_rotors[0].localEulerAngles.y + (720 + thrustInput*100*6)*frenoPale*Time.deltaTime;
 		    Vector3 my_pos = main_rotors[0].localEulerAngles;
-		    my_pos.y = temp_pos;
+		    my_pos.y = main_rotors[0].localEulerAngles.y + (720 + thrustInput*100*6)*frenoPale*Time.deltaTime;
 	        main_rotors[0].localEulerAngles = my_pos;
 		    
-		    float temp_pos2 = main_rotors[1].localEulerAngles.y + (-720 + thrustInput*100*-6)*frenoPale*Time.deltaTime;
 		    Vector3 my_pos2 = main_rotors[1].localEulerAngles;
-		    my_pos2.y = temp_pos2;
+		    my_pos2.y = main_rotors[1].localEulerAngles.y + (-720 + thrustInput*100*-6)*frenoPale*Time.deltaTime;
 	        main_rotors[1].localEulerAngles = my_pos2;    
 	    }
 	    else
 	    {
-	    	float temp_pos3 = main_rotors[0].localEulerAngles.y + (720 + thrustInput*100*6)*frenoPale*Time.deltaTime;
 		    Vector3 my_pos3 = main_rotors[0].localEulerAngles;
-		    my_pos3.y = temp_pos3;
+		    my_pos3.y = main_rotors[0].localEulerAngles.y + (720 + thrustInput*100*6)*frenoPale*Time.deltaTime;
 	        main_rotors[0].localEulerAngles = my_pos3;
 	    }
 
 		if(proMode == true)
 		{
-		    float temp_pos4 = back_rotor.localEulerAngles.z + 3600*(turnInput+thrustInput)*Time.deltaTime;
 		    Vector3 my_pos4 = back_rotor.localEulerAngles;
-		    my_pos4.z = temp_pos4;
+		    my_pos4.z = back_rotor.localEulerAngles.z + 3600*(turnInput+thrustInput)*Time.deltaTime;
 	        back_rotor.localEulerAngles = my_pos4;
 
-			float temp_pos5 = (0 + 13 * pitchInput * -1);
 		    Vector3 my_pos5 = mainRotor_axis.localEulerAngles;
-		    my_pos5.z = temp_pos5;
+		    my_pos5.z = (0 + 13 * pitchInput * -1);
 	        mainRotor_axis.localEulerAngles = my_pos5;
 
-	        float temp_pos7 = (0 + 13 * rollInput * -1);
 		    Vector3 my_pos7 = mainRotor_axis.localEulerAngles;
-		    my_pos7.x = temp_pos7;
+		    my_pos7.x = (0 + 13 * rollInput * -1);
 	        mainRotor_axis.localEulerAngles = my_pos7;
 	     
 		}
 		else
 		{
-		    float temp_pos6 = back_rotor.localEulerAngles.z + 3600*(pitchInput*2)*Time.deltaTime;
 		    Vector3 my_pos6 = back_rotor.localEulerAngles;
-		    my_pos6.z = temp_pos6;
+		    my_pos6.z = back_rotor.localEulerAngles.z + 3600*(pitchInput*2)*Time.deltaTime;
 	        back_rotor.localEulerAngles = my_pos6;
 	     
 		}
@@ -319,13 +310,13 @@ public class HeliController : MonoBehaviour
 	   if(thrustInput >= 0.15f)
 	   {
 	   
-	       if(landed == ach)
+	       if(landed)
 	       {
 	           TakeOff();
 	           landed = false;
 	       }
 	       
-		   if(GetComponent<Rigidbody>().isKinematic == ach)
+		   if(GetComponent<Rigidbody>().isKinematic)
 		   {
 		       GetComponent<Rigidbody>().isKinematic = false;
 		   }

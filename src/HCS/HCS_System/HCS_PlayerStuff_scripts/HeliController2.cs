@@ -270,7 +270,6 @@ public class HeliController2 : MonoBehaviour
 
     public virtual void  Update (){
 
-        bool check2 = true;
         turnInput = inputController.turn_input;
         thrustInput = inputController.thrust_input;
         pitchInput = inputController.elevator_input;
@@ -289,7 +288,7 @@ public class HeliController2 : MonoBehaviour
             if(turnInput + thrustInput>1) rear_val = 1;
             else rear_val = turnInput + thrustInput;
             if(rear_val<=0) rear_val*=-1;
-            rear_blur_color = new Color(255,255,255,(float)rear_val);
+            rear_blur_color = new Color(255,255,255,rear_val);
             rear_blades_blur.color = rear_blur_color;
 
 
@@ -454,7 +453,7 @@ public class HeliController2 : MonoBehaviour
 
             if(thrustInput >= minThrust_val){
 
-                if(landed == check2){
+                if(landed){
                         TakeOff();
                         landed = false;
                     }
@@ -493,7 +492,6 @@ public class HeliController2 : MonoBehaviour
     }
     
     public virtual void  HeliPhysics1 (){
-        bool check = true;
         dragDirection = transform.InverseTransformDirection(rigidbody.velocity);
 
         if(myRegDrag){
@@ -503,7 +501,7 @@ public class HeliController2 : MonoBehaviour
 
         rigidbody.AddRelativeTorque(pitchInput * forward_Rotor_Torque_Multiplier * max_Rotor_Force * rotor_Velocity, 0, 0);
 
-        if(main_Rotor_Active == check){
+        if(main_Rotor_Active){
             torqueValue += controlTorque * max_Rotor_Force * rotor_Velocity;
             rigidbody.AddForce(transform.up * max_Rotor_Force * rotor_Velocity * batteryEffector);
         }
@@ -523,7 +521,7 @@ public class HeliController2 : MonoBehaviour
         tail_Rotor_Rotation += max_Tail_Rotor_Velocity * rotor_Velocity * Time.deltaTime;
 
         
-        if(tail_Rotor_Active == check){
+        if(tail_Rotor_Active){
             rigidbody.AddRelativeTorque(0, 1 * (max_Rotor_Force * rotor_Velocity) - max_tail_Rotor_Force * tail_Rotor_Velocity, 0);
         }
 
