@@ -210,7 +210,7 @@ public class PlaneSmoother : MonoBehaviour
 		Debug.Log(RuntimeServices.op_Addition("PlaneSmoother   SetupMultiplayer    id", player_id));
 		player_index = player_id;
 		isMultiplayerGame = true;
-		if ((bool) weaponController)
+		if (weaponController)
 		{
 			weaponController.player_index = player_index;
 		}
@@ -334,7 +334,7 @@ public class PlaneSmoother : MonoBehaviour
 		{
 			canShadow = false;
 			rayTimeCheck = Time.time + 0.3f;
-			if (Physics.Raycast(transform.position, transform.TransformDirection(0, -1, 0), out hit, (float) shadow_dist, shadow_raycast_mask) || Physics.Raycast(transform.position, transform.TransformDirection(0, 1, 0), out hit, (float) shadow_dist, shadow_raycast_mask))
+			if (Physics.Raycast(transform.position, transform.TransformDirection(0, -1, 0), out hit, shadow_dist, shadow_raycast_mask) || Physics.Raycast(transform.position, transform.TransformDirection(0, 1, 0), out hit, shadow_dist, shadow_raycast_mask))
 			{
 				canShadow = true;
 			}
@@ -391,7 +391,7 @@ public class PlaneSmoother : MonoBehaviour
 		isMultiplayerGame = true;
 		player_index = id;
 		multiplayerController = mpc;
-		if ((bool) weaponController)
+		if (weaponController)
 		{
 			weaponController.player_index = player_index;
 		}
@@ -468,7 +468,7 @@ public class PlaneSmoother : MonoBehaviour
 		j = 0;
 		while (j < on_water_particles.Length)
 		{
-			if ((bool) on_water_particles[j] && on_water_particles[j].emit)
+			if (on_water_particles[j] && on_water_particles[j].emit)
 			{
 				if (!(realThing.gameObject.rigidbody.velocity.magnitude <= 3))
 				{
@@ -517,7 +517,7 @@ public class PlaneSmoother : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool) plane.breackable_parts[part] && !plane.broken_parts[part])
+		if (plane.breackable_parts[part] && !plane.broken_parts[part])
 		{
 			plane.broken_parts[part] = true;
 			plane.breackable_parts[part].AddComponent(typeof(BoxCollider));
@@ -535,7 +535,7 @@ public class PlaneSmoother : MonoBehaviour
 	{
 		if (!destroyed)
 		{
-			if ((bool) weaponController)
+			if (weaponController)
 			{
 				weaponController.Crash();
 			}
@@ -634,13 +634,13 @@ public class PlaneSmoother : MonoBehaviour
 
 	public virtual void HandleSmokeDamage()
 	{
-		if (!smoke_damage_on && (bool) smoke_damage_effect)
+		if (!smoke_damage_on && smoke_damage_effect)
 		{
 			smoke_damage_on = true;
 			smoke_damage_effect_obj = (GameObject) UnityEngine.Object.Instantiate(smoke_damage_effect, transform.position, transform.rotation);
 			smoke_damage_effect_obj.transform.parent = transform;
 			smoke_damage_effect_controller = (JetEngineController) smoke_damage_effect_obj.GetComponent(typeof(JetEngineController));
-			if ((bool) damaged_sound_effect)
+			if (damaged_sound_effect)
 			{
 				audio_source_2.clip = damaged_sound_effect;
 				audio_source_2.loop = true;
@@ -657,7 +657,7 @@ public class PlaneSmoother : MonoBehaviour
 
 	public virtual void TurnSmokeDamage()
 	{
-		if (smoke_damage_on && (bool) smoke_damage_effect_obj)
+		if (smoke_damage_on && smoke_damage_effect_obj)
 		{
 			UnityEngine.Object.DestroyImmediate(smoke_damage_effect_obj, false);
 			smoke_damage_on = false;
@@ -732,7 +732,7 @@ public class PlaneSmoother : MonoBehaviour
 		i = 0;
 		while (i < plane.breackable_parts.Length)
 		{
-			if ((bool) plane.breackable_parts[i])
+			if (plane.breackable_parts[i])
 			{
 			}
 			i++;
@@ -742,7 +742,7 @@ public class PlaneSmoother : MonoBehaviour
 	public virtual void LandedReload()
 	{
 		plane.planeController.ResetMultiplayerLife();
-		if ((bool) weaponController)
+		if (weaponController)
 		{
 			weaponController.ReloadAllWeapons();
 		}

@@ -63,7 +63,7 @@ public class VtolInputController : MonoBehaviour
 
 	public virtual void OnEnable()
 	{
-		if (!hasStarted && (bool) sceneController)
+		if (!hasStarted && sceneController)
 		{
 			StartCoroutine(Start());
 		}
@@ -80,7 +80,7 @@ public class VtolInputController : MonoBehaviour
 		{
 			actualVal = minVal;
 		}
-		if ((bool) planeController)
+		if (planeController)
 		{
 			planeController.HandleVtolEngines(actualVal, maxVal, minVal);
 		}
@@ -98,7 +98,7 @@ public class VtolInputController : MonoBehaviour
 		{
 			actualVal = minVal;
 		}
-		if ((bool) planeController)
+		if (planeController)
 		{
 			planeController.HandleVtolEngines(actualVal, maxVal, minVal);
 		}

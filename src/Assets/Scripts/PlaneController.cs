@@ -873,7 +873,7 @@ public class PlaneController : MonoBehaviour {
 			this_rigidbody.AddForceAtPosition(-this_transform.TransformDirection(stabilizationForces), this_transform.position + this_transform.forward*1);
 	
 		Quaternion clRot = this_transform.localRotation;
-		this_transform.localRotation = FQuaternion.Clamp(clRot, droneMedRotLimits, new Vector2(-180, 180), droneMedRotLimits);
+		this_transform.localRotation = FQuaternion.Clamp(clRot, droneMedRotLimits, noLimits, droneMedRotLimits);
 	}
 
 	public void DronePhysics() {
@@ -1726,12 +1726,12 @@ public class PlaneController : MonoBehaviour {
 	}
 	public void AutoRudderStartSetup() {
 		if (vehicle_setup_controller){
-			if (advRudder) to_s_r = false;
-			else to_s_r = true;
-			vehicle_setup_controller.SetupField(1, to_s_r);
+			if (advRudder) easy_rudder_on = false;
+			else easy_rudder_on = true;
+			vehicle_setup_controller.SetupField(1, easy_rudder_on);
 		}
 	}
-	private bool to_s_r = false;
+	private bool easy_rudder_on = false;
 	public void SetupAutoElevator(bool stat) {
 		autoElevatorSystem = stat;
 	}
