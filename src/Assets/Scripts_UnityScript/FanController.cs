@@ -25,21 +25,19 @@ public class FanController : MonoBehaviour
         if ( this.ms )  
         {
             if ( this.rotationOn )              {
-                float f = this.topPart.localEulerAngles.y + this.rotationSpeed * Time.deltaTime;
                 Vector3 v = this.topPart.localEulerAngles;
-                float f0 = v.y = f;
-                Vector3 vec_0 = ( this.topPart.localEulerAngles = v );
+                v.y = this.topPart.localEulerAngles.y + this.rotationSpeed * Time.deltaTime;
+                this.topPart.localEulerAngles = v;
             }
             if ( this.bladesOn )              {
-                float f = this.blades.localEulerAngles.z + this.bladesSpeed * Time.deltaTime;
                 Vector3 v = this.blades.localEulerAngles;
-                float f0 = v.z = f;
-                Vector3 vec_0 = ( this.blades.localEulerAngles = v );
+                v.z = this.blades.localEulerAngles.z + this.bladesSpeed * Time.deltaTime;
+                this.blades.localEulerAngles = v;
                 if ( ! this.audio.isPlaying )                  this.audio.Play();
             }
         }
         else 
-            if ( (bool) this.particleObj && this.particleObj.active )          this.particleObj.active = false;
+            if ( this.particleObj && this.particleObj.active )          this.particleObj.active = false;
     }
     public virtual void  Awake ( )  
     {
@@ -82,13 +80,13 @@ if ( this.topPart.localEulerAngles.y < 250 )                  this.rotationSpeed
     {
         this.ms = true;
         this.audio.Play();
-        if ( this.useParticles && (bool) this.particleObj )          this.particleObj.active = true;
+        if ( this.useParticles && this.particleObj )          this.particleObj.active = true;
     }
     public virtual void  FanOff ( )  
     {
         this.ms = false;
         this.audio.Stop();
-        if ( (bool) this.particleObj )          this.particleObj.active = false;
+        if ( this.particleObj )          this.particleObj.active = false;
     }
     public virtual void  Main ( )  {
     }

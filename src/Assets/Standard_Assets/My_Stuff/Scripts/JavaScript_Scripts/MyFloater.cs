@@ -92,12 +92,12 @@ public class MyFloater : MonoBehaviour
 			floating = false;
 			while (this.GetComponent<Rigidbody>().drag != 0)
 			{
-				this.GetComponent<Rigidbody>().drag = Mathf.Lerp(this.GetComponent<Rigidbody>().drag, (float)0, Time.time);
+				this.GetComponent<Rigidbody>().drag = Mathf.Lerp(this.GetComponent<Rigidbody>().drag, 0, Time.time);
 			}
-			this.GetComponent<Rigidbody>().mass = (float)0.0100000000000000;
+			this.GetComponent<Rigidbody>().mass = 0.01f;
 			while (this.GetComponent<Rigidbody>().angularDrag != 0)
 			{
-				this.GetComponent<Rigidbody>().angularDrag = Mathf.Lerp(this.GetComponent<Rigidbody>().angularDrag, (float)0, Time.time);
+				this.GetComponent<Rigidbody>().angularDrag = Mathf.Lerp(this.GetComponent<Rigidbody>().angularDrag, 0, Time.time);
 			}
 			if (collider.gameObject.CompareTag("Landing_zone_water"))
 			{

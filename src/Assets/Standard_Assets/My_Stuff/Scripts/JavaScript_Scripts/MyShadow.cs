@@ -14,9 +14,9 @@ public class MyShadow : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		groundHeight = target.position.y;
-		if (global::UnityEngine.Physics.Raycast(target.position, Vector3.down, out hit))
+		if (Physics.Raycast(target.position, Vector3.down, out hit))
 		{
-			groundHeight = target.position.y - hit.point.y - (float)0.0149999999999999;
+			groundHeight = target.position.y - hit.point.y - 0.015f;
 			shadow.position = target.position + (Vector3.down * groundHeight);
 			float angle = target.eulerAngles.y - 180;
 			Vector3 rot = shadow.eulerAngles;
