@@ -23,17 +23,14 @@ public class PartCollider : MonoBehaviour
 			Debug.Log("Plane Part             >>>>>>>>>>>>>>>WATER ! ");
 			root_obj.SendMessage("WaterEnter", part_type, SendMessageOptions.DontRequireReceiver);
 		}
-		return;
 	}
 
 	public virtual void Hit(float dmg)
 	{
 		root_obj.SendMessage("Hit", dmg, SendMessageOptions.DontRequireReceiver);
-		return;
 	}
 
 	public virtual void Main()
 	{
-		return;
 	}
 }

@@ -37,7 +37,6 @@ public class MyFloater : MonoBehaviour
 		forceFactor = new float[action_points_pos.Length];
 		uplift = new Vector3[action_points_pos.Length];
 		orig_mass = this.GetComponent<Rigidbody>().mass;
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider collider)
@@ -46,7 +45,6 @@ public class MyFloater : MonoBehaviour
 		{
 			floating = true;
 		}
-		return;
 	}
 
 	public virtual void OnTriggerStay(Collider collider)
@@ -72,17 +70,14 @@ public class MyFloater : MonoBehaviour
 				}
 			}
 		}
-		return;
 	}
 
 	public virtual void OnCollisionStay()
 	{
-		return;
 	}
 
 	public virtual void OnCollisionExit()
 	{
-		return;
 	}
 
 	public virtual void OnTriggerExit(Collider collider)
@@ -105,7 +100,6 @@ public class MyFloater : MonoBehaviour
 				gotStrip = false;
 			}
 		}
-		return;
 	}
 
 	public virtual void MyFloat(Transform water)
@@ -139,6 +133,5 @@ public class MyFloater : MonoBehaviour
 
 	public virtual void Main()
 	{
-		return;
 	}
 }

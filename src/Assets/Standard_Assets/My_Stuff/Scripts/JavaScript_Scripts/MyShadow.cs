@@ -23,11 +23,9 @@ public class MyShadow : MonoBehaviour
 			rot.y = angle;
 			shadow.eulerAngles = rot;
 		}
-		return;
 	}
 
 	public virtual void Main()
 	{
-		return;
 	}
 }
