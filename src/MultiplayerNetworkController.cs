@@ -83,13 +83,13 @@ public class MultiplayerNetworkController : MonoBehaviour
 	private MultiplayerInviteGUI inviteGuiController;
 	private bool getPlayerDataDone;
 	public bool voice_chat_handled;
-	private uint u1;
+	private uint player_attributes;
 	public int voice_chat;
-	public virtual string FindDisplayName(string nm)
+	public virtual string FindDisplayName(string res_name)
 	{
 		for (int index = 0; index < resource_name_info.Length; index++)
 		{
-			if (resource_name_info[index].res_name == nm)
+			if (resource_name_info[index].res_name == res_name)
 			{
 				return resource_name_info[index].display_name;
 			}
@@ -879,29 +879,29 @@ public class MultiplayerNetworkController : MonoBehaviour
 		}
 		players_order = new string[remotePlane_info.Length + 1];
 		players_order[0] = string.Empty + myPlane_info.gc_id;
-		string m = "FinalPlayerOrder" + "#" + myPlane_info.gc_id;
+		string msg = "FinalPlayerOrder" + "#" + myPlane_info.gc_id;
 		int k;
 		k = default(int);
 		for (; k < remotePlane_info.Length; k++)
 		{
 			players_order[k + 1] = string.Empty + remotePlane_info[k].gc_id;
-			m = m + ("," + remotePlane_info[k].gc_id);
+			msg = msg + ("," + remotePlane_info[k].gc_id);
 		}
-		SendReliableData(m);
-		Debug.Log("MultiplayerNetworkController              DecidePlayerIds()   FinalPlayerOrder  = " + m + "  end ");
+		SendReliableData(msg);
+		Debug.Log("MultiplayerNetworkController              DecidePlayerIds()   FinalPlayerOrder  = " + msg + "  end ");
 	}
 	public virtual void ReceivedPlayerIds(string order)
 	{
 		Debug.Log("MultiplayerNetworkController              ReceivedPlayerIds()   start");
-		string[] o = order.Split(new char[]
+		string[] ids = order.Split(new char[]
 		{
 			","[0]
 		});
 		int k;
 		int j;
-		for (k = 0; k < o.Length; k++)
+		for (k = 0; k < ids.Length; k++)
 		{
-			if (int.Parse(o[k]) == myPlane_info.gc_id)
+			if (int.Parse(ids[k]) == myPlane_info.gc_id)
 			{
 				myPlane_info.id = k;
 				Debug.Log("MultiplayerNetworkController              ReceivedPlayerIds()   myPlane_info.id = " + myPlane_info.id);
@@ -911,15 +911,15 @@ public class MultiplayerNetworkController : MonoBehaviour
 				j = 0;
 				for (; j < remotePlane_info.Length; j++)
 				{
-					if (int.Parse(o[k]) == remotePlane_info[j].gc_id)
+					if (int.Parse(ids[k]) == remotePlane_info[j].gc_id)
 					{
 						remotePlane_info[j].id = k;
 					}
 				}
 			}
 		}
-		string p = "PlayerListSettedUp" + "#" + myPlane_info.gc_id;
-		SendReliableData(p);
+		string msg = "PlayerListSettedUp" + "#" + myPlane_info.gc_id;
+		SendReliableData(msg);
 		received_ids = true;
 		Debug.Log("MultiplayerNetworkController              ReceivedPlayerIds()   end");
 	}
@@ -1107,11 +1107,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 		parts = param;
 		if (parts.Length >= 14)
 		{
-			int g;
+			int plane_index;
 			try
 			{
-				g = FindPlayerById(int.Parse(parts[0]));
-				if (g < 0 || g >= remotePlane.Length || remotePlane[g] == null)
+				plane_index = FindPlayerById(int.Parse(parts[0]));
+				if (plane_index < 0 || plane_index >= remotePlane.Length || remotePlane[plane_index] == null)
 				{
 					return;
 				}
@@ -1128,14 +1128,14 @@ public class MultiplayerNetworkController : MonoBehaviour
 				float turn = float.Parse(parts[11], CultureInfo.InvariantCulture);
 				float in1 = float.Parse(parts[12], CultureInfo.InvariantCulture);
 				float in2 = float.Parse(parts[13], CultureInfo.InvariantCulture);
-				remotePlane[g].position = new Vector3(px, py, pz);
-				remotePlane[g].rotation = new Quaternion(rx, ry, rz, rw);
-				remotePlane[g].thrustInput = thrust;
-				remotePlane[g].rollInput = roll;
-				remotePlane[g].pitchInput = pitch;
-				remotePlane[g].turnInput = turn;
-				remotePlane[g].input1 = in1;
-				remotePlane[g].input2 = in2;
+				remotePlane[plane_index].position = new Vector3(px, py, pz);
+				remotePlane[plane_index].rotation = new Quaternion(rx, ry, rz, rw);
+				remotePlane[plane_index].thrustInput = thrust;
+				remotePlane[plane_index].rollInput = roll;
+				remotePlane[plane_index].pitchInput = pitch;
+				remotePlane[plane_index].turnInput = turn;
+				remotePlane[plane_index].input1 = in1;
+				remotePlane[plane_index].input2 = in2;
 			}
 			catch (FormatException)
 			{
@@ -1149,9 +1149,9 @@ public class MultiplayerNetworkController : MonoBehaviour
 			}
 			if (parts.Length > 14)
 			{
-				remotePlane[g].special_message = parts[14];
-				Debug.Log(" >>>>>>>> ReceivedPositionData ()  <<<<<<<<<<<    \tremotePlane[which_plane].special_message  = " + remotePlane[g].special_message);
-				ParseSpecialMessage(remotePlane[g].special_message, g);
+				remotePlane[plane_index].special_message = parts[14];
+				Debug.Log(" >>>>>>>> ReceivedPositionData ()  <<<<<<<<<<<    \tremotePlane[which_plane].special_message  = " + remotePlane[plane_index].special_message);
+				ParseSpecialMessage(remotePlane[plane_index].special_message, plane_index);
 			}
 		}
 		else
@@ -1812,11 +1812,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 		gameGui.connection_decision_made = true;
 		MultiplayerWindowCancel();
 		Debug.Log("MultiplayerNetworkController        MultiplayerGameCenter ( vc = " + vc);
-		u1 = 0;
+		player_attributes = 0;
 		voice_chat = vc;
 		using_gameCenter = true;
 		GameCenterBinding.authenticateLocalPlayer();
-		GameCenterMultiplayerBinding.showMatchmakerWithFilters(2, 2, gc_match_id, u1);
+		GameCenterMultiplayerBinding.showMatchmakerWithFilters(2, 2, gc_match_id, player_attributes);
 	}
 	public virtual void MultiplayerLocal(int vc)
 	{
