@@ -163,11 +163,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 	{
 		sceneController_game = (SceneController_game) UnityEngine.Object.FindObjectOfType(typeof(SceneController_game));
 		sceneController_menu = (SceneController_menu) UnityEngine.Object.FindObjectOfType(typeof(SceneController_menu));
-		if ((bool) sceneController_game)
+		if (sceneController_game)
 		{
 			StartCoroutine(GameSceneSetup());
 		}
-		else if ((bool) sceneController_menu)
+		else if (sceneController_menu)
 		{
 			StartCoroutine(MenuSceneSetup());
 		}
@@ -269,7 +269,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		for (int index = 0; index < score_array.Length; index++)
 		{
 			Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()   ------ score_array[i].playerId = " + score_array[index].playerId + " <<<<<<   >>>>>    GCscoresForPlayerIdLoaded()   ------  score_array[i].value = " + score_array[index].value + " <<<<<<<    >>>>>>>>   GCscoresForPlayerIdLoaded()   ------  score_array[i].rank= " + score_array[index].rank);
-			if ((bool) gameController && gameController.players.Length > index)
+			if (gameController && gameController.players.Length > index)
 			{
 				if (FindPlayerByGCStringId(score_array[index].playerId) != 999)
 				{
@@ -283,7 +283,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			}
 			else
 			{
-				Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()  ------  ERROR -----      gameController.players.length = " + ((bool) gameController ? gameController.players.Length : 0));
+				Debug.Log("MultiplayerNetworkController      GCscoresForPlayerIdLoaded()  ------  ERROR -----      gameController.players.length = " + (gameController ? gameController.players.Length : 0));
 			}
 		}
 		Debug.Log("MultiplayerNetworkController    >>>>>>>>>>>>>>>>>>>>>>  GCscoresForPlayerIdLoaded()  <<<<<<<<<<<<<<<<<<<  END");
@@ -299,7 +299,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		beenInvited = true;
 		matchDataReceived = false;
 		inviteCanProceed_1 = false;
-		if (general_lock && !(bool) sceneController_menu)
+		if (general_lock && !sceneController_menu)
 		{
 			SetupGameGui();
 		}
@@ -567,17 +567,16 @@ public class MultiplayerNetworkController : MonoBehaviour
 	}
 	public virtual IEnumerator MatchSetup_cc()
 	{
-		bool yes = true;
-		if ((bool) gameController)
+		if (gameController)
 		{
 			gameController.DeleteTmpPlArray();
 		}
 		while (!sceneController_game && !sceneController_menu)
 		{
 			Debug.Log("MultiplayerNetworkController     MatchmakerFoundMatch()       !sceneController_game && !sceneController_menu ,  waiting for a supported scene to be loaded");
-			yield return new WaitForSeconds((float) 1);
+			yield return new WaitForSeconds(1);
 		}
-		if ((bool) sceneController_game)
+		if (sceneController_game)
 		{
 			MatchDataSetup();
 		}
@@ -586,7 +585,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		local_player_connected = false;
 		local_player_connected_done = false;
 		Debug.Log("MultiplayerNetworkController            MatchSetup()  START ");
-		if ((bool) gameGui.setup_wait_screen && !beenInvited)
+		if (gameGui.setup_wait_screen && !beenInvited)
 		{
 			gameGui.setup_wait_screen.SetActiveRecursively(true);
 		}
@@ -606,7 +605,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			{
 				Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 				gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-				yield return new WaitForSeconds((float) 2);
+				yield return new WaitForSeconds(2);
 				DisconnectFromMatch();
 				yield break;
 			}
@@ -614,7 +613,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		Debug.Log("MultiplayerNetworkController            MatchSetup()   step 1");
 		ResetReadyPlayers();
 		GetPlayerData();
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			myId = GameCenterBinding.playerIdentifier();
 		}
@@ -624,7 +623,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		}
 		orig_id_2 = myId;
 		Debug.Log("My Id : " + myId);
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			myId = myId.Substring(2, myId.Length - 2);
 		}
@@ -641,7 +640,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			{
 				Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 				gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-				yield return new WaitForSeconds((float) 2);
+				yield return new WaitForSeconds(2);
 				DisconnectFromMatch();
 				yield break;
 			}
@@ -663,7 +662,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			{
 				Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 				gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-				yield return new WaitForSeconds((float) 2);
+				yield return new WaitForSeconds(2);
 				DisconnectFromMatch();
 				yield break;
 			}
@@ -688,7 +687,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			{
 				Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 				gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-				yield return new WaitForSeconds((float) 2);
+				yield return new WaitForSeconds(2);
 				DisconnectFromMatch();
 				yield break;
 			}
@@ -709,7 +708,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 					gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-					yield return new WaitForSeconds((float) 2);
+					yield return new WaitForSeconds(2);
 					DisconnectFromMatch();
 					yield break;
 				}
@@ -728,13 +727,13 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 					gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-					yield return new WaitForSeconds((float) 2);
+					yield return new WaitForSeconds(2);
 					DisconnectFromMatch();
 					yield break;
 				}
 			}
 		}
-		if ((bool) gameGui.setup_wait_screen)
+		if (gameGui.setup_wait_screen)
 		{
 			gameGui.setup_wait_screen.SetActiveRecursively(true);
 		}
@@ -742,7 +741,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		SendMainDataToPlayer();
 		yield return new WaitForSeconds(0.1f);
 		Debug.Log("onPeerConnected     step 5     StartingCouroutines()    using_gameCenter = " + using_gameCenter);
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			StartCoroutine(GCsendPositionToPeer());
 		}
@@ -750,7 +749,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		{
 			StartCoroutine(sendPositionToPeer());
 		}
-		if ((bool) gameController)
+		if (gameController)
 		{
 			gameController.MultiplayerGame();
 		}
@@ -776,7 +775,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 					gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-					yield return new WaitForSeconds((float) 2);
+					yield return new WaitForSeconds(2);
 					DisconnectFromMatch();
 					yield break;
 				}
@@ -795,7 +794,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 					gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-					yield return new WaitForSeconds((float) 2);
+					yield return new WaitForSeconds(2);
 					DisconnectFromMatch();
 					yield break;
 				}
@@ -813,18 +812,17 @@ public class MultiplayerNetworkController : MonoBehaviour
 		{
 			Debug.Log("MultiplayerNetworkController.js   >>>>>> WaitForAnswer()    Connection Timed out....... or remote player is idle");
 			gameGui.guiController.wait_screen_text.text = " ARGH ! \n probable connection  problems... \n disconnecting from match.";
-			yield return new WaitForSeconds((float) 2);
+			yield return new WaitForSeconds(2);
 			DisconnectFromMatch();
 			yield break;
 		}
 	}
 	public virtual void DiceDecision()
 	{
-		bool yes = true;
 		Debug.Log("MultiplayerNetworkController              DiceDecision()   start");
 		id_decision = false;
 		start_dice = UnityEngine.Random.Range(0, 10);
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			myId = GameCenterBinding.playerIdentifier();
 		}
@@ -839,10 +837,8 @@ public class MultiplayerNetworkController : MonoBehaviour
 	public virtual void CheckDeciderForPlayerIds()
 	{
 		Debug.Log("MultiplayerNetworkController              CheckDeciderForPlayerIds ()   start");
-		int hi_dice;
-		hi_dice = default(int);
-		int hi_dice_id;
-		hi_dice_id = default(int);
+		int hi_dice = 0;
+		int hi_dice_id = 0;
 		for (int k = 0; k < remotePlane_info.Length; k++)
 		{
 			if (remotePlane_info[k].dice_decision > hi_dice)
@@ -880,8 +876,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		players_order = new string[remotePlane_info.Length + 1];
 		players_order[0] = string.Empty + myPlane_info.gc_id;
 		string msg = "FinalPlayerOrder" + "#" + myPlane_info.gc_id;
-		int k;
-		k = default(int);
+		int k = 0;
 		for (; k < remotePlane_info.Length; k++)
 		{
 			players_order[k + 1] = string.Empty + remotePlane_info[k].gc_id;
@@ -959,7 +954,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		using_gameCenter = false;
 		beenInvited = false;
 		game_running = false;
-		if (!(bool) sceneController_menu && !general_lock)
+		if (!sceneController_menu && !general_lock)
 		{
 			gameGui.find_game_button.SetActiveRecursively(true);
 		}
@@ -984,17 +979,17 @@ public class MultiplayerNetworkController : MonoBehaviour
 		using_gameCenter = false;
 		Debug.Log("MultiplayerNetworkController     DisconnectFromMatch()    >>>> Step 1 <<<<<  ResetPlayers() ;");
 		ResetPlayers();
-		if ((bool) gameController && game_running)
+		if (gameController && game_running)
 		{
 			gameController.RemoveAllPlayers();
 			gameController.StartCoroutine(gameController.ResetFreeFlight());
 		}
-		if (!(bool) sceneController_menu && !general_lock)
+		if (!sceneController_menu && !general_lock)
 		{
 			gameGui.guiController.micButton.SetActiveRecursively(false);
 		}
 		game_running = false;
-		if (!(bool) sceneController_menu && !general_lock)
+		if (!sceneController_menu && !general_lock)
 		{
 			gameGui.find_game_button.SetActiveRecursively(true);
 		}
@@ -1014,9 +1009,8 @@ public class MultiplayerNetworkController : MonoBehaviour
 	}
 	public virtual void SendReliableData(string str)
 	{
-		bool yes = true;
 		Debug.Log("MultiplayerNetworkController               >>>>> SendReliableData(" + str + ")");
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			bytes2 = System.Text.Encoding.UTF8.GetBytes(str);
 			GameCenterMultiplayerBinding.sendRawMessageToAllPeers("MultiplayerNetworkController", "receivedRawBytes2", bytes2, true);
@@ -1029,9 +1023,8 @@ public class MultiplayerNetworkController : MonoBehaviour
 	}
 	public virtual IEnumerator GCsendPositionToPeer()
 	{
-		bool yes = true;
 		Debug.Log("GAMECENTER starting to send position");
-		while (using_gameCenter == yes)
+		while (using_gameCenter)
 		{
 			if (myPlane == null)
 			{
@@ -1312,7 +1305,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.SimpleHit(int.Parse(param[1]), int.Parse(param[2]), float.Parse(param[3]));
 				}
@@ -1322,7 +1315,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.DestroyPart(int.Parse(param[1]), int.Parse(param[2]));
 				}
@@ -1332,7 +1325,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.DestroyPlane(int.Parse(param[1]));
 				}
@@ -1342,7 +1335,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.RespawnRemotePlayer(int.Parse(param[1]));
 				}
@@ -1352,7 +1345,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.SimpleShotFromPlayer(int.Parse(param[1]), int.Parse(param[2]));
 				}
@@ -1362,7 +1355,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.ReportKill(int.Parse(param[1]), int.Parse(param[2]));
 				}
@@ -1372,7 +1365,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.SmokeDamage(int.Parse(param[1]));
 				}
@@ -1382,7 +1375,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.RemotePlaneLanded(int.Parse(param[1]));
 				}
@@ -1392,7 +1385,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				{
 					break;
 				}
-				if ((bool) gameController)
+				if (gameController)
 				{
 					gameController.ReportDeath(int.Parse(param[1]), int.Parse(param[2]));
 				}
@@ -1587,11 +1580,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 	public virtual void MatchDataSetup()
 	{
 		Debug.Log("MultiplayerNetworkCOntroller         MatchDataSetup()      >>>>> START <<<<<");
-		if (!(bool) persis_obj)
+		if (!persis_obj)
 		{
 			persis_obj = (PersistanceController) UnityEngine.Object.FindObjectOfType(typeof(PersistanceController));
 		}
-		if ((bool) persis_obj)
+		if (persis_obj)
 		{
 			myPlane_info.vehicle_name = persis_obj.vehicle_resource;
 			Debug.Log("MultiplayerNetworkCOntroller         MatchDataSetup()    myPlane_info.vehicle_name = " + myPlane_info.vehicle_name);
@@ -1622,7 +1615,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 			yield return new WaitForSeconds(0.3f);
 			inviteCanProceed_1 = true;
 		}
-		else if ((bool) sceneController_game)
+		else if (sceneController_game)
 		{
 			inviteGuiController = gameGui.guiController.inviteInfo_window;
 			inviteMatchAcceptWait = true;
@@ -1640,7 +1633,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				DisconnectFromMatch();
 			}
 		}
-		else if ((bool) sceneController_menu)
+		else if (sceneController_menu)
 		{
 			inviteGuiController = sceneController_menu.multiplayerInviteGuiController;
 			inviteMatchAcceptWait = true;
@@ -1669,11 +1662,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 		Debug.Log("MultiplayerNetworkCOntroller         GetPlayerData()    start");
 		getPlayerDataDone = false;
 		myPlane_info.pl_name = GameCenterBinding.playerAlias();
-		if (!(bool) persis_obj)
+		if (!persis_obj)
 		{
 			persis_obj = (PersistanceController) UnityEngine.Object.FindObjectOfType(typeof(PersistanceController));
 		}
-		if ((bool) persis_obj)
+		if (persis_obj)
 		{
 			myPlane_info.vehicle_name = persis_obj.vehicle_resource;
 			Debug.Log("MultiplayerNetworkCOntroller         GetPlayerData()    myPlane_info.vehicle_name = " + myPlane_info.vehicle_name);
@@ -1681,7 +1674,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		else
 		{
 			Debug.Log("MultiplayerNetworkCOntroller         GetPlayerData()    ERROR  ! !! couldn't find persis object !  will try getting it from sceneController_game");
-			if ((bool) sceneController_game)
+			if (sceneController_game)
 			{
 				persis_obj = sceneController_game.persis;
 				myPlane_info.vehicle_name = persis_obj.vehicle_resource;
@@ -1704,7 +1697,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 	public virtual void OnDestroy()
 	{
 		Debug.Log("MultiplayerNetworkController               >>>>>>>>>>> OnDestroy()   <<<<<<<<<< ");
-		if ((bool) sceneController_game)
+		if (sceneController_game)
 		{
 			DisconnectFromMatch();
 		}
@@ -1734,10 +1727,9 @@ public class MultiplayerNetworkController : MonoBehaviour
 	}
 	public virtual void startVoiceChat()
 	{
-		bool yes = true;
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
-			if (GameCenterMultiplayerBinding.isVOIPAllowed() == yes)
+			if (GameCenterMultiplayerBinding.isVOIPAllowed())
 			{
 				message_out = "Chat supported by this channel";
 			}
@@ -1755,9 +1747,8 @@ public class MultiplayerNetworkController : MonoBehaviour
 	}
 	public virtual void endVoiceChat()
 	{
-		bool yes = true;
 		Debug.Log("MultiplayerNetworkController           >>>>>>>>>>>> End Voice Chat <<<<<<<<<<<    using_gameCenter =  " + using_gameCenter);
-		if (using_gameCenter == yes)
+		if (using_gameCenter)
 		{
 			GameCenterMultiplayerBinding.enableMicrophone(voice_channel, false);
 			GameCenterMultiplayerBinding.receiveUpdates(voice_channel, false);
@@ -1782,14 +1773,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 	public virtual void SetupGameGui()
 	{
 		gameGui.gui_obj = (GameObject) UnityEngine.Object.Instantiate(gameGui.gui_prefab);
-		gameGui.gui_obj.transform.parent = ((Component) sceneController_game.guiController).gameObject.transform;
+		gameGui.gui_obj.transform.parent = sceneController_game.guiController.gameObject.transform;
 		gameGui.gui_obj.transform.localPosition = gameGui.gui_obj_pos;
-		int angle = 180;
 		Vector3 euler = gameGui.gui_obj.transform.localEulerAngles;
-		float tmpY;
-		euler.y = tmpY = angle;
-		Vector3 tmpEuler;
-		gameGui.gui_obj.transform.localEulerAngles = tmpEuler = euler;
+		euler.y = 180;
+		gameGui.gui_obj.transform.localEulerAngles = euler;
 	}
 	public virtual void SetupMultiplayerWindow()
 	{
@@ -1848,7 +1836,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 		{
 			Debug.Log("MultiplayerNetworkController        GamePlayerDisconnected (id = " + id + ")  ");
 		}
-		if ((bool) gameController && gameController.remotePlayers_settedUp)
+		if (gameController && gameController.remotePlayers_settedUp)
 		{
 			gameController.RemovePlayer(id);
 		}
