@@ -93,10 +93,6 @@ public class MultiplayerModeController : MonoBehaviour
 
     private string tmp_msg;
 
-    public MultiplayerModeController()
-    {
-    }
-
     public virtual int FindPlayerBasedOnId(int id)
     {
         i = 0;
@@ -218,7 +214,7 @@ public class MultiplayerModeController : MonoBehaviour
             this.tmp_player.player_name = pl_info.pl_name;
             this.multiplayerController.gameGui.guiController.wait_screen_text.text =
                 " Connected to player : \n" + this.tmp_player.player_name;
-            if ((bool) this.tmp_player.plane_prefab)
+            if (this.tmp_player.plane_prefab)
             {
                 Debug.Log(
                     "MultiplayerModeController.js   >>>>>>AddPlayer ()   start   -----    1.4    remote player-- ------      tmp_player.plane_prefab.name  = " +
@@ -308,7 +304,7 @@ public class MultiplayerModeController : MonoBehaviour
             this.tmp_dist = 0;
             for (int i = 0; i < this.players.Length; i++)
             {
-                if (this.players[i] != null && !this.players[i].isLocal && (bool) this.players[i].root_obj)
+                if (this.players[i] != null && !this.players[i].isLocal && this.players[i].root_obj)
                 {
                     if ((Vector3.Distance(this.players[this.local_player_id].root_obj.transform.position,
                          this.players[i].root_obj.transform.position) < this.tmp_dist) || (this.tmp_dist == 0))
@@ -526,7 +522,7 @@ public class MultiplayerModeController : MonoBehaviour
         {
             this.debugController =
                 (Multiplayer_DebugController) UnityEngine.Object.FindObjectOfType(typeof(Multiplayer_DebugController));
-            if ((bool) this.debugController)
+            if (this.debugController)
             {
                 this.debugController.Setup();
             }
@@ -620,7 +616,7 @@ public class MultiplayerModeController : MonoBehaviour
         this.gameEnd_window.gameObject.SetActiveRecursively(false);
     }
 
-    public virtual void ReportDeath(int id, int nm)
+    public virtual void ReportDeath(int id, int deaths)
     {
         if (!this.gameStarted)
         {
@@ -632,7 +628,7 @@ public class MultiplayerModeController : MonoBehaviour
             return;
         }
 
-        this.players[id].deaths = nm;
+        this.players[id].deaths = deaths;
         if (this.isDuel)
         {
             this.CheckDuelVictoryConditions();
@@ -753,7 +749,7 @@ public class MultiplayerModeController : MonoBehaviour
 
     public virtual int CheckTmp_pls()
     {
-        int nm = default(int);
+        int matched = 0;
         for (int i = 0; i < this.players.Length; i++)
         {
             for (int j = 0; j < this.tmp_pls.Length; j++)
@@ -762,12 +758,12 @@ public class MultiplayerModeController : MonoBehaviour
                 {
                     this.players[i].global_score = this.tmp_pls[j].global_score;
                     this.players[i].global_rank = this.tmp_pls[j].global_rank;
-                    nm++;
+                    matched++;
                 }
             }
         }
 
-        return nm;
+        return matched;
     }
 
     public virtual System.Collections.IEnumerator WonGame()
@@ -787,7 +783,7 @@ public class MultiplayerModeController : MonoBehaviour
             Debug.Log(
                 "MultiplayerModeController >>>>>>>>>>>>>>>       Reporting Score to game Center STEP 2:  players[local_player_id].global_score = " +
                 this.players[this.local_player_id].global_score);
-            GameCenterBinding.reportScore((long) this.players[this.local_player_id].global_score,
+            GameCenterBinding.reportScore(this.players[this.local_player_id].global_score,
                 this.global_gc_scoreboard);
         }
         else
@@ -839,7 +835,7 @@ public class MultiplayerModeController : MonoBehaviour
             Debug.Log(
                 "MultiplayerModeController >>>>>>>>>>>>>>>       Reporting Score to game Center STEP 2:  players[local_player_id].global_score = " +
                 this.players[this.local_player_id].global_score);
-            GameCenterBinding.reportScore((long) this.players[this.local_player_id].global_score,
+            GameCenterBinding.reportScore(this.players[this.local_player_id].global_score,
                 this.global_gc_scoreboard);
         }
         else
@@ -1059,7 +1055,7 @@ public class MultiplayerModeController : MonoBehaviour
             return;
         }
 
-        if ((bool) this.players[s_id].root_obj.transform)
+        if (this.players[s_id].root_obj.transform)
         {
             this.sceneController.cameraController.SetTarget(this.players[s_id].root_obj.transform,
                 this.players[s_id].root_obj.transform);
@@ -1075,7 +1071,7 @@ public class MultiplayerModeController : MonoBehaviour
     public virtual void RemotePlaneLanded(int id)
     {
         if (this.IsPlayerIndex(id) &&
-            this.players[id] != null && (bool) this.players[id].remote_planeController)
+            this.players[id] != null && this.players[id].remote_planeController)
         {
             this.players[id].remote_planeController.TurnOffSmokeDamage();
         }
@@ -1110,7 +1106,7 @@ public class MultiplayerModeController : MonoBehaviour
             if ((this.players != null) && (this.players.Length > id) &&
                 this.players[id] != null)
             {
-                if ((bool) this.players[id].root_obj)
+                if (this.players[id].root_obj)
                 {
                     UnityEngine.Object.Destroy(this.players[id].root_obj);
                 }
@@ -1141,7 +1137,7 @@ public class MultiplayerModeController : MonoBehaviour
 
         for (int i = 0; i < this.players.Length; i++)
         {
-            if ((this.players[i] != null) && (bool) this.players[i].root_obj)
+            if ((this.players[i] != null) && this.players[i].root_obj)
             {
                 UnityEngine.Object.Destroy(this.players[i].root_obj);
             }
