@@ -361,10 +361,9 @@ public class MultiplayerPlaneController : MonoBehaviour {
 		//propellers
 		if(plane.propellers.Length>0){
 			for(i=0;i<plane.propellers.Length;i++){
-				var j = plane.propellers[i].localEulerAngles.z + (360+720*multiplayer_obj.thrustInput)*Time.deltaTime;
-				var k = plane.propellers[i].localEulerAngles;
-				k.z = j;
-				plane.propellers[i].localEulerAngles=k;
+				var angles = plane.propellers[i].localEulerAngles;
+				angles.z += (360+720*multiplayer_obj.thrustInput)*Time.deltaTime;
+				plane.propellers[i].localEulerAngles=angles;
 			}
 		}
 		//Jet engines
@@ -446,7 +445,7 @@ public class MultiplayerPlaneController : MonoBehaviour {
 	
 	public virtual void HandleSmokeDamage(){
 		Debug.Log("MultplayerPlaneController          HandleSmokeDamage( )    1 ");
-		if(!smoke_damage_on && (bool)smoke_damage_effect){
+		if(!smoke_damage_on && smoke_damage_effect){
 			smoke_damage_on=true;//back on
 			Debug.Log("MultplayerPlaneController          HandleSmokeDamage( )    2 ");
 			smoke_damage_effect_obj=(GameObject)Instantiate(smoke_damage_effect, transform.position, transform.rotation);
@@ -458,7 +457,7 @@ public class MultiplayerPlaneController : MonoBehaviour {
 	}//....End Hit Smoke()....
 	
 	public virtual void TurnOffSmokeDamage(){
-		if(smoke_damage_on && (bool)smoke_damage_effect_obj){
+		if(smoke_damage_on && smoke_damage_effect_obj){
 			DestroyImmediate(smoke_damage_effect_obj, false);
 			smoke_damage_on=false;
 		}		
