@@ -45,7 +45,7 @@ public class MultiplayerPlaneSetupController : MonoBehaviour
 		multiplayer_plane_controller.colliders[0]=plane_controller.main_coll;
 		multiplayer_plane_controller.parts_resistance=plane_controller.parts_resistance;
 		
-		DestroyImmediate(plane_smoother.GetComponent(typeof(WeaponController)) as WeaponController,false);
+		DestroyImmediate(plane_smoother.GetComponent(typeof(WeaponController)),false);
 		
 		multiplayer_plane_controller.main_coll=plane_controller.main_coll;
 		multiplayer_plane_controller.wing_coll_left=plane_controller.wing_coll_left;
