@@ -14,10 +14,6 @@ public class DebugWeapon : MonoBehaviour
 
 	private float next_fireTime;
 
-	public DebugWeapon()
-	{
-	}
-
 	public virtual void Update()
 	{
 		if (Input.GetMouseButtonDown(0))

@@ -5,10 +5,6 @@ using UnityEngine;
 [Serializable]
 public class DebugWeaponCollider : MonoBehaviour
 {
-	public DebugWeaponCollider()
-	{
-	}
-
 	public virtual void Update()
 	{
 	}

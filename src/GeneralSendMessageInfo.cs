@@ -20,8 +20,6 @@ public class GeneralSendMessageInfo
 
 	public bool settedUp = false;
 
-	public GeneralSendMessageInfo() { }
-
 	public virtual void Setup()
 	{
 		if (active && !targetObject)

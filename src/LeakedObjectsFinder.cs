@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class LeakedObjectsFinder : MonoBehaviour
 {
-	public LeakedObjectsFinder()
-	{
-	}
-
 	public virtual void Main()
 	{
 	}

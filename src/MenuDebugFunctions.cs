@@ -8,10 +8,6 @@ public class MenuDebugFunctions : MonoBehaviour
 
 	public MatchData debug_matchData;
 
-	public MenuDebugFunctions()
-	{
-	}
-
 	public virtual void Test1()
 	{
 		sceneController.SetSelectionBasedOnMatchInfo(debug_matchData);

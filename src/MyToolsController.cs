@@ -4,10 +4,6 @@ using UnityEngine;
 [Serializable]
 public class MyToolsController : MonoBehaviour
 {
-	public MyToolsController()
-	{
-	}
-
 	public static void DisableAlLights()
 	{
 		Light[] lights = (Light[])UnityEngine.Object.FindObjectsOfType(typeof(Light));

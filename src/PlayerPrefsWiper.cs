@@ -8,10 +8,6 @@ public class PlayerPrefsWiper : MonoBehaviour
 
 	public bool clearPrefs;
 
-	public PlayerPrefsWiper()
-	{
-	}
-
 	public virtual void Awake()
 	{
 		if (clearPrefs && PlayerPrefs.GetInt(saveName) == 0)

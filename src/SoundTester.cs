@@ -10,10 +10,6 @@ public class SoundTester : MonoBehaviour
 
 	public float throttle;
 
-	public SoundTester()
-	{
-	}
-
 	public virtual void Update()
 	{
 		throttle = Input.GetAxis("Vertical_2");

@@ -14,6 +14,4 @@ public class Stuff_holder : MonoBehaviour {
 	public AudioClip coin_sound;
 	public AudioClip missile_start;
 	public AudioClip missile_loop;
-	public Stuff_holder(){
-	}
 }
