@@ -138,14 +138,14 @@ public class MemoryProfiler : MonoBehaviour {
 
     public virtual void OnLevelWasLoaded() {
         if (((MemoryProfiler)FindObjectOfType(typeof(MemoryProfiler))).startCnt > this.startCnt) {
-            Destroy(((Component)(this)).gameObject);
+            Destroy(gameObject);
         }
         startCnt+=1;
     }
 
     public virtual void Awake() {
         if (dontDestroyOnLoad) {
-            DontDestroyOnLoad(((Component)(this)).gameObject);
+            DontDestroyOnLoad(gameObject);
         }
     }
 
@@ -197,8 +197,7 @@ public class MemoryProfiler : MonoBehaviour {
         GUILayout.EndHorizontal();
        
         findInResources = GUILayout.Toggle(findInResources, "Find In resources");
-        string s = null;
-        s = totalMemoryMb.ToString();
+        string s = totalMemoryMb.ToString();
         if (s.Length > 4) {
             s = s.Substring(0, 4);
         }
@@ -438,7 +437,7 @@ public class MemoryProfiler : MonoBehaviour {
     }
 
     public virtual void UnLoadTexture() {
-        if ((bool)this.textureToUnload) {
+        if (this.textureToUnload) {
             Resources.UnloadAsset(this.textureToUnload);
         }
         this.textureToUnload = null;
@@ -543,12 +542,12 @@ public class MemoryProfiler : MonoBehaviour {
             return;
         }
         this.scrollPositionTexture = GUILayout.BeginScrollView(this.scrollPositionTexture, GUILayout.Width(600), GUILayout.Height(600));
-        for (int cMatInd = 0; cMatInd < (ass).Length; cMatInd += 1) {
+        for (int assetId = 0; assetId < (ass).Length; assetId += 1) {
            
-            if (this.applyFilter && !ass[cMatInd].name.Contains(this.textFilter)) {
+            if (this.applyFilter && !ass[assetId].name.Contains(this.textFilter)) {
                 continue;
             }
-            GUILayout.TextField("ass[" + cMatInd + "].name = " + ass[cMatInd].name + "  memory = " + ass[cMatInd].memoryMb, 200);
+            GUILayout.TextField("ass[" + assetId + "].name = " + ass[assetId].name + "  memory = " + ass[assetId].memoryMb, 200);
         }
         GUILayout.EndScrollView();
         GUILayout.EndVertical();
@@ -711,8 +710,8 @@ public class MemoryProfiler : MonoBehaviour {
                 if (((renderers[i].sharedMaterial.mainTexture)).name == TEXTURE_NAME) {
                     if (found_cnt == 0) Debug.LogWarning("GameObjects who use texture " + TEXTURE_NAME + " are:");
                     found_cnt += 1;
-                    this.foundObjects[i] = ((Component)(renderers[i])).gameObject;
-                    Debug.Log(((((Component)(renderers[i])).gameObject)).name);
+                    this.foundObjects[i] = renderers[i].gameObject;
+                    Debug.Log(renderers[i].gameObject.name);
                 }
             }
             if (found_cnt == 0) Debug.LogWarning("no GameObject who uses texture " + TEXTURE_NAME + " have been found");
@@ -770,8 +769,7 @@ public class MemoryProfiler : MonoBehaviour {
     }
 
     public virtual void MegaUnload() {
-        Object[] unloadable = null;
-        unloadable = (Texture2D[]) (Resources.FindObjectsOfTypeAll(typeof(Texture2D)));
+        Object[] unloadable = Resources.FindObjectsOfTypeAll(typeof(Texture2D));
         for (var i = 0; i < (unloadable).Length; i++) {
             Resources.UnloadAsset(unloadable[i]);
         }
