@@ -119,12 +119,9 @@ public class FrozenMeshTools2 : MonoBehaviour {
 					colorsA.push((ca + cc) / 2.0f);
 				}
 			
-				int newIdA;
-				newIdA = verticesA.length;
-				int newIdB;
-				newIdB = verticesA.length + 1;
-				int newIdC;
-				newIdC = verticesA.length + 2;
+				int newIdA = verticesA.length;
+				int newIdB = verticesA.length + 1;
+				int newIdC = verticesA.length + 2;
 				
 				verticesA.push(middleVertexA);
 				verticesA.push(middleVertexB);
@@ -169,13 +166,12 @@ public class FrozenMeshTools2 : MonoBehaviour {
 				Vector2 uvc2 = uvs[ci2];
 			
 				Vector3 middleVertex = (va2 + vb2 + vc2)  / 3.0f;
-				Vector3 middleVertexA2 = ((na2 + nb2 + nc2) / 3.0f).normalized;
-				Vector2 middleVertexB2 = (uva2 + uvb2 + uvc2)  / 3.0f;
-				int centerId;
-				centerId = verticesA.length;
+				Vector3 middleNormal = ((na2 + nb2 + nc2) / 3.0f).normalized;
+				Vector2 middleUV = (uva2 + uvb2 + uvc2)  / 3.0f;
+				int centerId = verticesA.length;
 				verticesA.push(middleVertex);
-				normalsA.push(middleVertexA2);
-				uvsA.push(middleVertexB2);
+				normalsA.push(middleNormal);
+				uvsA.push(middleUV);
 				if(colors != null && colors.Length > 0) colorsA.push((colors[ai2] + colors[bi2] + colors[ci2]) / 3.0f);
 				trigsA[id0_2] = ai2;
 				trigsA[id1_2] = bi2;
@@ -277,15 +273,14 @@ public class FrozenMeshTools2 : MonoBehaviour {
 		return res;
 	}
 	
-	public static void BlendNormalsFastGridded(GameObject obj1,GameObject obj2,CustomSide side,Vector2 meshSize1) {	//	meshSize1 = vertices count in each direction	
+	public static void BlendNormalsFastGridded(GameObject obj1,GameObject obj2,CustomSide side,Vector2 meshSize) {	//	meshSize = vertices count in each direction	
 		Mesh mesh = (obj1.GetComponent(typeof(MeshFilter)) as MeshFilter).sharedMesh;
 		Mesh mesh2 = (obj2.GetComponent(typeof(MeshFilter)) as MeshFilter).sharedMesh;
-		Vector2 meshSize = new Vector2(meshSize1.x,meshSize1.y);
 		Vector3[] vertices = mesh.vertices;
 		Vector3[] vertices2 = mesh2.vertices;
 		Vector3[] normals = mesh.normals;
 		Vector3[] resultNormals = mesh2.normals;
-		Debug.Log("mesh1Normals ="+normals.Length+" resultNormals.length = "+resultNormals.Length+"  vertices.length =" +vertices.Length+" meshSize1 = "+meshSize1);	
+		Debug.Log("mesh1Normals ="+normals.Length+" resultNormals.length = "+resultNormals.Length+"  vertices.length =" +vertices.Length+" meshSize = "+meshSize);	
 		Array sharedV1 = new Array();
 		Array sharedV2 = new Array();
 		int i;
