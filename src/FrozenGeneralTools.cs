@@ -9,7 +9,7 @@ using Array = UnityScript.Lang.Array;
 public class FrozenGeneralTools : MonoBehaviour
 {
 	[NonSerialized]
-	static int itbi;
+	static int byteIndex;
 
 	public static Array ArrayAddWithCheck(int val, Array array)
 	{
@@ -148,11 +148,11 @@ public class FrozenGeneralTools : MonoBehaviour
 	public static byte[] IntToByteArray(int[] ia)
 	{
 		byte[] ba = new byte[ia.Length];
-		itbi = 0;
-		while (itbi < ba.Length)
+		byteIndex = 0;
+		while (byteIndex < ba.Length)
 		{
-			ba[itbi] = (byte) ia[itbi];
-			itbi++;
+			ba[byteIndex] = (byte) ia[byteIndex];
+			byteIndex++;
 		}		
 		return ba;
 	}

@@ -14,18 +14,18 @@ public class PreAllocator : MonoBehaviour
 
 	public virtual void Start()
 	{
-		object[] chuck = new object[wanted_mb];
-		for (int i = 0; i < chuck.Length; i++)
+		object[] chunks = new object[wanted_mb];
+		for (int i = 0; i < chunks.Length; i++)
 		{
-			chuck[i] = new object[1024];
+			chunks[i] = new object[1024];
 			object[] itemsInChunk = new object[1024];
 			for (int j = 0; j < 1024; j++)
 			{
 				itemsInChunk[j] = new byte[1024];
 			}
-			chuck[i] = itemsInChunk;
+			chunks[i] = itemsInChunk;
 		}
-		chuck = null;
+		chunks = null;
 	}
 
 	public virtual void Main()
