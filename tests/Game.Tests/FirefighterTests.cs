@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J12: the seaplane scoops water on the lake and drops it on the fire; or the time runs out.
+// The seaplane scoops water on the lake and drops it on the fire; or the time runs out.
 public class FirefighterTests
 {
 	// The mode's own tips come after the game's: one more page, then the countdown; the tank fills on the water.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J10: the heli combat raid: the bunkers down, then the pad; or the time runs out.
+// The heli combat raid: the bunkers down, then the pad; or the time runs out.
 public class HeliCombatTests
 {
 	// The mode's own tips come after the game's: one more page, then the countdown.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J6: the helicopter climbs on its battery and recharges on the pad.
+// The helicopter climbs on its battery and recharges on the pad.
 public class HeliTests
 {
 	static PlayerSession HeliOnThePad()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J19, J20: the HUD's texts, the overhead map, the music.
+// The HUD's texts, the overhead map, the music.
 public class HudTests
 {
 	static string Line(PlayerSession p, string name)

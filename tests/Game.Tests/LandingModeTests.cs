@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J8, J9: the airbus route and carrier ops, both ending on the carrier's deck at the lake's far end.
+// The airbus route and carrier ops, both ending on the carrier's deck at the lake's far end.
 public class LandingModeTests
 {
 	// take-off run, climb-out, cruise for the given frames, glide, flare, throttle off

@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// J1: the loader picks the device profile from the screen, sets its quality and splash, posts the
+// The loader picks the device profile from the screen, sets its quality and splash, posts the
 // device's details to the message server and goes on to the menu, the music and the poster kept.
 public class LoaderTests
 {

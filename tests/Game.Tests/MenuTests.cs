@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// J2, J3: the menu's panels, the store that answers unpaid, the news.
+// The menu's panels, the store that answers unpaid, the news.
 public class MenuTests
 {
 	[Fact]

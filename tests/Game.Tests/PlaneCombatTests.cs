@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// J11: plane combat down the runway: the truck, then the convoy; or the time runs out.
+// Plane combat down the runway: the truck, then the convoy; or the time runs out.
 public class PlaneCombatTests
 {
 	// The mode's own tips come after the game's: one more page, then the countdown.

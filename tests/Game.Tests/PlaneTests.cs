@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J5: a plane takes off, lands on the strip and crashes.
+// A plane takes off, lands on the strip and crashes.
 public class PlaneTests
 {
 	static PlayerSession AirborneCessna()

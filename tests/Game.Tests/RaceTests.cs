@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J7: the race's coins in order, its finish and its time-out.
+// The race's coins in order, its finish and its time-out.
 public class RaceTests
 {
 	// The race's own tips come after the game's: one more page, then the countdown.

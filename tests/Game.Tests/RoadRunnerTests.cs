@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J13: Road Runner scores low flight; the time running out ends it, unlocks the next track, and Next plays it.
+// Road Runner scores low flight; the time running out ends it, unlocks the next track, and Next plays it.
 public class RoadRunnerTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J14: the rocket launch: ignition, boosters away, the shuttle handed back to the player, the landing.
+// The rocket launch: ignition, boosters away, the shuttle handed back to the player, the landing.
 public class RocketTests
 {
 	// The launch screen's button, then the climb, the separation and the shuttle's five seconds alone.

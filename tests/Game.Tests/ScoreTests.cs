@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// J21: local high scores, the score server, achievements.
+// Local high scores, the score server, achievements.
 public class ScoreTests
 {
 	// a board with two times already on it: 9.00 s by Top and 20.00 s by Slow, both posted

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J4: the game session's buttons, with a helicopter.
+// The game session's buttons, with a helicopter.
 public class SessionTests
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J18: the pause menu's settings: sliders, control mode, heli tuning.
+// The pause menu's settings: sliders, control mode, heli tuning.
 public class SettingsTests
 {
 	static PlayerSession SettingsOpen(int vehicle = 0, bool pro = false)

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1-J4 start: the loader reaches the menu, the menu starts a game, the session counts down and flies.
+// The start: the loader reaches the menu, the menu starts a game, the session counts down and flies.
 public class StartTests
 {
 	[Fact]

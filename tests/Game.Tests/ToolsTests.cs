@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J25: the developer tools in the tools scene (scene 4).
+// The developer tools in the tools scene (scene 4).
 public class ToolsTests
 {
 	static PlayerSession Tools() { return new PlayerSession().Run("scene 4\nframes 2"); }

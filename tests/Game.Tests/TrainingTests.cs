@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J16: the menu's training button starts the first lesson: its pages, the rings in order, the completion and Next.
+// The menu's training button starts the first lesson: its pages, the rings in order, the completion and Next.
 public class TrainingTests
 {
 	[Fact]

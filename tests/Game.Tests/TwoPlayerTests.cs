@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// J24: the two-player duel over the local link; the test is the other device (peer 2002).
+// The two-player duel over the local link; the test is the other device (peer 2002).
 public class TwoPlayerTests
 {
 	// From the menu's two-player button to a started duel in the Harrier: the local link, the peer's

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J15: the VTOL jet set down slowly on each pad in turn.
+// The VTOL jet set down slowly on each pad in turn.
 public class VtolTests
 {
 	// a short push on the nozzles' thrust, then none: the jet rolls onto the first pad and stops; a longer one to the second

@@ -1,7 +1,7 @@
 using Player;
 using Xunit;
 
-// J17: in the heli combat mode the gun and the bombs hit the track's targets, which report to the mode.
+// In the heli combat mode the gun and the bombs hit the track's targets, which report to the mode.
 public class WeaponTests
 {
 	// The mode's own tips come after the game's: one more page, then the countdown.

@@ -2,7 +2,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-// J22, J23: cargo, the magnet, the areas, the fan.
+// Cargo, the magnet, the areas, the fan.
 public class WorldTests
 {
 	[Fact]
