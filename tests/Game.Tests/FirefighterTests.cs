@@ -7,8 +7,7 @@ public class FirefighterTests
 	// The mode's own tips come after the game's: one more page, then the countdown; the tank fills on the water.
 	static PlayerSession SeaplaneOnTheLake()
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(7, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(7, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

@@ -7,8 +7,7 @@ public class HeliCombatTests
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession RaidOnTheHeli450()
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(1, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(1, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

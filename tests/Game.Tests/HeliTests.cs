@@ -6,8 +6,7 @@ public class HeliTests
 {
 	static PlayerSession HeliOnThePad()
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(0, 0, 0, true).Fly();
+		return new PlayerSession().StartGame(0, 0, 0, true).Fly();
 	}
 
 	[Fact]

@@ -20,8 +20,7 @@ public class LandingModeTests
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession Mode(int mode)
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(mode, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(mode, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

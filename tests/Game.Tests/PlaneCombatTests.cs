@@ -8,8 +8,7 @@ public class PlaneCombatTests
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession RaidOnTheHarrier()
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(6, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(6, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

@@ -37,7 +37,7 @@ public class PlayerSession
 
 	public int Errors { get { return Debug.errorCount; } }
 
-	public T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+	public T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
 	// Through the menu: scenario, game mode, track and vehicle (each by its place in its panel; with pro,
 	// among the pro vehicles), up to the game scene's start panel.

@@ -7,8 +7,7 @@ public class RaceTests
 	// The race's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession OnTheRunwayDash()
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(2, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(2, 0, 0).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]

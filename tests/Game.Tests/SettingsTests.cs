@@ -6,8 +6,7 @@ public class SettingsTests
 {
 	static PlayerSession SettingsOpen(int vehicle = 0, bool pro = false)
 	{
-		PlayerSession p = new PlayerSession();
-		return p.StartGame(0, 0, vehicle, pro).Fly().Run("tap PauseButton\nframes 50");
+		return new PlayerSession().StartGame(0, 0, vehicle, pro).Fly().Run("tap PauseButton\nframes 50");
 	}
 
 	[Fact]

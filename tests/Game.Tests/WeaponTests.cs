@@ -7,9 +7,8 @@ public class WeaponTests
 	// The mode's own tips come after the game's: one more page, then the countdown.
 	static PlayerSession RaidFromThePad(bool coaxial)
 	{
-		PlayerSession p = new PlayerSession();
 		// the vehicle panel opens on the Heli 450 with the pro filter on; pressed, it shows the coaxial
-		return p.StartGame(1, 0, 0, coaxial).Fly().Run("tap InGameInfoNext\nframes 260");
+		return new PlayerSession().StartGame(1, 0, 0, coaxial).Fly().Run("tap InGameInfoNext\nframes 260");
 	}
 
 	[Fact]
