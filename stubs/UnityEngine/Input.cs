@@ -48,7 +48,6 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		internal static readonly HashSet<string> buttonsHeld = new HashSet<string>(), buttonsDown = new HashSet<string>(), buttonsUp = new HashSet<string>();
 		internal static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
-		internal static readonly Dictionary<int, float> touchStart = new Dictionary<int, float>();
 		static GameObject mouseTarget;
 		public static Vector3 mousePosition;
 		public static Vector3 acceleration = new Vector3(0, 0, -1);
@@ -143,12 +142,12 @@ namespace UnityEngine
 		internal static void SetTouch(int fingerId, Vector2 pos, TouchPhase phase)
 		{
 			int i = touchList.FindIndex(t => t.m_FingerId == fingerId);
-			Touch t2 = i >= 0 ? touchList[i] : new Touch { m_FingerId = fingerId, m_Position = pos, m_TapCount = 1 };
-			t2.m_PositionDelta = pos - t2.m_Position;
-			t2.m_Position = pos;
-			t2.m_Phase = phase;
-			t2.m_TimeDelta = Time.deltaTime;
-			if (i >= 0) touchList[i] = t2; else touchList.Add(t2);
+			Touch touch = i >= 0 ? touchList[i] : new Touch { m_FingerId = fingerId, m_Position = pos, m_TapCount = 1 };
+			touch.m_PositionDelta = pos - touch.m_Position;
+			touch.m_Position = pos;
+			touch.m_Phase = phase;
+			touch.m_TimeDelta = Time.deltaTime;
+			if (i >= 0) touchList[i] = touch; else touchList.Add(touch);
 		}
 
 		internal static void DispatchMouseEvents()
@@ -158,7 +157,7 @@ namespace UnityEngine
 			if (cam != null)
 			{
 				RaycastHit hit;
-				if (Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit, cam.farClipPlane, ~(1 << 2))) over = hit.collider.gameObject;
+				if (Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit, cam.farClipPlane, Physics.DefaultRaycastLayers)) over = hit.collider.gameObject;
 			}
 			if (mouseDown[0] && over != null) { mouseTarget = over; Messages.SendEngine(over, "OnMouseDown", Messages.NoArg); }
 			else if (mouseHeld[0] && mouseTarget) Messages.SendEngine(mouseTarget, "OnMouseDrag", Messages.NoArg);

@@ -178,8 +178,3 @@ namespace UnityScript.Lang
 		}
 	}
 }
-
-namespace UnityScript
-{
-	internal static class Marker { }
-}
