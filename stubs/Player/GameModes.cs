@@ -230,7 +230,7 @@ namespace Player
 				RoadRunnerController r = root.AddComponent<RoadRunnerController>();
 				r.audioFiles = new AudioClip[] { Kit.Clip("road_runner_end", 2) };
 				r.backgroundMusic = new string[] { "flight_1", "flight_2", "flight_3" };
-				r.rayMask = ~(1 << Kit.GuiLayer | 1 << 2);
+				r.rayMask = ~(1 << Kit.GuiLayer | Physics.IgnoreRaycastLayer);
 				r.tracks = new RoadRunnerTrack[]
 				{
 					new RoadRunnerTrack { start_airfield = 0, start_runway_pos = 0, board_id = 800, sens_range = 30, score_per_sec = 10, start_time = 20,
@@ -411,7 +411,7 @@ namespace Player
 			t.turret_x = Kit.Obj("TurretX", gun.transform, new Vector3(0, 1, 0)).transform;
 			t.turret_z = Kit.Obj("TurretZ", t.turret_x, new Vector3(0, 0.3f, 1.2f)).transform;
 			t.raycaster = Kit.Obj("Raycaster", gun.transform, new Vector3(0, 1.8f, 0)).transform;
-			t.layerMask = ~((1 << Kit.GuiLayer) | (1 << 2));
+			t.layerMask = ~((1 << Kit.GuiLayer) | Physics.IgnoreRaycastLayer);
 			t.start_time = 2;
 			t.fire_rate = 1;
 			t.attackRange = 150;
@@ -439,7 +439,7 @@ namespace Player
 			t.turret_y = Kit.Obj("TurretY", t.turret_x, new Vector3(0, 0.3f, 0)).transform;
 			t.raycaster = Kit.Obj("Raycaster", site.transform, new Vector3(0, 2.6f, 0)).transform;
 			t.missiles_parent = t.turret_y;
-			t.layerMask = ~((1 << Kit.GuiLayer) | (1 << 2));
+			t.layerMask = ~((1 << Kit.GuiLayer) | Physics.IgnoreRaycastLayer);
 			t.start_time = 4;
 			t.fire_rate = 6;
 			t.speed_x = 2;

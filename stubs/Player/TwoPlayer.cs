@@ -73,7 +73,7 @@ namespace Player
 				mp.wheels = new WheelCollider[0];
 				mp.colliders = new Collider[] { root.collider };
 				mp.main_coll = root.collider;
-				mp.shadow_raycast_mask = ~(1 << Kit.GuiLayer | 1 << 2);
+				mp.shadow_raycast_mask = ~(1 << Kit.GuiLayer | Physics.IgnoreRaycastLayer);
 				mp.shadowTop = Kit.Obj("ShadowTop", root.transform);
 				mp.shadowDown = Kit.Obj("ShadowDown", root.transform);
 				Kit.Mesh(Kit.Obj("Fuselage", root.transform), new Vector3(0.6f, 0.5f, 2f));

@@ -42,7 +42,7 @@ namespace Player
 				// the menu's pro vehicles and the drone fly in pro mode: the rudder channel is read
 				pc.proMode = drone || Array.Exists(Catalog.Vehicles, v => v.resource == name && v.pro);
 				pc.mass = drone ? 1.5f : 2;
-				pc.engineForce = drone ? 30 : 30;
+				pc.engineForce = 30;
 				pc.wingspan = drone ? 0 : 8;
 				pc.elevator = 0.03f;
 				pc.ailerons = 0.01f;
@@ -62,7 +62,7 @@ namespace Player
 				pc.audio_max_pitch = 1.5f;
 				pc.audio_max_vol = 0.4f;
 				pc.droneGroundCheckHeight = 1.2f;
-				pc.droneHeightCheckMask = -1;
+				pc.droneHeightCheckMask = Physics.AllLayers;
 				pc.vtolEnginesRotVector = new Vector3(1, 0, 0);
 				pc.vtolCenter = new Vector3(0, 0, 0);
 				pc.main_coll = main;
@@ -151,7 +151,7 @@ namespace Player
 				ps.damping = 20;
 				ps.rotationDamping = 10;
 				ps.smooth = 1;
-				ps.shadow_raycast_mask = -1;
+				ps.shadow_raycast_mask = Physics.AllLayers;
 				ps.camera_infos = new CameraFollowInfo[] { new CameraFollowInfo { distance = 9, height = 3 }, new CameraFollowInfo { distance = 12, height = 6 } };
 				ps.inside_target = Kit.Obj("Cockpit", smooth.transform, new Vector3(0, 0.3f, 0.2f)).transform;
 				ps.shadowTop = Kit.Obj("ShadowTop", smooth.transform);

@@ -22,7 +22,7 @@ namespace Player
 			w.bomb_holders = new Transform[] { w.main_bomb_origin };
 			w.turrets = new TurretController[0];
 			w.debug = true; // the weapon switched on in the combat modes
-			w.layerMask = ~(1 << Kit.GuiLayer | 1 << 2); // what the guns hit: not the GUI, nor what ignores raycasts
+			w.layerMask = ~(1 << Kit.GuiLayer | Physics.IgnoreRaycastLayer); // what the guns hit: not the GUI, nor what ignores raycasts
 			w.pointer_fix_dist = 10;
 			w.pointer_smooth = 1;
 			w.touch_target_lock = true;
@@ -59,7 +59,7 @@ namespace Player
 			t.turret_x = Kit.Obj("TurretX", g.transform).transform;
 			t.turret_z = Kit.Obj("TurretZ", t.turret_x, new Vector3(0, 0, 0.3f)).transform;
 			t.raycaster = t.turret_z;
-			t.layerMask = ~(1 << Kit.GuiLayer | 1 << 2 | 1 << Kit.PlayerLayer | 1 << Kit.PlayerSmoothedLayer);
+			t.layerMask = ~(1 << Kit.GuiLayer | Physics.IgnoreRaycastLayer | 1 << Kit.PlayerLayer | 1 << Kit.PlayerSmoothedLayer);
 			t.start_time = 1;
 			t.fire_rate = 0.3f;
 			t.attackRange = 150;

@@ -134,7 +134,7 @@ namespace Player
 			fw.fanController = fc;
 			fw.maxDist = 20;
 			fw.ray_check = fc.topPart;
-			fw.layerMask = ~(1 << Kit.GuiLayer | 1 << 2);
+			fw.layerMask = ~(1 << Kit.GuiLayer | Physics.IgnoreRaycastLayer);
 			fc.windTrigger = fw;
 			fan.transform.rotation = Quaternion.Euler(0, -90, 0); // blowing toward the pad
 			sc.fansHandler = scObj.AddComponent<FansHandler>();
