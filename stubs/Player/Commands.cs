@@ -123,9 +123,8 @@ quit                leave";
 			GameObject g = GameObject.Find(name);
 			if (g != null) return g;
 			// inactive objects too, for "show"
-			foreach (Object o in Object.FindObjectsOfTypeAll(typeof(GameObject)))
+			foreach (GameObject go in Object.FindObjectsOfTypeAll(typeof(GameObject)))
 			{
-				GameObject go = (GameObject)o;
 				if (go.name == name && !EngineHost.IsAsset(go)) return go;
 			}
 			return null;
@@ -133,7 +132,7 @@ quit                leave";
 
 		static Camera TouchCamera()
 		{
-			FingerManager fm = (FingerManager)Object.FindObjectOfType(typeof(FingerManager));
+			FingerManager fm = Object.FindObjectOfType<FingerManager>();
 			if (fm != null && fm.touch_cam != null) return fm.touch_cam;
 			return Camera.main;
 		}
@@ -300,9 +299,8 @@ quit                leave";
 
 		void Hud()
 		{
-			foreach (Object o in Object.FindObjectsOfType(typeof(TextMesh)))
+			foreach (TextMesh t in Object.FindObjectsOfType(typeof(TextMesh)))
 			{
-				TextMesh t = (TextMesh)o;
 				if (t.gameObject.layer != Kit.GuiLayer || string.IsNullOrEmpty(t.text) || (t.renderer != null && !t.renderer.enabled)) continue;
 				Out(Path(t.transform) + ": \"" + t.text.Replace("\n", " / ") + "\"");
 			}

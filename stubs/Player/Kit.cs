@@ -23,8 +23,6 @@ namespace Player
 		public static GameObject Obj(string name, Transform parent) { return Obj(name, parent, Vector3.zero); }
 		public static GameObject Obj(string name) { return Obj(name, null, Vector3.zero); }
 
-		public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
 		public static TextMesh Text(string name, Transform parent, Vector3 localPos, string text)
 		{
 			TextMesh t = Obj(name, parent, localPos).AddComponent<TextMesh>();

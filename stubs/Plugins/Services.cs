@@ -30,7 +30,7 @@ public class SA_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 		{
 			if (_instance == null)
 			{
-				_instance = (T)FindObjectOfType(typeof(T));
+				_instance = FindObjectOfType<T>();
 				if (_instance == null)
 				{
 					GameObject go = new GameObject(typeof(T).Name);

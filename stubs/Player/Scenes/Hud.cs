@@ -177,7 +177,7 @@ namespace Player
 			ri.led_blink_time = 0.5f;
 			ri.led_tied_to_indicator = true;
 			// the gauge shows the radio signal (type 0), or the battery in a helicopter's scene (type 1)
-			PersistanceController persis = (PersistanceController)UnityEngine.Object.FindObjectOfType(typeof(PersistanceController));
+			PersistanceController persis = UnityEngine.Object.FindObjectOfType<PersistanceController>();
 			bool heli = persis != null && Array.Exists(Catalog.Helis, v => Catalog.Vehicles[v].resource == persis.vehicle_resource);
 			main.round_indicator = new RoundIndicatorMain { on = true, indicator_type = heli ? 1 : 0, indicatorController = ri };
 
@@ -317,7 +317,6 @@ namespace Player
 			};
 		}
 
-		// a mesh button (Button_univ) that can be tapped or clicked
 		// a button prefab that sends a message to the script that sets it up (Button_univ.Setup)
 		public static GameObject ManagedButtonPrefab(string name)
 		{
@@ -331,6 +330,7 @@ namespace Player
 			});
 		}
 
+		// a mesh button (Button_univ) that can be tapped or clicked
 		public static GameObject Button(string name, Transform parent, Vector3 pos)
 		{
 			GameObject b = Kit.Box(name, parent, pos, new Vector3(0.2f, 0.12f, 0.1f));

@@ -131,7 +131,7 @@ namespace Player
 			return b;
 		}
 
-		// back to the pause menu from window `window`
+		// back to the pause menu from window `id`
 		static void BackButton(string name, Transform window, int id)
 		{
 			Button_univ back = Hud.Button(name, window, new Vector3(-1.1f, 0.7f, 0)).GetComponent<Button_univ>();
