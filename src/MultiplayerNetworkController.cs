@@ -1021,6 +1021,11 @@ public class MultiplayerNetworkController : MonoBehaviour
 			GameKitBinding.sendRawMessageToAllPeers("MultiplayerNetworkController", "receivedRawBytes2", bytes2, true);
 		}
 	}
+	// the plane's position message, written in the invariant culture (ReceivedPositionData reads it so)
+	public virtual string PositionData()
+	{
+		return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13}", myPlane_info.id, myPlane.position.x, myPlane.position.y, myPlane.position.z, myPlane.rotation.x, myPlane.rotation.y, myPlane.rotation.z, myPlane.rotation.w, myPlane.thrustInput, myPlane.rollInput, myPlane.pitchInput, myPlane.turnInput, myPlane.input1, myPlane.input2);
+	}
 	public virtual IEnumerator GCsendPositionToPeer()
 	{
 		Debug.Log("GAMECENTER starting to send position");
@@ -1031,7 +1036,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				Debug.Log("  MultiplayerNetworkController            SendPosition    >>>>>>>>>>>>>>>>> !myPlane  <<<<<<<<<<<<<<<<<<<<<  ");
 				yield break;
 			}
-			positionData = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13}", myPlane_info.id, myPlane.position.x, myPlane.position.y, myPlane.position.z, myPlane.rotation.x, myPlane.rotation.y, myPlane.rotation.z, myPlane.rotation.w, myPlane.thrustInput, myPlane.rollInput, myPlane.pitchInput, myPlane.turnInput, myPlane.input1, myPlane.input2);
+			positionData = PositionData();
 			switch(method)
 			{
 				case 1:
@@ -1060,7 +1065,7 @@ public class MultiplayerNetworkController : MonoBehaviour
 				Debug.Log("  MultiplayerNetworkController            SendPosition    >>>>>>>>>>>>>>>>> !myPlane  <<<<<<<<<<<<<<<<<<<<<  ");
 				yield break;
 			}
-			positionData = string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12},{13}", myPlane_info.id, myPlane.position.x, myPlane.position.y, myPlane.position.z, myPlane.rotation.x, myPlane.rotation.y, myPlane.rotation.z, myPlane.rotation.w, myPlane.thrustInput, myPlane.rollInput, myPlane.pitchInput, myPlane.turnInput, myPlane.input1, myPlane.input2);
+			positionData = PositionData();
 			switch(method)
 			{
 				case 1:

@@ -28,8 +28,6 @@ public class AccelerometerDisp : MonoBehaviour
         if ( ! this.stop && this.display != null )          {
             Vector3 localPosition = this.display.localPosition;
             localPosition.x = this.center_pos.x - this.square_side * this.accelControl.ySmooth;
-            this.display.localPosition = localPosition;
-            localPosition = this.display.localPosition;
             localPosition.y = this.center_pos.y - this.square_side * this.accelControl.zSmooth;
             this.display.localPosition = localPosition;
         }
